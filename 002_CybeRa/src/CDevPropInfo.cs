@@ -1,0 +1,16 @@
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+/// <summary>
+/// Opaque 24-byte native block; swapping goes through Module1 with raw pointers.
+/// </summary>
+[StructLayout(LayoutKind.Sequential, Size = 24)]
+[NativeCppClass]
+internal struct CDevPropInfo
+{
+	[SpecialName]
+	public unsafe static void _Vswap(CDevPropInfo* A_0, CDevPropInfo* A_1)
+	{
+		Module1._Vswap(A_0, A_1);
+	}
+}

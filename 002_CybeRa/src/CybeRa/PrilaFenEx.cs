@@ -1,0 +1,785 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+using System.Drawing;
+using System.Security;
+using System.Security.Permissions;
+
+namespace CybeRa
+{
+    public partial class PrilaFenEx : IDisposable
+    {
+        /// <summary>
+        /// Pointer to the native library manager; null until InitLib runs and again after the
+        /// library is released.
+        /// </summary>
+        protected unsafe CWinTabLibMan* m_pobjLib;
+        /// <summary>
+        /// Native device manager set by InitLib; most members dereference it without a null check,
+        /// so they assume InitLib has succeeded.
+        /// </summary>
+        protected unsafe CSysDevMan* pobjSys;
+        /// <summary>
+        /// Returns null when InitLib has not set the device manager, so callers have to check the
+        /// result before they use it.
+        /// </summary>
+        protected unsafe CDevice* GetCurDevice()
+        {
+            CSysDevMan* sysDevMan = pobjSys;
+            if (sysDevMan == null)
+            {
+                return null;
+            }
+
+            return sysDevMan->nbu();
+        }
+        /// <summary>
+        /// Reports only whether the device manager pointer is set, not whether a device is actually
+        /// connected.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        protected unsafe bool HaveDevice()
+        {
+            bool result;
+            if (pobjSys != null)
+            {
+                result = true;
+            }
+            else
+            {
+                result = false;
+            }
+
+            return result;
+        }
+        public unsafe PrilaFenEx()
+        {
+            m_pobjLib = null;
+            pobjSys = null;
+        }
+        /// <summary>
+        /// Calls release on whatever nnp returns, not on the stored pointer, so it does not depend
+        /// on m_pobjLib still being set.
+        /// </summary>
+        private unsafe void ReleaseLibrary()
+        {
+            _ = nnp()->nnq();
+            m_pobjLib = null;
+        }
+        /// <summary>
+        /// Releases only when a library pointer is held, so calling it twice or before InitLib does
+        /// nothing.
+        /// </summary>
+        private unsafe void ReleaseLoadedLibrary()
+        {
+            CWinTabLibMan* lib = m_pobjLib;
+            if (lib != null)
+            {
+                _ = lib->nnq();
+                m_pobjLib = null;
+            }
+        }
+        /// <summary>
+        /// Returns 0 on success, 2 when the library cannot be loaded or started, 3 when no device
+        /// answers, and 4 when there is no current device.
+        /// </summary>
+        public unsafe int InitLib()
+        {
+            CWinTabLibMan* lib = nnp();
+            // The pointer is stored before the null check, so IsLibInitiated reports 2 after a
+            // failed load.
+            m_pobjLib = lib;
+            if (lib == null)
+            {
+                return 2;
+            }
+            if (lib->nnn() != 0)
+            {
+                return 2;
+            }
+            // A failure after this point leaves pobjSys set, so HaveDevice returns true even
+            // though initialisation did not finish.
+            pobjSys = nbc();
+            // Raw native allocation of 8032 bytes that mdm then constructs in place.
+            CDevice* newDevice = (CDevice*)@new(8032);
+            // The flag frees the raw block only when construction throws; once it is set the
+            // constructed device belongs to the device manager.
+            bool constructed = false;
+            CDevice* device;
+            try
+            {
+                if (newDevice != null)
+                {
+                    device = newDevice->mdm(null, 0u);
+                }
+                else
+                {
+                    device = null;
+                }
+                constructed = true;
+            }
+            finally
+            {
+                if (!constructed)
+                {
+                    delete(newDevice);
+                }
+            }
+            // The constructed device is handed to the manager before enumeration, so it takes part
+            // in the device scan.
+            pobjSys->ncf(device);
+            pobjSys->nci();
+            pobjSys->nbr();
+            bool found = false;
+            int deviceCount = pobjSys->nbn();
+            // Every listed device gets mgb called on it; the result is ignored and any non-null
+            // entry counts as found.
+            for (int index = 0; index < deviceCount; index++)
+            {
+                CDevice* item = pobjSys->nbz(index);
+                if (item != null)
+                {
+                    _ = item->mgb();
+                    found = true;
+                }
+            }
+            // When no listed entry is non-null, the first slot is checked on its own, and both a
+            // null entry and a zero from mgb end in 3.
+            if (!found)
+            {
+                CDevice* first = pobjSys->nbz(0);
+                if (first == null || first->mgb() == 0)
+                {
+                    return 3;
+                }
+            }
+            CDevice* current = pobjSys->nbu();
+            if (current == null)
+            {
+                return 4;
+            }
+            // This order matters: the current device is selected first, then the data is loaded,
+            // then the device is applied.
+            pobjSys->ncj(current);
+            pobjSys->ncv();
+            pobjSys->ndl(current);
+            // Calls nbu again rather than reusing current, so it acts on whatever device is
+            // current after ndl.
+            _ = pobjSys->nbu()->mgn(0);
+            return 0;
+        }
+        /// <summary>
+        /// Uses the same codes as InitLib: 0 when a library pointer is held, 2 otherwise.
+        /// </summary>
+        public unsafe int IsLibInitiated()
+        {
+            int result;
+            if (m_pobjLib != null)
+            {
+                result = 0;
+            }
+            else
+            {
+                result = 2;
+            }
+
+            return result;
+        }
+        /// <summary>
+        /// Writes the low 16 bits of nVal straight into the device data at offset 126 and then
+        /// calls mgo; values over 65535 are truncated, for example 70000 becomes 4464.
+        /// </summary>
+        public unsafe void SetPressureOrg(int nVal)
+        {
+            CDevice* device;
+            CSysDevMan* sysDevMan = pobjSys;
+            if (sysDevMan != null)
+            {
+                device = sysDevMan->nbu();
+                if (device != null)
+                {
+                    *(ushort*)((nint)device + 126) = (ushort)nVal;
+                    _ = device->mgo();
+                }
+            }
+        }
+        public int GetPenButtonCount()
+        {
+            return (int)WIN8THW_PEN_BTN_COUNT.PEN_BTN_COUNT;
+        }
+        public unsafe int GetPenFunItemDataByPenButtonIdx(int nIdx)
+        {
+            // Returns -1 when the button index has no function object.
+            int data = -1;
+            CPenBtnFunction* function = pobjSys->ndw(nIdx);
+            if (function != null)
+            {
+                data = function->qmx();
+            }
+
+            return data;
+        }
+        public unsafe int GetFunItemDataByFunIdx(int nFunIdx)
+        {
+            // An index outside 0 to count-1 returns 0, which callers cannot tell apart from a real
+            // item value of 0.
+            CPenBtnFunMgr* funMgr = pobjSys->ndv();
+            int count = funMgr->qpi();
+            if (nFunIdx >= 0 && nFunIdx < count)
+            {
+                return funMgr->qph(nFunIdx)->qmx();
+            }
+
+            return 0;
+        }
+        public unsafe int GetHotKeyCount()
+        {
+            return pobjSys->ncq()->lxa();
+        }
+        /// <summary>
+        /// Fills objItem from the hot key action list and sets its alias and short name from the
+        /// current language text for the action's function ID.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe bool GetHotKeyInfoByIndex(int nIdx, CHotKeyObj objItem)
+        {
+            CActList* actList = pobjSys->ncq()->lwy(nIdx);
+            if (actList == null)
+            {
+                return false;
+            }
+
+            CopyDataToHotKeyObj(actList, objItem);
+            string name, langText;
+            int funId = (int)actList->kux();
+            langText = GetLangTextByFunID(funId);
+            name = GetCurLangString(langText);
+            objItem.m_strAlias = name;
+            objItem.m_strShortName = name;
+            // objItem keeps a raw native pointer that stays valid only while the library is
+            // loaded.
+            objItem.m_pobjData = actList;
+            return true;
+        }
+        /// <summary>
+        /// Same as GetHotKeyInfoByIndex, but reads from the slider list (lwz) instead of the hot
+        /// key list.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe bool GetSliderItemInfoByIndex(int nIdx, CHotKeyObj objItem)
+        {
+            CActList* actList = pobjSys->ncq()->lwz(nIdx);
+            if (actList == null)
+            {
+                return false;
+            }
+
+            CopyDataToHotKeyObj(actList, objItem);
+            string name, langText;
+            int funId = (int)actList->kux();
+            langText = GetLangTextByFunID(funId);
+            name = GetCurLangString(langText);
+            objItem.m_strAlias = name;
+            objItem.m_strShortName = name;
+            objItem.m_pobjData = actList;
+            return true;
+        }
+        /// <summary>
+        /// Refreshes the data and pointer only; unlike the index lookups it leaves the alias and
+        /// short name unchanged.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe bool UpdateHotKeyObjByFunID(int nFunID, CHotKeyObj objItem)
+        {
+            CActList* actList = pobjSys->ncq()->lxj(nFunID);
+            if (actList == null)
+            {
+                return false;
+            }
+
+            CopyDataToHotKeyObj(actList, objItem);
+            objItem.m_pobjData = actList;
+            return true;
+        }
+        public unsafe int GetSliderItemCount()
+        {
+            return pobjSys->ncq()->lxb();
+        }
+        /// <summary>
+        /// Visits every child property without storing the results, so the returned node is always
+        /// empty apart from its default state.
+        /// </summary>
+        public unsafe CMenuItemNode CreateMenuItemNode(CPropNode* pobjNode)
+        {
+            if (pobjNode == null)
+            {
+                return null;
+            }
+            int index, count;
+
+            CMenuItemNode node = new CMenuItemNode();
+            count = pobjNode->qzy();
+            index = 0;
+            if (0 < count)
+            {
+                do
+                {
+                    _ = pobjNode->qzx(index);
+                    index++;
+                } while (index < count);
+            }
+            return node;
+        }
+        /// <summary>
+        /// Sets the function ID on the action list before writing it, and calls kua only when ner
+        /// reports success.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe bool WriteDataToRegistry(CMenuItemNode objItem, CHotKeyObj objHotKey)
+        {
+            CActList* actList;
+            bool written;
+            CPropNode* propNode;
+            int funId = objItem.GetFunctionID();
+            actList = objHotKey.m_pobjData;
+            propNode = objItem.m_pobjNode;
+            actList->kuy(false, (uint)funId);
+            written = pobjSys->ner(actList, propNode);
+            if (written)
+            {
+                _ = actList->kua();
+            }
+
+            return written;
+        }
+        /// <summary>
+        /// Pairs list entry i with property item i; when the node is null each item is written with
+        /// a null property item, and the result is always true.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe bool WriteSliderDataToRegistry(CMenuItemNode objItem, List<CHotKeyObj> lstData)
+        {
+            int index;
+            CPropItem* propItem;
+            int count;
+            CPropNode* propNode = objItem.m_pobjNode;
+            count = lstData.Count;
+            index = 0;
+            if (0 < count)
+            {
+                do
+                {
+                    propItem = null;
+                    if (propNode != null)
+                    {
+                        propItem = propNode->ray(index);
+                    }
+
+                    CHotKeyObj hotKey = lstData[index];
+                    _ = pobjSys->nes(hotKey.m_pobjData, propItem);
+                    index++;
+                } while (index < count);
+            }
+            return true;
+        }
+        /// <summary>
+        /// Looks up each property's function ID (property 3) and calls kua on the matching action
+        /// list; IDs without a list are skipped.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe bool WriteSliderDataToRegistry(CMenuItemNode objItem)
+        {
+            int index;
+            CActList* actList;
+            int count = objItem.GetPropItemCount();
+            index = 0;
+            if (0 < count)
+            {
+                do
+                {
+                    int funId = objItem.GetMenuProp(index).GetPropAsInt(3);
+                    actList = pobjSys->ncq()->lxj(funId);
+                    if (actList != null)
+                    {
+                        actList->kua();
+                    }
+
+                    index++;
+                } while (index < count);
+            }
+            return true;
+        }
+        public unsafe int GetMonitorCount()
+        {
+            return pobjSys->nfj();
+        }
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe bool GetDevIsTrue()
+        {
+            CSysDevMan* sysDevMan = pobjSys;
+            if (sysDevMan != null)
+            {
+                CDevice* device = sysDevMan->nbu();
+                if (device != null)
+                {
+                    // A nonzero byte at device offset 960 counts as true.
+                    return *(byte*)((nint)device + 960) != 0;
+                }
+            }
+            return false;
+        }
+        public void OnIfcLoadfileinfo()
+        {
+        }
+        public unsafe int GetMaxPressureVal()
+        {
+            CSysDevMan* sysDevMan = pobjSys;
+            if (sysDevMan != null)
+            {
+                CDevice* device = sysDevMan->nbu();
+                if (device != null)
+                {
+                    // Reads the maximum pressure as an unsigned 16-bit value at offset 20, and
+                    // returns 0 when there is no device.
+                    return *(ushort*)((nint)device + 20);
+                }
+            }
+
+            return 0;
+        }
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe bool GetCalibrateCapability()
+        {
+            CCalibrationObj* calibration = pobjSys->nav();
+            return pobjSys->nfb(calibration);
+        }
+        public unsafe CCalibrationObj* GetCalibrateObj()
+        {
+            return pobjSys->nav();
+        }
+        /// <summary>
+        /// Returns an empty Size when there is no device; otherwise the width is read from offset
+        /// 1008 and the height from offset 1012.
+        /// </summary>
+        public unsafe Size GetDevRange()
+        {
+            CDevice* device;
+            CSysDevMan* sysDevMan = pobjSys;
+            if (sysDevMan == null)
+            {
+                device = null;
+            }
+            else
+            {
+                device = sysDevMan->nbu();
+            }
+
+            Size range;
+            if (device == null)
+            {
+                return new Size();
+            }
+            int height;
+            int width = *(int*)((nint)device + 1008);
+            height = *(int*)((nint)device + 1012);
+            range = new Size();
+            range.Width = width;
+            range.Height = height;
+            return range;
+        }
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe bool IsCalibrated()
+        {
+            return pobjSys->nfg();
+        }
+        public unsafe int GetLanguageCount()
+        {
+            return qjs()->qkd();
+        }
+        /// <summary>
+        /// When bGet is false the index is set and saved through qkr first; either way the current
+        /// index is returned.
+        /// </summary>
+        public unsafe int ConfigCurLangIndex([MarshalAs(UnmanagedType.U1)] bool bGet, int nCurIdx)
+        {
+            CLangMgr* langMgr = qjs();
+            if (!bGet)
+            {
+                langMgr->qkk(nCurIdx);
+                _ = langMgr->qkr();
+            }
+            return langMgr->qki();
+        }
+        public string GetCurLangTextByFunID(int nFunID)
+        {
+            string langText = GetLangTextByFunID(nFunID);
+            return GetCurLangString(langText);
+        }
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe bool HaveSlider()
+        {
+            CSysDevMan* sysDevMan = pobjSys;
+            if (sysDevMan != null)
+            {
+                CDevice* device = sysDevMan->nbu();
+                if (device != null)
+                {
+                    // A nonzero byte at offset 66 marks that a slider is present.
+                    return *(byte*)((nint)device + 66) != 0;
+                }
+            }
+            return false;
+        }
+        public int GetPenEraserModeCount()
+        {
+            return (int)PenEraserMode.PEN_ERASER_MODE_COUNT;
+        }
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe bool CanSupportTabletFeature()
+        {
+            return nbc()->ndf();
+        }
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe bool ConfigTabletPC([MarshalAs(UnmanagedType.U1)] bool bGet, [MarshalAs(UnmanagedType.U1)] bool bOn)
+        {
+            return nbc()->nde(bGet, bOn);
+        }
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe bool GetVKeyMgrObj(CVKeyMgrObj objInfo)
+        {
+            if (objInfo == null)
+            {
+                return false;
+            }
+            objInfo.m_pobjVKMan = pobjSys->ndp();
+            return true;
+        }
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe bool ReloadDriverData()
+        {
+            _ = pobjSys->ncv();
+            return true;
+        }
+        public unsafe int GetDeviceStatusEx()
+        {
+            return m_pobjLib->nnm()->mui();
+        }
+        public void SetCalibData(CCalibData objItem)
+        {
+            SetCalibDataNew(objItem);
+        }
+        public string GetUserProfileDirByDevModelType(int nDevModelType)
+        {
+            return "";
+        }
+        /// <summary>
+        /// The unsigned cast also rejects negative values, so only 0 through
+        /// WIN8TSW_FIRM_TYPE_KB_MOUSE_AND_SERIAL pass.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public bool IsValidFirmType(int nType)
+        {
+            bool result;
+            if ((uint)nType > (uint)WIN8THW_FIRM_TYPE.WIN8TSW_FIRM_TYPE_KB_MOUSE_AND_SERIAL)
+            {
+                result = false;
+            }
+            else
+            {
+                result = true;
+            }
+
+            return result;
+        }
+        [return: MarshalAs(UnmanagedType.U1)]
+        public bool IsDialSupportedOnOS()
+        {
+            return req();
+        }
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe bool IsProDevice()
+        {
+            CSysDevMan* sysDevMan = pobjSys;
+            if (sysDevMan != null)
+            {
+                CDevice* device = sysDevMan->nbu();
+                if (device != null)
+                {
+                    return device->mhg();
+                }
+            }
+            return false;
+        }
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe bool WriteBezierInfoToReg(uint dwVal)
+        {
+            CSysDevMan* sysDevMan = pobjSys;
+            if (sysDevMan != null)
+            {
+                CDevice* device = sysDevMan->nbu();
+                if (device != null)
+                {
+                    // Property 23 is written with the persist flag set; the call's own result is
+                    // ignored, so true only means that a device existed.
+                    _ = device->mhi(23, dwVal, true);
+                    return true;
+                }
+            }
+            return false;
+        }
+        public unsafe int GetPressureInfo()
+        {
+            CSysDevMan* sysDevMan = pobjSys;
+            if (sysDevMan != null)
+            {
+                CDevice* device = sysDevMan->nbu();
+                if (device != null)
+                {
+                    return (int)device->mhj();
+                }
+            }
+
+            return 0;
+        }
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe bool ReloadData()
+        {
+            CSysDevMan* sysDevMan = pobjSys;
+            if (sysDevMan != null)
+            {
+                CDevice* device = sysDevMan->nbu();
+                if (device != null)
+                {
+                    // The device manager from nbc is refreshed before the current device reloads
+                    // its data.
+                    _ = nbc()->nbr();
+                    _ = device->mgb();
+                    return true;
+                }
+            }
+            return false;
+        }
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe bool IsDeviceConnected()
+        {
+            bool result;
+            CSysDevMan* sysDevMan = pobjSys;
+            if (sysDevMan != null && sysDevMan->nbu() != null)
+            {
+                result = true;
+            }
+            else
+            {
+                result = false;
+            }
+
+            return result;
+        }
+        public unsafe void UpdateHardwareInfo()
+        {
+            CDevice* device;
+            CSysDevMan* sysDevMan = pobjSys;
+            if (sysDevMan != null)
+            {
+                device = sysDevMan->nbu();
+                if (device != null)
+                {
+                    _ = device->mhl();
+                }
+            }
+        }
+        public unsafe int GetMappingInfoFlag()
+        {
+            CSysDevMan* sysDevMan = pobjSys;
+            if (sysDevMan != null)
+            {
+                CDevice* device = sysDevMan->nbu();
+                if (device != null)
+                {
+                    // Property 30's value is stored at offset 16; a missing property returns 0.
+                    CDevPropInfo* propInfo = device->mfm()->mka(30);
+                    if (propInfo == null)
+                    {
+                        return 0;
+                    }
+                    return *(int*)((nint)propInfo + 16);
+                }
+            }
+
+            return 0;
+        }
+        /// <summary>
+        /// Type 1 reads the extended ratio block and any other type reads the basic block; only
+        /// type 0 also reads the monitor type.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe bool GetMappingInfoByType(int nType, CMappingInfo objTarget)
+        {
+            CSysDevMan* sysDevMan = pobjSys;
+            if (sysDevMan == null)
+            {
+                return false;
+            }
+            CDevice* device = sysDevMan->nbu();
+            if (device == null)
+            {
+                return false;
+            }
+            int firstIndex = (int)CMAPPING_INFO_INDEX.CMAPPING_INFO_INDEX_MAPPING_RATIO_LEFT;
+            int lastIndex = (int)CMAPPING_INFO_INDEX.CMAPPING_INFO_INDEX_MAPPING_RATIO_TOP;
+            if (nType == 1)
+            {
+                firstIndex = (int)CMAPPING_INFO_INDEX.CMAPPING_INFO_INDEX_MAPPING_RATIO_EX_LEFT;
+                lastIndex = (int)CMAPPING_INFO_INDEX.CMAPPING_INFO_INDEX_MAPPING_RATIO_EX_TOP;
+            }
+            int edge = 0;
+            // Edge ratios are stored as thousandths, so a stored 500 becomes 0.5; each property
+            // index maps in turn to edge 0, 1 and so on.
+            for (int propIndex = firstIndex; propIndex <= lastIndex; propIndex++)
+            {
+                CDevPropInfo* propInfo = device->mfm()->mka(propIndex);
+                // The value is read as unsigned, so a negative raw value becomes a very large
+                // ratio.
+                float ratio = (float)((float)(uint)*(int*)((nint)propInfo + 16) / 1000d);
+                objTarget.ConfigEdgeRatio(false, (EdgeRatioMapping)edge, ratio);
+                edge++;
+            }
+            if (nType == 0)
+            {
+                CDevPropInfo* monitorType = device->mfm()->mka((int)CMAPPING_INFO_INDEX.CMAPPING_INFO_INDEX_MAPPING_MONITOR_TYPE_EX);
+                objTarget.m_nMapMonitorTypeEx = *(int*)((nint)monitorType + 16);
+            }
+            return true;
+        }
+        [return: MarshalAs(UnmanagedType.U1)]
+        public bool GetMappingInfo(CMappingInfo objScreen, CMappingInfo objDev)
+        {
+            return true;
+        }
+        /// <summary>
+        /// HandleProcessCorruptedStateExceptions lets this method catch corrupted-state exceptions
+        /// raised during native release.
+        /// </summary>
+        [HandleProcessCorruptedStateExceptions]
+        protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        {
+            // The disposing path always calls release through nnp, whereas the finalizer path
+            // releases only when a pointer is held.
+            if (disposing)
+            {
+                _ = nnp()->nnq();
+                m_pobjLib = null;
+            }
+            else
+            {
+                ReleaseLoadedLibrary();
+            }
+        }
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+    }
+}

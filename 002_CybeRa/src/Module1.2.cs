@@ -1,0 +1,1447 @@
+unsafe partial class Module1
+{
+    internal static uint mfz(CDevice* b, bool bGet, uint ModuleCPB)
+    {
+        if (!bGet) {
+            *(int*)((byte*)b + 6908 + 1044) = (int)ModuleCPB;
+        }
+        return (uint)(*(int*)((byte*)b + 6908 + 1044));
+    }
+
+    internal static uint mgi(CDevice* b, bool bGet, uint dwHandOrientation)
+    {
+        if (!bGet) {
+            *(int*)((byte*)b + 6908 + 1076) = (int)dwHandOrientation;
+        }
+        return (uint)(*(int*)((byte*)b + 6908 + 1076));
+    }
+
+    internal static uint mgj(CDevice* b, bool bGet, uint dwStyle)
+    {
+        if (!bGet) {
+            *(int*)((byte*)b + 6908 + 1080) = (int)dwStyle;
+        }
+        return (uint)(*(int*)((byte*)b + 6908 + 1080));
+    }
+
+    internal static void mgp(CDevice* b, bool bEnabled)
+    {
+        muh(nnm(nnp()), bEnabled);
+    }
+
+    internal static int mgr(CDevice* b)
+    {
+        return 2;
+    }
+
+    internal static void mgv(CDevice* b, int nType)
+    {
+        if (msy(nnm(nnp())))
+        {
+            muj(nnm(nnp()), nType);
+        }
+    }
+
+    internal static uint mgz(CDevice* b, bool bGet, uint dwStyle)
+    {
+        if (!bGet) {
+            *(int*)((byte*)b + 6908 + 1084) = (int)dwStyle;
+        }
+        return (uint)(*(int*)((byte*)b + 6908 + 1084));
+    }
+
+    internal static uint mhc(CDevice* b, bool bGet, uint dwStyle)
+    {
+        if (!bGet) {
+            *(int*)((byte*)b + 6908 + 1088) = (int)dwStyle;
+        }
+        return (uint)(*(int*)((byte*)b + 6908 + 1088));
+    }
+
+    internal static bool mhg(CDevice* b)
+    {
+        bool result = false;
+
+        bool flagged;
+        if ((byte)(*((byte*)b + 67) & 0x80) == 0)
+            flagged = result;
+        else
+            flagged = true;
+        result = flagged;
+        return result;
+    }
+
+    internal static int mhk(CDevice* b, tagHAREWAREINFOEXV3* lpHwInfoExV3)
+    {
+        if (!msy(nnm(nnp())))
+        {
+            return 0;
+        }
+
+        return muk(nnm(nnp()), *(void**)b, lpHwInfoExV3);
+    }
+
+    /// <summary>
+    /// Copies at most 0x1E (30) wide characters, including the terminator, into the destination.
+    /// </summary>
+    internal static int mhn(a.aha* _Dest, char* _Source)
+    {
+        return wcscpy_s((char*)_Dest, 0x1Eu, _Source);
+    }
+
+    internal static void miu()
+    {
+        _atexit_m((delegate* <void>)(&miv));
+    }
+    internal static bool mjk(CDevPropInfo* b)
+    {
+        return (*(int*)((byte*)b + 12) == 4);
+    }
+
+    internal static bool mjw(CDevDataObj* b, int nIdx)
+    {
+        int inRange;
+        if ((uint)nIdx >= 0x28u)
+            inRange = 0;
+        else
+            inRange = 1;
+        return (byte)inRange != 0;
+    }
+
+    internal static int mjx(CDevDataObj* b)
+    {
+        return 40;
+    }
+
+    /// <summary>
+    /// No range check is made here; callers should test the index with mjw first.
+    /// </summary>
+    internal static CDevPropInfo* mka(CDevDataObj* b, int nIdx)
+    {
+        return (CDevPropInfo*)((nint)nIdx * 24 + (nint)b);
+    }
+
+    /// <summary>
+    /// Returns false for an index outside 0..39, for a null output pointer, or for an entry whose
+    /// type field at offset 12 is not 4. Otherwise it copies the 32-bit value at offset 16. Entries
+    /// are 24 bytes each, indexed from the object's start.
+    /// </summary>
+    internal static bool mkc(CDevDataObj* b, int nIdx, uint* pdwVal)
+    {
+        int inRange;
+        if ((uint)nIdx >= 0x28u)
+            inRange = 0;
+        else
+            inRange = 1;
+        if (inRange == 0)
+            return false;
+        if (pdwVal == null)
+            return false;
+        CDevPropInfo* info = (CDevPropInfo*)((nint)nIdx * 24 + (nint)b);
+        if (*(int*)((byte*)info + 12) != 4)
+            return false;
+        *(int*)pdwVal = *(int*)((byte*)info + 16);
+        return true;
+    }
+    internal static void mlj()
+    {
+        _atexit_m((delegate* <void>)(&mlk));
+    }
+
+    internal static void mlm(CDisplayDevMgr* b)
+    {
+        int i = 0;
+        do
+        {
+            mln(b, i, false, null);
+            i = i + 1;
+        }
+        while (i < 16);
+    }
+
+    /// <summary>
+    /// Slot table of 16 display-info pointers at the start of the manager. Storing into a slot
+    /// destroys and frees whatever the slot held before, so passing null clears the slot and
+    /// storing the same pointer again frees it. An index outside 0..15 returns null without
+    /// storing.
+    /// </summary>
+    internal static CDisplayInfo* mln(CDisplayDevMgr* b, int nIdx, bool bGet, CDisplayInfo* pobjInfo)
+    {
+        if ((uint)nIdx <= 0xFu)
+        {
+            if (!bGet)
+            {
+                CDisplayInfo* oldInfo = *(CDisplayInfo**)(4 * (nint)nIdx + (nint)b);
+                if (oldInfo != null)
+                {
+                    mno(oldInfo);
+                    delete(oldInfo);
+                }
+                *(CDisplayInfo**)(4 * (nint)nIdx + (nint)b) = pobjInfo;
+            }
+            return *(CDisplayInfo**)(4 * (nint)nIdx + (nint)b);
+        }
+        return null;
+    }
+
+    internal static void* mlo(CDisplayInfo* b, uint A_0)
+    {
+        mno(b);
+        if ((A_0 & 1) != 0)
+            delete(b);
+        return b;
+    }
+
+    internal static int mlp(CDisplayDevMgr* b, bool bGet, int nSearchOption)
+    {
+        if (!bGet)
+        {
+            *(int*)&((byte*)b)[64] = nSearchOption;
+        }
+        return *(int*)&((byte*)b)[64];
+    }
+
+    internal static void mlq(CDisplayDevMgr* b)
+    {
+        int i = 0;
+        do
+        {
+            mln(b, i, false, null);
+            i = i + 1;
+        }
+        while (i < 16);
+    }
+
+    internal static int mlr(CDisplayDevMgr* b)
+    {
+        return 16;
+    }
+
+    /// <summary>
+    /// Counts the occupied slots from index 0 up to the first empty one, so a gap hides every slot
+    /// after it. The result is capped at 16.
+    /// </summary>
+    internal static int mls(CDisplayDevMgr* b)
+    {
+        int i;
+        int count = 0;
+        i = 0;
+        while (mln(b, i, true, null) != null)
+        {
+            count = count + 1;
+            i = i + 1;
+            if (i >= 16)
+                break;
+        }
+        return count;
+    }
+
+    internal static CDisplayInfo* mlt(CDisplayDevMgr* b, int nIdx)
+    {
+        return mln(b, nIdx, true, null);
+    }
+
+    /// <summary>
+    /// Validity is judged against the contiguous count from mls, not the 16-slot capacity.
+    /// </summary>
+    internal static bool mlu(CDisplayDevMgr* b, int nIdx)
+    {
+        int valid;
+        int count = mls(b);
+        if (nIdx >= 0 && nIdx < count)
+        {
+            valid = 1;
+        }
+        else
+        {
+            valid = 0;
+        }
+        return (byte)valid != 0;
+    }
+
+    /// <summary>
+    /// Resets the search option to 4, which mlw treats as "not set", and then frees all 16 slots.
+    /// </summary>
+    internal static void mlv(CDisplayDevMgr* b)
+    {
+        *(int*)&((byte*)b)[64] = 4;
+        int i = 0;
+        do
+        {
+            mln(b, i, false, null);
+            i = i + 1;
+        }
+        while (i < 16);
+    }
+
+    internal static bool mlw(CDisplayDevMgr* b)
+    {
+        int isSet;
+        if (*(int*)&((byte*)b)[64] == 4)
+            isSet = 0;
+        else
+            isSet = 1;
+        return (byte)isSet != 0;
+    }
+
+    internal static int mlx(CDisplayDevMgr* b)
+    {
+        return *(int*)&((byte*)b)[64];
+    }
+
+    internal static bool mly(CDisplayDevMgr* b, int nSearchOption)
+    {
+        int valid;
+        if ((uint)nSearchOption > 3)
+            valid = 0;
+        else
+            valid = 1;
+        return (byte)valid != 0;
+    }
+
+    /// <summary>
+    /// Search options 0..3 (see mly). 0 matches any entry. 1 requires property 0. 2 requires
+    /// property 0 without property 1. 3 excludes property 1. Any other option and a null info both
+    /// yield false.
+    /// </summary>
+    internal static bool mma(CDisplayDevMgr* b, CDisplayInfo* pInfo, int nSearchOption)
+    {
+        bool matches = false;
+
+        if (pInfo == null)
+        {
+            return false;
+        }
+
+        switch (nSearchOption)
+        {
+            case 0:
+                {
+                    matches = true;
+                }
+                break;
+
+            case 1:
+                {
+                    matches = mnr(pInfo, 0);
+                }
+                break;
+
+            case 2:
+                {
+                    if (mnr(pInfo, 0) && !mnr(pInfo, 1))
+                    {
+                        matches = true;
+                    }
+                }
+                break;
+
+            case 3:
+                {
+                    bool notSecond;
+                    if (mnr(pInfo, 1))
+                    {
+                        notSecond = matches;
+                    }
+                    else
+                    {
+                        notSecond = true;
+                    }
+                    matches = notSecond;
+                }
+                break;
+        }
+
+        return matches;
+    }
+
+    /// <summary>
+    /// Returns the first entry, in slot order, that has property 2 (see moh), or null if none does
+    /// or the table is empty.
+    /// </summary>
+    internal static CDisplayInfo* mmb(CDisplayDevMgr* b)
+    {
+        int i;
+        CDisplayInfo* info;
+        int count;
+        CDisplayInfo* found = null;
+
+        count = mls(b);
+        i = 0;
+
+        if (0 < count)
+        {
+            do
+            {
+                info = mln(b, i, true, null);
+                if (info != null && mnr(info, 2))
+                {
+                    found = info;
+                    break;
+                }
+                i = i + 1;
+            }
+            while (i < count);
+        }
+
+        return found;
+    }
+    internal static void mni()
+    {
+        _atexit_m((delegate* <void>)(&mnj));
+    }
+
+    internal static CMonitorHandle* mnk(CMonitorHandle* b)
+    {
+        *(void**)b = null;
+        return b;
+    }
+
+    internal static void mnl(CMonitorHandle* b)
+    {
+        *(void**)b = null;
+    }
+
+    internal static CMonitorHandle* mnm(CMonitorHandle* b, CMonitorHandle* info)
+    {
+        *(void**)b = *(void**)info;
+        return b;
+    }
+
+    /// <summary>
+    /// Clears the 32 monitor handle slots at offset 844, which sit 8 bytes apart. The count runs
+    /// from 31 down to 0, which gives 32 passes, the same as mob.
+    /// </summary>
+    internal static CDisplayInfo* mnn(CDisplayInfo* b)
+    {
+        int remaining;
+        int* handle;
+
+        handle = (int*)&((byte*)b)[844];
+        remaining = 31;
+        do
+        {
+            *(int*)handle = 0;
+            handle = (int*)&((byte*)handle)[8];
+
+            --remaining;
+        }
+        while (remaining >= 0);
+        mnp(b);
+        return b;
+    }
+
+    internal static void mno(CDisplayInfo* b)
+    {
+    }
+
+    internal static _DISPLAY_DEVICEW* mnq(CDisplayInfo* b)
+    {
+        return (_DISPLAY_DEVICEW*)b;
+    }
+
+    /// <summary>
+    /// Reads single bits of the flags word at offset 324. Property 0 is bit 0, 1 is bit 3, 2 is bit
+    /// 2, 3 is bit 5, and 4 is bit 4. Any other property returns false.
+    /// </summary>
+    internal static bool mnr(CDisplayInfo* b, int nProp)
+    {
+        bool isSet = false;
+
+        switch (nProp)
+        {
+            case 0:
+                {
+                    isSet = (*(byte*)((byte*)b + 324) & 1) != 0;
+                }
+                break;
+
+            case 1:
+                {
+                    isSet = (*(uint*)((byte*)b + 324) >> 3 & 1) != 0;
+                }
+                break;
+
+            case 2:
+                {
+                    isSet = (*(uint*)((byte*)b + 324) >> 2 & 1) != 0;
+                }
+                break;
+
+            case 3:
+                {
+                    isSet = (*(uint*)((byte*)b + 324) >> 5 & 1) != 0;
+                }
+                break;
+
+            case 4:
+                {
+                    isSet = (*(uint*)((byte*)b + 324) >> 4 & 1) != 0;
+                }
+                break;
+        }
+
+        return isSet;
+    }
+
+    internal static void mns(CDisplayInfo* b)
+    {
+        mnp(b);
+    }
+
+    /// <summary>
+    /// Appends at the current count from moe with no check against the 32-slot capacity. A full
+    /// list, with count 32, writes past the last slot.
+    /// </summary>
+    internal static int moa(CDisplayInfo* b, HMONITOR__* hMon)
+    {
+
+        int index = moe(b);
+        *(HMONITOR__**)((nint)index * 8 + (nint)b + 844) = hMon;
+        return index;
+    }
+
+    internal static void mob(CDisplayInfo* b)
+    {
+        uint remaining;
+        int* handle;
+
+        handle = (int*)&((byte*)b)[844];
+        remaining = 0x20u;
+        do
+        {
+            *(int*)handle = 0;
+            handle = (int*)&((byte*)handle)[8];
+
+            --remaining;
+        }
+        while (remaining > 0);
+    }
+
+    internal static int moc(CDisplayInfo* b)
+    {
+        return 32;
+    }
+
+    /// <summary>
+    /// The index is used as given; it is not checked against the 32 slots reported by moc.
+    /// </summary>
+    internal static HMONITOR__* mod(CDisplayInfo* b, int nIdx, bool bGet, HMONITOR__* hMon)
+    {
+        if (!bGet)
+        {
+            *(HMONITOR__**)((byte*)b + 844 + 8 * (nint)nIdx) = hMon;
+        }
+        return *(HMONITOR__**)((byte*)b + 844 + 8 * (nint)nIdx);
+    }
+
+    /// <summary>
+    /// Counts handles up to the first null, capped at 32. That count is also the next free index
+    /// used by moa.
+    /// </summary>
+    internal static int moe(CDisplayInfo* b)
+    {
+        int index;
+        void** handle;
+        int count = 0;
+
+        index = 0;
+        handle = (void**)((byte*)b + 844);
+        while (*handle != null)
+        {
+            count = count + 1;
+
+            index = index + 1;
+            handle = (void**)((byte*)handle + 8);
+            if (index >= 32)
+                break;
+        }
+        return count;
+    }
+
+    /// <summary>
+    /// Prefers the value from mol and uses the DPI-derived scale only when mol reports exactly 100.
+    /// The inner branch always yields the same value as scale.
+    /// </summary>
+    internal static int mog(CDisplayInfo* b)
+    {
+        int scale = mol(b);
+        int result;
+        if (scale != 100)
+        {
+            result = scale;
+        }
+        else
+        {
+            scale = mom(b);
+            int fallback;
+            if (scale == 100)
+                fallback = 100;
+            else
+                fallback = scale;
+            result = fallback;
+        }
+        return result;
+    }
+
+    internal static bool moh(CDisplayInfo* b)
+    {
+        return mnr(b, 2);
+    }
+
+    /// <summary>
+    /// Snaps a scale percentage to a multiple of 25, starting from 100 and stepping upward. An
+    /// input within 12 of any step it passes (for example 112, which is within 12 of 100) returns
+    /// 100, not the nearest step. An exact step such as 150 returns itself. The loop only ends on
+    /// an exact match or the within-12 test, so it never terminates for inputs below 88.
+    /// </summary>
+    internal static int moi(CDisplayInfo* b, int nInputPercent)
+    {
+        int step, offset;
+        int result = 100;
+
+        if (nInputPercent != 100)
+        {
+            step = 100;
+            offset = -100;
+            do
+            {
+                if (System.Math.Abs(offset + nInputPercent) < 13)
+                {
+                    return 100;
+                }
+                offset = offset - 25;
+                step = step + 25;
+                result = step;
+            } while (nInputPercent != step);
+        }
+
+        return result;
+    }
+
+    internal static int mok(CDisplayInfo* b)
+    {
+        int scale;
+
+        scale = mol(b);
+        if (scale != 100)
+        {
+            return scale;
+        }
+
+        scale = mom(b);
+        int result;
+        if (scale == 100)
+            result = 100;
+        else
+            result = scale;
+        return result;
+    }
+
+    /// <summary>
+    /// Converts the display's horizontal logical DPI (GetDeviceCaps index 88) to a percentage of
+    /// 96. For example, 144 dpi gives 144*100/96 = 150, and 120 dpi gives 125 after integer
+    /// division. It stays at 100 if the DC cannot be created.
+    /// </summary>
+    internal static int mom(CDisplayInfo* b)
+    {
+        HDC__* dc;
+        int dpi;
+        int percent = 100;
+        // Address b + 328 is nonzero for any non-null b, so this test only guards the null-ish
+        // pointer case.
+        if ((nint)b + 328 != 0)
+        {
+            dc = CreateDCW((char*)((byte*)b + 4), null, null, null);
+            if (dc != null)
+            {
+                dpi = GetDeviceCaps(dc, 88);
+                DeleteDC(dc);
+                percent = dpi * 100 / 96;
+            }
+        }
+        return percent;
+    }
+
+    internal static void mov(CDisplayInfo* b)
+    {
+    }
+
+    internal static int mow(CDisplayInfo* b)
+    {
+        return 3;
+    }
+
+    /// <summary>
+    /// Copies the name with a limit of 128 characters, then returns its length in characters up to
+    /// the terminator, which is the byte distance divided by 2.
+    /// </summary>
+    internal static int moy(CDisplayInfo* b, char* szName)
+    {
+        char* end;
+
+        moz(b, (_DISPLAY_DEVICEW*)b, szName, 128);
+        end = szName;
+        if (*(short*)szName != 0)
+        {
+            do
+            {
+                end = (char*)((nint)end + 2);
+            } while (*(short*)end != 0);
+        }
+        return (int)(((nint)end - (nint)szName) >> 1);
+    }
+
+    internal static bool mpc(ATL.bv* str1, ATL.bv* str2)
+    {
+        return (rvr(str1, rvd((ATL.ds*)str2)) == 0);
+    }
+
+    internal static void mqj()
+    {
+        _atexit_m((delegate* <void>)(&mqk));
+    }
+
+    /// <summary>
+    /// Maps a zero result from nnn to 1 and any other result to 0.
+    /// </summary>
+    internal static int InitTabletApiEx()
+    {
+        int result;
+        if (nnn(nnp()) == 0)
+        {
+            result = 1;
+        }
+        else
+        {
+            result = 0;
+        }
+        return result;
+    }
+
+    internal static int FreeTabletApiEx()
+    {
+        nnq(nnp());
+        return 0;
+    }
+    internal static int GetSliderDefaultItemCount()
+    {
+        return 12;
+    }
+    internal static void msf()
+    {
+        _atexit_m((delegate* <void>)(&msg));
+    }
+
+    internal static void msw(CLibInfo* b)
+    {
+        mta(b);
+    }
+
+    internal static bool msy(CLibInfo* b)
+    {
+        int loaded;
+        if (*(int*)((byte*)b + 104) == 0)
+            loaded = 0;
+        else
+            loaded = 1;
+        return (byte)loaded != 0;
+    }
+
+    internal static void* mtd(CLibInfo* b, int nIdx)
+    {
+        int inRange;
+        void* entry;
+
+        if ((uint)nIdx >= 0x1Au)
+            inRange = 0;
+        else
+            inRange = 1;
+        if (inRange == 0)
+            entry = null;
+        else
+            entry = *(void**)((nint)nIdx * 4 + (nint)b);
+        return entry;
+    }
+
+    internal static bool mte(CLibInfo* b, int nIdx)
+    {
+        int inRange;
+        if ((uint)nIdx >= 0x1Au)
+            inRange = 0;
+        else
+            inRange = 1;
+        return (byte)inRange != 0;
+    }
+
+    /// <summary>
+    /// A slot counts as present only when the index is within 0..25 and its function pointer is
+    /// non-null. Pointers are 4 bytes apart.
+    /// </summary>
+    internal static bool mtf(CLibInfo* b, int nIdx)
+    {
+        int inRange;
+        int inRangeAgain;
+
+        if ((uint)nIdx >= 0x1Au)
+            inRange = 0;
+        else
+            inRange = 1;
+        if (inRange == 0)
+            return false;
+        if ((uint)nIdx >= 0x1Au)
+            inRangeAgain = 0;
+        else
+            inRangeAgain = 1;
+        if ((byte)inRangeAgain == 0 || *(void**)((nint)nIdx * 4 + (nint)b) == null)
+            return false;
+        return true;
+    }
+
+    /// <summary>
+    /// Returns 0 only when slots 0 through 5 are all present, and 2 as soon as any one is missing.
+    /// </summary>
+    internal static int mtg(CLibInfo* b)
+    {
+        int status;
+        if (!mtf(b, 0))
+            return 2;
+        if (!mtf(b, 1))
+            return 2;
+
+        if (!mtf(b, 2))
+            return 2;
+
+        if (!mtf(b, 3))
+            return 2;
+
+        if (!mtf(b, 4))
+            return 2;
+
+        if (mtf(b, 5))
+            status = 0;
+        else
+            status = 2;
+
+        return status;
+    }
+
+    /// <summary>
+    /// Slots 12 through 16 must all be present before mtx is called. Otherwise it returns 0 without
+    /// calling the driver.
+    /// </summary>
+    internal static int muf(CLibInfo* b, void* hTablet)
+    {
+        int index;
+        int result;
+
+        index = 12;
+        do
+        {
+            if (!mtf(b, index))
+            {
+                return 0;
+            }
+            index = index + 1;
+        } while (index <= 16);
+
+        if (mtx(b, hTablet) != 0)
+            result = 1;
+        else
+            result = 0;
+
+        return result;
+    }
+
+    internal static void mvr()
+    {
+        _atexit_m((delegate* <void>)(&mvs));
+    }
+
+    internal static MONITORLIST* mwv(CMonitorMgr* b)
+    {
+        return (MONITORLIST*)b;
+    }
+
+    /// <summary>
+    /// Enumeration callback that appends one monitor entry. Entries are 104 bytes each and start 20
+    /// bytes in, with the running count in the first int. For example, with count 2 the new entry
+    /// sits at offset 20 + 2*104 = 228. The size field is stamped to 104 before the info call, and
+    /// nothing checks for a maximum entry count. Returning 1 keeps the enumeration going.
+    /// </summary>
+    internal static int mwx(HMONITOR__* hMonitor, HDC__* hdc, tagRECT* lprc, MONITORLIST* pMonList)
+    {
+        *(int*)((nint)pMonList + (nint)(*(int*)pMonList) * 104 + 20) = 104;
+        int count = *(int*)pMonList;
+        MONITORLIST* entry = (MONITORLIST*)((nint)pMonList + (nint)count * 104 + 20);
+        *(int*)pMonList = count + 1;
+        GetMonitorInfoUC(hMonitor, (tagMONITORINFO*)entry);
+
+        return 1;
+    }
+
+    internal static int CopyFile(char* lpExistingFileName, char* lpNewFileName, int bFailIfExists)
+    {
+        return CopyFileW(lpExistingFileName, lpNewFileName, bFailIfExists);
+    }
+
+    internal static int SendMessage(HWND__* hWnd, uint Msg, uint wParam, int lParam)
+    {
+        return SendMessageW(hWnd, Msg, wParam, lParam);
+    }
+    internal static int mye(CStringList* b)
+    {
+        return *(int*)((byte*)b + 12);
+    }
+
+    internal static ATL.bv* myf(CStringList* b, __POSITION* position)
+    {
+        if (position == null)
+            AfxThrowInvalidArgException();
+        return (ATL.bv*)((byte*)position + 8);
+    }
+
+    internal static void myg()
+    {
+        _atexit_m((delegate* <void>)(&myh));
+    }
+
+    /// <summary>
+    /// Returns null for a null window. Otherwise it returns the handle stored at offset 32, which
+    /// the messaging helpers below also use without a null check.
+    /// </summary>
+    internal static HWND__* myi(CWnd* b)
+    {
+        HWND__* hWnd;
+        if (b == null)
+            hWnd = null;
+        else
+            hWnd = *(HWND__**)((byte*)b + 32);
+        return hWnd;
+    }
+    internal static int myj(CWnd* b, uint message, uint wParam, int lParam)
+    {
+        return SendMessageW(*(HWND__**)((byte*)b + 32), message, wParam, lParam);
+    }
+    internal static int myk(CWnd* b, uint message, uint wParam, int lParam)
+    {
+        return SendMessageW(*(HWND__**)((byte*)b + 32), message, wParam, lParam);
+    }
+
+    internal static int myl(CWnd* b, uint message, uint wParam, int lParam)
+    {
+        return PostMessageW(*(HWND__**)((byte*)b + 32), message, wParam, lParam);
+    }
+
+    internal static CWnd* mym(CWnd* b)
+    {
+        return rvv(GetParent(*(HWND__**)((byte*)b + 32)));
+    }
+
+    internal static CTabCtrl* myn(CPropertySheet* b)
+    {
+        return (CTabCtrl*)rvv((HWND__*)SendMessageW(*(HWND__**)((byte*)b + 32), 0x474u, 0, 0));
+    }
+
+    internal static int myo(CTabCtrl* b, int nItem, tagTCITEMW* pTabCtrlItem)
+    {
+        return SendMessageW(*(HWND__**)((byte*)b + 32), 0x133Du, (uint)nItem, (int)pTabCtrlItem);
+    }
+    internal static byte mzh(CDevice* b, int nIdx)
+    {
+        return ((byte*)b)[nIdx + 84];
+    }
+    internal static CCalibrationObj* nav(CSysDevMan* b)
+    {
+        return (CCalibrationObj*)((byte*)b + 72);
+    }
+
+    internal static CPtrList* nay(CSysDevMan* b)
+    {
+        return (CPtrList*)((byte*)b + 728);
+    }
+
+    internal static CMonitorMgr* naz(CSysDevMan* b)
+    {
+        return (CMonitorMgr*)((byte*)b + 880);
+    }
+
+    internal static CDirFileMgr* nba(CSysDevMan* b)
+    {
+        return (CDirFileMgr*)((byte*)b + 776);
+    }
+
+    internal static bool nbb(CSysDevMan* b, int nIdx)
+    {
+        int valid;
+        if (nIdx >= 0 && nIdx < *(int*)((byte*)b + 20448))
+        {
+            valid = 1;
+        }
+        else
+        {
+            valid = 0;
+        }
+        return (byte)valid != 0;
+    }
+
+    /// <summary>
+    /// Creates the shared 20484-byte instance on first use. The memory is freed if the constructor
+    /// throws, because constructed is then still false, and fpy stays null so that a later call
+    /// retries.
+    /// </summary>
+    internal static CSysDevMan* nbc()
+    {
+        if (fpy == null)
+        {
+            CSysDevMan* memory = (CSysDevMan*)@new(20484u);
+            bool constructed = false;
+            CSysDevMan* instance;
+
+            try
+            {
+                if (memory != null)
+                {
+                    instance = nau(memory);
+                }
+                else
+                {
+                    instance = null;
+                }
+                constructed = true;
+            }
+            finally
+            {
+                if (!constructed)
+                    delete(memory);
+            }
+            fpy = instance;
+        }
+
+        return fpy;
+    }
+
+    /// <summary>
+    /// The parameter is ignored. This always tears down the shared instance and clears fpy, so nbc
+    /// will build a new one afterwards.
+    /// </summary>
+    internal static void nbd(CSysDevMan* b)
+    {
+        CSysDevMan* instance;
+
+        if (fpy != null)
+        {
+            instance = fpy;
+            naw(fpy);
+            delete(instance);
+            fpy = null;
+        }
+    }
+
+    internal static void* nbe(CSysDevMan* b, uint A_0)
+    {
+        naw(b);
+        if ((A_0 & 1) != 0)
+            delete(b);
+        return b;
+    }
+
+    internal static int nbf(CSysDevMan* b)
+    {
+        return *(int*)((byte*)b + 20448);
+    }
+
+    /// <summary>
+    /// Checks the index against the device count at offset 20448 before looking up the node. A null
+    /// node for an index that passed that check throws instead of returning null.
+    /// </summary>
+    internal static CDevice* nbg(CSysDevMan* b, int nIdx)
+    {
+        int valid;
+        CPtrList.CNode* node;
+
+        if (nIdx >= 0 && nIdx < *(int*)((byte*)b + 20448))
+        {
+            valid = 1;
+        }
+        else
+        {
+            valid = 0;
+        }
+
+        if ((byte)valid == 0)
+        {
+            return null;
+        }
+        // 0x4FD4 is 20436, the device list used by the other list helpers.
+        node = (CPtrList.CNode*)rvo((CPtrList*)((nint)b + 0x4FD4), nIdx);
+        if (node == null)
+            AfxThrowInvalidArgException();
+        return (CDevice*)node->data;
+    }
+
+    internal static int nbh(CSysDevMan* b, bool bGet, int bEnabled)
+    {
+        if (!bGet)
+        {
+            *(int*)&((byte*)b)[20468] = bEnabled;
+        }
+        return *(int*)&((byte*)b)[20468];
+    }
+
+    internal static void nbi(CSysDevMan* b, CDevice* pDevice)
+    {
+        rvm((CPtrList*)((nint)b + 20436), pDevice);
+    }
+
+    internal static void nbj(CSysDevMan* b)
+    {
+        nax(b);
+    }
+
+    internal static void nbk(CSysDevMan* b, CDevice* pDev)
+    {
+        if (pDev != null)
+        {
+            __POSITION* position;
+            var list = (CPtrList*)((nint)b + 20436);
+            position = rvx(list, pDev, null);
+            if (position != null)
+            {
+                rvw(list, position);
+            }
+        }
+    }
+
+    /// <summary>
+    /// The primary value is held in a 4-byte slot that nbo and nbr also read and write as an int.
+    /// </summary>
+    internal static void* nbl(CSysDevMan* b, bool bGet, void* hPrimary)
+    {
+        if (!bGet)
+            *(void**)((byte*)b + 20472) = hPrimary;
+        return *(void**)((byte*)b + 20472);
+    }
+
+    internal static int nbm(CSysDevMan* b, bool bGet, int nDevCount)
+    {
+        if (!bGet)
+            *(int*)((byte*)b + 20476) = nDevCount;
+        return *(int*)((byte*)b + 20476);
+    }
+
+    /// <summary>
+    /// Caches the driver's device count only when it is nonzero. A library that is not loaded, or a
+    /// count of 0, returns 0 and leaves the cache unchanged.
+    /// </summary>
+    internal static int nbn(CSysDevMan* b)
+    {
+        int count;
+        CLibInfo* lib;
+
+        lib = nnm(nnp());
+        if (!msy(lib))
+        {
+            return 0;
+        }
+        count = mtw(lib);
+        if (count != 0)
+        {
+            *(int*)((byte*)b + 20476) = count;
+            return count;
+        }
+        return 0;
+    }
+
+    /// <summary>
+    /// Returns 1 when the cached enabled flag differs from what the driver now reports for request
+    /// 259. Only when that flag is zero is the cached primary also compared with request 261. An
+    /// unloaded library reads as 0 for both, so a nonzero cache counts as a change.
+    /// </summary>
+    internal static int nbo(CSysDevMan* b)
+    {
+        ushort currentPrimary;
+        CLibInfo* primaryLib;
+        ushort currentEnabled;
+        CLibInfo* enabledLib;
+        int enabled = *(int*)((byte*)b + 20468);
+        enabledLib = nnm(nnp());
+
+        if (!msy(enabledLib))
+        {
+            currentEnabled = 0;
+        }
+        else
+        {
+            currentEnabled = muc(enabledLib, 259, null, null);
+        }
+
+        if (enabled != currentEnabled)
+        {
+            return 1;
+        }
+
+        if (enabled == 0)
+        {
+            int primary = *(int*)((byte*)b + 20472);
+            primaryLib = nnm(nnp());
+            if (!msy(primaryLib))
+            {
+                currentPrimary = 0;
+            }
+            else
+            {
+                currentPrimary = muc(primaryLib, 261, null, null);
+            }
+
+            if (primary != currentPrimary)
+            {
+                return 1;
+            }
+        }
+        return 0;
+    }
+
+    internal static int nbp(CSysDevMan* b)
+    {
+        int count;
+        var lib = nnm(nnp());
+        if (!msy(lib))
+        {
+            return 0;
+        }
+        count = mtw(lib);
+        if (count == 0)
+        {
+            return 0;
+        }
+        int changed;
+        // Compares against the count cached on the shared instance from nbc, not on b, so the
+        // result reflects that singleton even when b is another object. A zero count from the
+        // library always reports "no change".
+        if (*(int*)((byte*)nbc() + 20476) == count)
+        {
+            changed = 0;
+        }
+        else
+        {
+            changed = 1;
+        }
+        return changed;
+    }
+
+    internal static ushort nbq(CSysDevMan* b, uint A_0, void* A_1, void* A_2)
+    {
+        CLibInfo* lib;
+
+        lib = nnm(nnp());
+        if (!msy(lib))
+        {
+            return 0;
+        }
+        return muc(lib, A_0, A_1, A_2);
+    }
+
+    /// <summary>
+    /// Refreshes the cached enabled flag (request 259) and primary (request 261) from the driver.
+    /// Each falls back to 0 when the library is not loaded, the same fallback nbo uses, so a call
+    /// to nbr followed by nbo reports no change.
+    /// </summary>
+    internal static void nbr(CSysDevMan* b)
+    {
+        ushort primary;
+        ushort enabled;
+        CLibInfo* enabledLib;
+        CLibInfo* primaryLib;
+
+        enabledLib = nnm(nnp());
+        if (!msy(enabledLib))
+            enabled = 0;
+        else
+            enabled = muc(enabledLib, 259, null, null);
+        *(int*)((byte*)b + 20468) = enabled;
+        primaryLib = nnm(nnp());
+        if (!msy(primaryLib))
+            primary = 0;
+        else
+            primary = muc(primaryLib, 261, null, null);
+        *(int*)((byte*)b + 20472) = primary;
+    }
+
+    /// <summary>
+    /// Writes the cached enabled flag to the driver first, then applies the cached primary handle
+    /// only when the flag is zero and a handle is cached. If request 263 on the primary returns
+    /// nonzero, request 262 is skipped.
+    /// </summary>
+    internal static void nbs(CSysDevMan* b)
+    {
+        void* primary = *(void**)((byte*)b + 20472);
+        int enabled = *(int*)((byte*)b + 20468);
+        CLibInfo* lib = nnm(nnp());
+        if (msy(lib))
+            muc(lib, 260, (void*)enabled, null);
+        if (enabled == 0 && primary != null)
+        {
+            CLibInfo* checkLib = nnm(nnp());
+            if (msy(checkLib))
+            {
+                ushort state = muc(checkLib, 263, primary, null);
+                if (state != 0)
+                    return;
+            }
+            CLibInfo* setLib = nnm(nnp());
+            if (msy(setLib))
+                muc(setLib, 262, primary, null);
+        }
+    }
+
+    internal static void nbt(CSysDevMan* b, CDevice* pDevice)
+    {
+        __POSITION* position;
+        var list = (CPtrList*)((nint)b + 20436);
+
+        if (pDevice != null)
+        {
+            position = rvx(list, pDevice, null);
+            if (position != null)
+            {
+                rvw(list, position);
+            }
+        }
+    }
+
+    internal static CDevice* nbu(CSysDevMan* b)
+    {
+        return nbg(b, 0);
+    }
+
+    /// <summary>
+    /// Destroys and frees every device in the list but leaves the nodes in place, so the list then
+    /// holds dangling pointers until rvn empties it, as nbx does.
+    /// </summary>
+    internal static void nbv(CSysDevMan* b)
+    {
+        int index;
+        CDevice* device;
+        int count;
+        CPtrList* list;
+        CPtrList.CNode* node;
+
+        list = (CPtrList*)((nint)b + 20436);
+        count = *(int*)((byte*)b + 20448);
+        index = 0;
+
+        if (0 < count)
+        {
+            do
+            {
+                node = (CPtrList.CNode*)rvo(list, index);
+                if (node == null)
+                {
+                    AfxThrowInvalidArgException();
+                    return;
+                }
+                device = (CDevice*)node->data;
+                if (device != null)
+                {
+                    mdn(device);
+                    delete(device);
+                }
+                index = index + 1;
+            } while (index < count);
+        }
+    }
+
+    internal static void* nbw(CDevice* b, uint A_0)
+    {
+        mdn(b);
+        if ((A_0 & 1) != 0)
+            delete(b);
+        return b;
+    }
+
+    internal static void nbx(CSysDevMan* b)
+    {
+        nbv(b);
+        rvn((CPtrList*)((nint)b + 20436));
+    }
+
+    internal static void nby(CSysDevMan* b)
+    {
+        rvn((CPtrList*)((nint)b + 20436));
+    }
+
+    internal static int ncb(CSysDevMan* b, void* hTablet, uint uType, void* pData, void* pData2)
+    {
+        CLibInfo* lib;
+
+        lib = nnm(nnp());
+        if (!msy(lib))
+        {
+            return 0;
+        }
+        return mud(lib, hTablet, uType, pData, pData2);
+    }
+
+    /// <summary>
+    /// The parameter b is not used. A failed allocation returns null, and a throwing constructor
+    /// frees the memory before the exception propagates.
+    /// </summary>
+    internal static CDevice* ncc(CSysDevMan* b, void* hTablet, uint nID)
+    {
+        CDevice* device;
+        var memory = (CDevice*)@new(8032u);
+        bool constructed = false;
+        try
+        {
+            if (memory != null)
+            {
+                device = mdm(memory, hTablet, nID);
+            }
+            else
+            {
+                device = null;
+            }
+            constructed = true;
+        }
+        finally
+        {
+            if (!constructed)
+                delete(memory);
+        }
+
+        return device;
+    }
+
+    internal static CDevice* ncd(CSysDevMan* b, bool bGet, CDevice* pDev)
+    {
+        if (!bGet)
+            *(CDevice**)((byte*)b + 20464) = pDev;
+        return *(CDevice**)((byte*)b + 20464);
+    }
+
+    internal static CDevice* nce(CSysDevMan* b)
+    {
+        return *(CDevice**)((byte*)b + 20464);
+    }
+
+    internal static void ncf(CSysDevMan* b, CDevice* pDev)
+    {
+        *(CDevice**)((byte*)b + 20464) = pDev;
+    }
+
+    internal static MONITORLIST* ncg(CSysDevMan* b)
+    {
+        return mwv((CMonitorMgr*)((nint)b + 880));
+    }
+
+    /// <summary>
+    /// Passes the whole manager to mlz as a display manager, so the display slot table is expected
+    /// to sit at offset 0.
+    /// </summary>
+    internal static void nci(CSysDevMan* b)
+    {
+        mww((CMonitorMgr*)((nint)b + 0x370));
+        mlz((CDisplayDevMgr*)b, 2);
+    }
+}

@@ -1,0 +1,1375 @@
+partial class Module1{
+	/// <summary>
+	/// Builds one action list per function key in three passes: keys below 288, then the extra
+	/// entries at 4220/4240, then keys of 288 and above. The last pass must run last, because its
+	/// lists form the tail of the list, and their count, stored at b+32, marks where that tail
+	/// begins. lwk, lwm, lwp, lwu, lwv and lwx all depend on this layout.
+	/// </summary>
+	internal unsafe static int lwi(CActListManager* b, CDevice* pDev, CPtrList* pList)
+	{
+		int result = 0;
+		int keyIndex = 0;
+		if (0 < *(short*)((byte*)pDev + 1016))
+		{
+			// Key records are 20 bytes long, and the id is the first ushort of each record; the
+			// count is a short at offset 1016.
+			byte* keyEntry = (byte*)pDev + 1036;
+			do
+			{
+				int keyId = *(ushort*)keyEntry;
+				if (keyId < 288)
+				{
+					CActList* actList = CreateActList(keyId);
+					if (actList != null)
+					{
+						rvm(pList, (void*)actList);
+						kuf(actList, keyId);
+						kui(actList, 0);
+						result++;
+					}
+				}
+				keyIndex++;
+				keyEntry += 20;
+			}
+			while (keyIndex < *(short*)((byte*)pDev + 1016));
+		}
+		int extraIndex = 0;
+		if (0 < *(short*)((byte*)pDev + 4220))
+		{
+			byte* extraEntry = (byte*)pDev + 4240;
+			do
+			{
+				int extraId = *(ushort*)extraEntry;
+				CActList* actList = CreateActList(extraId);
+				if (actList != null)
+				{
+					kuf(actList, extraId);
+					kui(actList, 0);
+					rvm(pList, (void*)actList);
+					result++;
+				}
+				extraIndex++;
+				extraEntry += 20;
+			}
+			while (extraIndex < *(short*)((byte*)pDev + 4220));
+		}
+		// highKeyCount counts only lists that were actually created, so a failed allocation does
+		// not shift the tail boundary.
+		int highKeyCount = 0;
+		int highIndex = 0;
+		if (0 < *(short*)((byte*)pDev + 1016))
+		{
+			byte* highEntry = (byte*)pDev + 1036;
+			do
+			{
+				int highId = *(ushort*)highEntry;
+				if (highId >= 288)
+				{
+					CActList* actList = CreateActList(highId);
+					if (actList != null)
+					{
+						kuf(actList, highId);
+						kui(actList, 0);
+						highKeyCount++;
+						rvm(pList, (void*)actList);
+						result++;
+					}
+				}
+				highIndex++;
+				highEntry += 20;
+			}
+			while (highIndex < *(short*)((byte*)pDev + 1016));
+		}
+		*(int*)((byte*)b + 32) = highKeyCount;
+		return result;
+	}
+
+	/// <summary>
+	/// Returns null if the allocation fails. The memory is freed only when the constructor call
+	/// throws; on success the list owns it.
+	/// </summary>
+	private unsafe static CActList* CreateActList(int keyId)
+	{
+		CActList* memory = (CActList*)@new(44u);
+		CActList* actList = null;
+		bool constructed = false;
+		try
+		{
+			if (memory != null)
+			{
+				actList = ktv(memory, keyId);
+			}
+			constructed = true;
+		}
+		finally
+		{
+			if (!constructed)
+			{
+				delete((void*)memory);
+			}
+		}
+		return actList;
+	}
+
+	internal unsafe static int lwj(CActListManager* b)
+	{
+		return *(int*)((byte*)b + 32);
+	}
+	internal unsafe static int lwk(CActListManager* b)
+	{
+		// Number of lists in front of the high-key tail. For example, 12 lists with 4 in the tail
+		// gives 8.
+		return *(int*)((byte*)b + 12) - *(int*)((byte*)b + 32);
+	}
+	internal unsafe static CActList* lwl(CActListManager* b, int nFKeyID)
+	{
+		// Searches only the lists in front of the tail. A high key id is never found here.
+		CActList* result = null;
+		int count = lwk(b);
+		int i = 0;
+		while (i < count)
+		{
+			CActList* objCActList = (CActList*)lwd(b, i);
+			if (objCActList != null && *(int*)((byte*)objCActList + 8) == nFKeyID)
+			{
+				result = objCActList;
+				break;
+			}
+			i=i+1;
+		}
+		return result;
+	}
+	/// <summary>
+	/// Searches only the tail of high-key lists. A match is also stored as a 32-bit int at b+36,
+	/// and lwv compares against that value later.
+	/// </summary>
+	internal unsafe static CActList* lwm(CActListManager* b, int nFKey)
+	{
+		int count = *(int*)((byte*)b + 12);
+		int i = count - *(int*)((byte*)b + 32);
+		CActList* result = null;
+		while (i < count)
+		{
+			CActList* objCActList = (CActList*)lwd(b, i);
+			if (*(int*)((byte*)objCActList + 8) == nFKey)
+			{
+				*(int*)((byte*)b + 36) = (int)objCActList;
+				result = objCActList;
+				break;
+			}
+			i=i+1;
+		}
+		return result;
+	}
+
+
+
+	internal unsafe static void lwn(CActListManager* b)
+	{
+		lww(b, 2);
+	}
+	internal unsafe static void lwo(CActListManager* b)
+	{
+		lww(b, 1);
+	}
+
+
+	/// <summary>
+	/// Returns 1 if any tail list's first action has low type byte 19 and subtype 6.
+	/// </summary>
+	internal unsafe static int lwp(CActListManager* b)
+	{
+		int count = *(int*)((byte*)b + 12);
+		int i = count - *(int*)((byte*)b + 32);
+		while (i < count)
+		{
+			CActList* actList = (CActList*)lwd(b, i);
+			if (actList != null)
+			{
+				CAction* action = kui(actList, 0);
+				if (action != null && (*(ushort*)((byte*)action + 4) & 255) == 19 && *(ushort*)((byte*)action + 20) == 6)
+				{
+					return 1;
+				}
+			}
+			i++;
+		}
+		return 0;
+	}
+	internal unsafe static int lwq(CActListManager* b)
+	{
+		return lwk(b);
+	}
+	internal unsafe static void lwu(CActListManager* b)
+	{
+		int count = *(int*)((byte*)b + 12);
+		int i = count - *(int*)((byte*)b + 32);
+		if (i < count)
+		{
+			do
+			{
+				CActList* actList = (CActList*)lwd(b, i);
+				if (actList != null)
+				{
+					lws(b, *(int*)((byte*)actList + 8), actList);
+				}
+				i++;
+			}while (i < count);
+		}
+	}
+	/// <summary>
+	/// Starting at the tail, checks as many lists as the device byte at offset 30 gives for the
+	/// list last found by lwm.
+	/// </summary>
+	internal unsafe static bool lwv(CActListManager* b, CDevice* pDev)
+	{
+		bool result = false;
+		int storedList = *(int*)((byte*)b + 36);
+		int i = *(int*)((byte*)b + 12) - *(int*)((byte*)b + 32);
+		int checkedCount = 0;
+		while (checkedCount < *(byte*)((byte*)pDev + 30))
+		{
+			if (storedList == (int)lwd(b, i))
+			{
+				result = true;
+				break;
+			}
+			i++;
+			checkedCount++;
+		}
+		return result;
+	}
+
+    /// <summary>
+    /// The end index is always the total count. Type 1 narrows the end to the start of the tail
+    /// (the ordinary keys); type 2 sets the start to the tail start. Any other type leaves the
+    /// start as the caller set it.
+    /// </summary>
+    internal unsafe static void lwx(CActListManager* b, int nKeyType, CIndexRange* pobjRange)
+	{
+		if (pobjRange != null)
+		{
+			*(int*)((byte*)pobjRange + 4) = *(int*)((byte*)b + 12);
+			if (nKeyType != 1)
+			{
+				if (nKeyType == 2)
+				{
+					*(int*)pobjRange = *(int*)((byte*)b + 12) - *(int*)((byte*)b + 32);
+				}
+			}
+			else
+			{
+				*(int*)((byte*)pobjRange + 4) = *(int*)((byte*)b + 12) - *(int*)((byte*)b + 32);
+			}
+		}
+	}
+	internal unsafe static CActList* lwy(CActListManager* b, int nIdx)
+	{
+		// Index 0 maps to key id 289.
+		return lwm(b, nIdx + 289);
+	}
+	internal unsafe static CActList* lwz(CActListManager* b, int nIdx)
+	{
+		return lwm(b, nIdx + 321);
+	}
+	/// <summary>
+	/// Collects consecutive key ids from 289 upward. It stops at the first missing id or the first
+	/// list for which kva is false, so a gap hides every id after it. A null list returns 0.
+	/// </summary>
+	internal unsafe static int lxc(CActListManager* b, CPtrList* pList)
+	{
+		int result = 0;
+		if (pList == null)
+		{
+			return 0;
+		}
+        CActList* actList = lwm(b, 289);
+		if (actList != null)
+		{
+			int keyId = 289;
+			while (kva(actList))
+			{
+				rvm(pList, (void*)actList);
+				result++;
+				keyId++;
+				actList = lwm(b, keyId);
+				if (actList == null)
+				{
+					break;
+				}
+			}
+		}
+		return result;
+	}
+	/// <summary>
+	/// Same as lxc, but from key id 321.
+	/// </summary>
+	internal unsafe static int lxd(CActListManager* b, CPtrList* pList)
+	{
+		int result = 0;
+		if (pList == null)
+		{
+			return 0;
+		}
+        CActList* actList = lwm(b, 321);
+		if (actList != null)
+		{
+			int keyId = 321;
+			while (kva(actList))
+			{
+				rvm(pList, (void*)actList);
+				result++;
+				keyId++;
+				actList = lwm(b, keyId);
+				if (actList == null)
+				{
+					break;
+				}
+			}
+		}
+		return result;
+	}
+	/// <summary>
+	/// Type 0 selects the lists from 289 and type 1 those from 321; any other type returns 0.
+	/// </summary>
+	internal unsafe static int lxe(CActListManager* b, int nType, CPtrList* pList)
+	{
+		int result = 0;
+		if (nType != 0)
+		{
+			if (nType == 1)
+			{
+				result = lxd(b, pList);
+				return result;
+			}
+		}
+		else
+		{
+			result = lxc(b, pList);
+		}
+		return result;
+	}
+	internal unsafe static bool lxh(CActListManager* b, int nDir, CActList* pobjAct, CPropItem* pobjItem)
+	{
+		bool result;
+		if (pobjAct != null && pobjItem != null)
+		{
+			result = true;
+		}
+		else
+		{
+			result = false;
+		}
+		return result;
+	}
+	/// <summary>
+	/// Scans every list, ordinary and tail, and returns the first one for which kvn matches the
+	/// function id.
+	/// </summary>
+	internal unsafe static CActList* lxj(CActListManager* b, int nFunID)
+	{
+		int count = *(int*)((byte*)b + 12);
+		int i = 0;
+		CActList* result = null;
+		while (i < count)
+		{
+			CActList* objCActList = (CActList*)lwd(b, i);
+			if (kvn(objCActList, nFunID))
+			{
+				result = objCActList;
+				break;
+			}
+			i++;
+		}
+		return result;
+	}
+	internal unsafe static void lyq()
+	{
+		_atexit_m((delegate*<void>)(&lyr));
+	}
+	internal unsafe static CCalibrationObj* lzb(CCalibrationObj* b)
+	{
+		return b;
+	}
+	internal unsafe static void lzc(CCalibrationObj* b)
+	{
+	}
+	internal unsafe static int DeleteFile(char* lpFileName)
+	{
+		return DeleteFileW(lpFileName);
+	}
+
+	internal unsafe static CRect* kkk(CRect* b, tagRECT* srcRect)
+	{
+            CopyRect((tagRECT*)b, srcRect);
+		return b;
+	}
+	/// <summary>
+	/// Width: right minus left.
+	/// </summary>
+	internal unsafe static int mal(CRect* b)
+	{
+		return *(int*)((byte*)b + 8) - *(int*)b;
+	}
+	/// <summary>
+	/// Height: bottom minus top.
+	/// </summary>
+	internal unsafe static int mam(CRect* b)
+	{
+		return *(int*)((byte*)b + 12) - *(int*)((byte*)b + 4);
+	}
+	internal unsafe static int man(CRect* b)
+	{
+		return IsRectEmpty((tagRECT*)b);
+	}
+	internal unsafe static void mao()
+	{
+		_atexit_m((delegate*<void>)(&map));
+	}
+	internal unsafe static TCustomObj* mas(TCustomObj* b)
+	{
+		*(int*)b = 0;
+		*(int*)((byte*)b + 4) = 0;
+		return b;
+	}
+	/// <summary>
+	/// nIdx is not range-checked; the byte goes to offset 84+nIdx.
+	/// </summary>
+	internal unsafe static void mbl(CDevice* b, int nIdx, byte bFunc)
+	{
+		*(byte*)((byte*)b + nIdx + 84) = bFunc;
+	}
+	internal unsafe static int mbm(CDevice* b)
+	{
+		return *(ushort*)((byte*)b + 22);
+	}
+	internal unsafe static int mbn(CDevice* b)
+	{
+		return *(int*)((byte*)b + 1008);
+	}
+	internal unsafe static int mbo(CDevice* b)
+	{
+		return *(int*)((byte*)b + 1012);
+	}
+	internal unsafe static void mbp(CDevice* b, tagRECT* lprc)
+	{
+		CopyRect(lprc, (tagRECT*)((byte*)b + 6824));
+	}
+	internal unsafe static void mbq(CDevice* b, tagRECT* lprc)
+	{
+		CopyRect(lprc, (tagRECT*)((byte*)b + 6808));
+	}
+	/// <summary>
+	/// Returns 1 only when bit 30 (0x40000000) of the flags at 984 is set and the extra-entry count
+	/// at 4220 is non-zero. mej uses the inverse of this test.
+	/// </summary>
+	internal unsafe static int mbr(CDevice* b)
+	{
+		int result;
+		if ((*(uint*)((byte*)b + 984) & 1073741824U) != 0u && *(short*)((byte*)b + 4220) != 0)
+		{
+			result = 1;
+		}
+		else
+		{
+			result = 0;
+		}
+		return result;
+	}
+	internal unsafe static int mbs(CDevice* b)
+	{
+
+		return *(int*)((byte*)b + 56);
+	}
+	internal unsafe static int mbt(CDevice* b)
+	{
+		return *(int*)((byte*)b + 60);
+	}
+	internal unsafe static int mbu(CTabletPmtInfo* b)
+	{
+		return *(int*)((byte*)b + 1564);
+	}
+
+    internal unsafe static CLibInfo* mdh(CDevice* b)
+    {
+        return nnm(nnp());
+    }
+    internal unsafe static int mdi(CDevice* b)
+    {
+        return (msy(nnm(nnp())) ? 1 : 0);
+    }
+    /// <summary>
+    /// Returns 0 only when features 6, 8 and 9 are all supported and the device type byte at 32 is
+    /// not 1; otherwise it returns 1.
+    /// </summary>
+    internal unsafe static int mdj(CDevice* b)
+    {
+        CLibInfo* libInfo = nnm(nnp());
+        bool isSupport0 = mtf(libInfo, 6);
+        bool isSupport1 = mtf(libInfo, 8);
+        bool isSupport2 = mtf(libInfo, 9);
+
+        int result;
+        if (isSupport0 && isSupport1 && isSupport2 && (int)(*(byte*)((byte*)b + 32u)) != 1)
+        {
+            result = 0;
+        }
+        else
+        {
+            result = 1;
+        }
+        return result;
+
+    }
+    /// <summary>
+    /// Returns 0 only for device type 1 with feature 10 supported.
+    /// </summary>
+    internal unsafe static int mdk(CDevice* b)
+    {
+        int result;
+        bool isSupport = mtf(nnm(nnp()), 10);
+        bool isTypeOneSupported = (int)(*(byte*)((byte*)b + 32u)) == 1 && isSupport;
+        if (isTypeOneSupported)
+        {
+            result = 0;
+        }
+        else
+        {
+            result = 1;
+        }
+        return result;
+    }
+    /// <summary>
+    /// Returns 1 for device types 1, 3 and 5.
+    /// </summary>
+    internal unsafe static int mdl(CDevice* b)
+    {
+        byte deviceType = *(byte*)((byte*)b + 32);
+        bool isMatch;
+        switch (deviceType)
+        {
+            case 3:
+            case 5:
+            case 1:
+                isMatch = true;
+                break;
+            default:
+                isMatch = false;
+                break;
+        }
+        return isMatch ? 1 : 0;
+    }
+    /// <summary>
+    /// Like the forwarders below, this does nothing unless msy reports the library available. The
+    /// first int of the device record is passed as the device handle.
+    /// </summary>
+    internal unsafe static void mdp(CDevice* b)
+    {
+        if (msy(nnm(nnp())))
+        {
+            mtl(nnm(nnp()), *(int*)b);
+        }
+    }
+    /// <summary>
+    /// Each forwarder returns 0 without calling the library when msy is false, so 0 can mean either
+    /// that the library is unavailable or that the call failed.
+    /// </summary>
+    internal unsafe static int mdq(CDevice* b, tagTABLETINFOEXV2* lpTabletInfoEx)
+    {
+        int result;
+        if (!msy(nnm(nnp())))
+        {
+            result = 0;
+        }
+        else
+        {
+            result = mtm(nnm(nnp()), *(int*)b, lpTabletInfoEx);
+        }
+        return result;
+    }
+    internal unsafe static int mdr(CDevice* b, tagTABLETINFOEXV2* lpTabletInfoEx)
+    {
+        int result;
+        if (!msy(nnm(nnp())))
+        {
+            result = 0;
+        }
+        else
+        {
+            result = mtn(nnm(nnp()), *(int*)b, lpTabletInfoEx);
+        }
+        return result;
+    }
+    internal unsafe static int mds(CDevice* b, tagHAREWAREINFOEXV3* lpHwInfoEx)
+    {
+        int result;
+        if (!msy(nnm(nnp())))
+        {
+            result = 0;
+        }
+        else
+        {
+            result = mto(nnm(nnp()), *(int*)b, lpHwInfoEx);
+        }
+        return result;
+    }
+    internal unsafe static int mdt(CDevice* b, tagHAREWAREINFOEXV3* lpHwInfoExV2)
+    {
+        int result;
+        if (!msy(nnm(nnp())))
+        {
+            result = 0;
+        }
+        else
+        {
+            result = mtp(nnm(nnp()), *(int*)b, lpHwInfoExV2);
+        }
+        return result;
+    }
+    internal unsafe static int mdu(CDevice* b, tagPROTECTDATA* lpProtectData)
+    {
+        int result;
+        if (!msy(nnm(nnp())))
+        {
+            result = 0;
+        }
+        else
+        {
+            result = mtq(nnm(nnp()), *(int*)b, lpProtectData);
+        }
+        return result;
+    }
+    internal unsafe static int mdv(CDevice* b, uint dwFlag)
+    {
+        int result;
+        if (!msy(nnm(nnp())))
+        {
+            result = 0;
+        }
+        else
+        {
+            result = mtr(nnm(nnp()), *(int*)b, dwFlag);
+        }
+        return result;
+    }
+    internal unsafe static int mdw(CDevice* b, TBLFKEYSEXV2* pFKeys, uint dwFlag)
+    {
+        int result;
+        if (!msy(nnm(nnp())))
+        {
+            result = 0;
+        }
+        else
+        {
+            result = mts(nnm(nnp()), *(int*)b, pFKeys, dwFlag);
+        }
+        return result;
+    }
+    internal unsafe static int mdx(CDevice* b, sbyte* lpName)
+    {
+        int result;
+        if (!msy(nnm(nnp())))
+        {
+            result = 0;
+        }
+        else
+        {
+            result = mtt(nnm(nnp()), *(int*)b, lpName);
+        }
+        return result;
+    }
+    internal unsafe static uint mdy(CDevice* b, int nIdx, int bCreate)
+    {
+        uint result;
+        if (!msy(nnm(nnp())))
+        {
+            result = 0u;
+        }
+        else
+        {
+            result = mtu(nnm(nnp()), *(int*)b, nIdx, bCreate);
+        }
+        return result;
+    }
+    internal unsafe static int mdz(CDevice* b, uint uType, void* pData)
+    {
+        int result;
+        if (!msy(nnm(nnp())))
+        {
+            result = 0;
+        }
+        else
+        {
+            result = mtv(nnm(nnp()), *(int*)b, uType, pData);
+        }
+        return result;
+    }
+    internal unsafe static int mea(CDevice* b)
+    {
+        int result;
+        if (!msy(nnm(nnp())))
+        {
+            result = 0;
+        }
+        else
+        {
+            result = muf(nnm(nnp()), *(int*)b);
+        }
+        return result;
+    }
+    internal unsafe static int meb(CDevice* b)
+    {
+        int result;
+        if (!msy(nnm(nnp())))
+        {
+            result = 0;
+        }
+        else
+        {
+            result = mtx(nnm(nnp()), *(int*)b);
+        }
+        return result;
+    }
+    internal unsafe static int mec(CDevice* b, uint* pdwState)
+    {
+        int result;
+        if (!msy(nnm(nnp())))
+        {
+            result = 0;
+        }
+        else
+        {
+            // This extra null check repeats the lookup; a null library info also gives 0.
+            if (nnm(nnp()) != null)
+            {
+                result = mty(nnm(nnp()), *(int*)b, pdwState);
+                return result;
+            }
+            result = 0;
+        }
+        return result;
+    }
+    internal unsafe static int med(CDevice* b, uint dwState)
+    {
+        int result;
+        if (!msy(nnm(nnp())))
+        {
+            result = 0;
+        }
+        else
+        {
+            result = mtz(nnm(nnp()), *(int*)b, dwState);
+        }
+        return result;
+    }
+    internal unsafe static int mee(CDevice* b, tagRECT* pRect)
+    {
+        int result;
+        if (!msy(nnm(nnp())))
+        {
+            result = 0;
+        }
+        else
+        {
+            result = mua(nnm(nnp()), *(int*)b, pRect);
+        }
+        return result;
+    }
+
+    internal unsafe static int mef(CDevice* b, tagRECT Rect)
+    {
+        int result;
+        if (!msy(nnm(nnp())))
+        {
+            result = 0;
+        }
+        else
+        {
+            result = mub(nnm(nnp()), *(int*)b, Rect);
+        }
+        return result;
+    }
+    internal unsafe static int meg(CDevice* b, uint A_0, void* A_1, void* A_2)
+    {
+        int result;
+        if (!msy(nnm(nnp())))
+        {
+            result = 0;
+        }
+        else
+        {
+            result = mud(nnm(nnp()), *(int*)b, A_0, A_1, A_2);
+        }
+        return result;
+    }
+    /// <summary>
+    /// Converts the sizes at 56/60 using the resolution at 22, scaled by 1000, and compares the
+    /// results exactly with the given size. For example, MulDiv(40000, 1000, 2540) rounds 15748.03
+    /// to 15748. A zero resolution makes MulDiv return -1, which gives no match.
+    /// </summary>
+    internal unsafe static int meh(CDevice* b, uint dwWidth, uint dwHeight)
+    {
+        int result;
+        int width = MulDiv(*(int*)((byte*)b + 56), 1000, (ushort)(*(ushort*)((byte*)b + 22)));
+        int height = MulDiv(*(int*)((byte*)b + 60), 1000, (ushort)(*(ushort*)((byte*)b + 22)));
+        if (width == (int)dwWidth && height == (int)dwHeight)
+        {
+            result = 1;
+        }
+        else
+        {
+            result = 0;
+        }
+        return result;
+    }
+    /// <summary>
+    /// Sends the flags to the driver only when the mbr condition is false.
+    /// </summary>
+    internal unsafe static void mej(CDevice* b)
+    {
+        int flags = *(int*)((byte*)b + 984);
+        if (((uint)flags & 1073741824U) == 0u || (int)(*(short*)((byte*)b + 4220)) == 0)
+        {
+            mdv(b, (uint)flags);
+        }
+    }
+    /// <summary>
+    /// Record nIdx holds its rectangle in the ints at 1020, 1024, 1028 and 1032 plus 20*nIdx;
+    /// b+20*(nIdx+51) is the 1020 field. The result is then adjusted by nkq using the value at
+    /// 1012.
+    /// </summary>
+    internal unsafe static void mek(CDevice* b, int nIdx, tagRECT* lprc)
+    {
+        int slot = (nIdx + 51);
+        CDevice* entry = (CDevice*)((byte*)b + 20 * nIdx);
+        SetRect(lprc, *(int*)((byte*)b + 20 * (slot)), *(int*)((byte*)entry + 1024), *(int*)((byte*)entry + 1028), *(int*)((byte*)entry + 1032));
+        nkq(*(int*)((byte*)b + 1012), lprc);
+    }
+    /// <summary>
+    /// The extra record's rectangle is at 4224+20*nIdx, just before its id at 4240.
+    /// </summary>
+    internal unsafe static void mel(CDevice* b, int nIdx, tagRECT* lprc)
+    {
+        CDevice* entry = (CDevice*)((byte*)b + 20 * nIdx);
+        SetRect(lprc, *(int*)((byte*)entry + 4224), *(int*)((byte*)entry + 4228), *(int*)((byte*)entry + 4232), *(int*)((byte*)entry + 4236));
+        nkq(*(int*)((byte*)b + 1012), lprc);
+    }
+    /// <summary>
+    /// Copies the rectangle into 6808 and fits it inside the bounds at 6792. On each axis, an
+    /// oversized span snaps to the bounds, and otherwise the rectangle slides without resizing. For
+    /// example, with bounds 0..100, the span 90..120 shifts to 70..100, and the span -10..150
+    /// becomes 0..100.
+    /// </summary>
+    internal unsafe static void men(CDevice* b, tagRECT* lprc)
+    {
+
+        tagRECT* rect = (tagRECT*)((byte*)b + 6808);
+        CopyRect(rect, lprc);
+        int right = *(int*)((byte*)b + 6816);
+        int left = *(int*)rect;
+        int boundRight = *(int*)((byte*)b + 6800);
+        int boundLeft = *(int*)((byte*)b + 6792);
+        if (right - left > boundRight - boundLeft)
+        {
+            *(int*)((byte*)b + 6816) = boundRight;
+            *(int*)rect = boundLeft;
+        }
+        else
+        {
+            // Right is tested first, so only one shift is applied per axis.
+            if (right > boundRight)
+            {
+                OffsetRect(rect, boundRight - right, 0);
+            }
+            else
+            {
+                if (left < boundLeft)
+                {
+                    OffsetRect(rect, boundLeft - left, 0);
+                }
+            }
+        }
+        int bottom = *(int*)((byte*)b + 6820);
+        int top = *(int*)((byte*)b + 6812);
+        int boundBottom = *(int*)((byte*)b + 6804);
+        int boundTop = *(int*)((byte*)b + 6796);
+        if (bottom - top > boundBottom - boundTop)
+        {
+            *(int*)((byte*)b + 6820) = boundBottom;
+            *(int*)((byte*)b + 6812) = boundTop;
+        }
+        else
+        {
+            if (bottom > boundBottom)
+            {
+                OffsetRect(rect, 0, boundBottom - bottom);
+            }
+            else
+            {
+                if (top < boundTop)
+                {
+                    OffsetRect(rect, 0, boundTop - top);
+                }
+            }
+        }
+    }
+    internal unsafe static void mep(CDevice* b, uint dwMonitor, tagRECT* lprc)
+    {
+        MONITORLIST* monitors = ncg(nbc());
+        if (dwMonitor != 0u)
+        {
+            if (dwMonitor != 4294967295u)
+            {
+                if ((int)dwMonitor > 0 && (int)dwMonitor <= *(int*)monitors)
+                {
+                    *(int*)((byte*)b + 7880) = (int)dwMonitor;
+                    CopyRect((tagRECT*)((byte*)b + 160), (tagRECT*)((byte*)monitors + (int)(dwMonitor * 104u) - 80));
+                }
+            }
+            else
+            {
+                if (lprc != null)
+                {
+                    *(int*)((byte*)b + 7880) = -1;
+                    CopyRect((tagRECT*)((byte*)b + 176), lprc);
+                }
+            }
+        }
+        else
+        {
+            *(int*)((byte*)b + 7880) = 0;
+            CopyRect((tagRECT*)((byte*)b + 160), (tagRECT*)((byte*)monitors + 4));
+        }
+    }
+    /// <summary>
+    /// Returns 0 when mea reports no device. The custom rectangle at 176 is used when the monitor
+    /// index at 7880 is -1, and otherwise the rectangle at 160 is used.
+    /// </summary>
+    internal unsafe static int mer(CDevice* b)
+    {
+        int result;
+        if (mea(b) == 0)
+        {
+            result = 0;
+        }
+        else
+        {
+            int value = *(int*)((byte*)b + 160);
+            if (*(int*)((byte*)b + 6908 + 972) == -1)
+            {
+                value = *(int*)((byte*)b + 176);
+            }
+            result = value;
+        }
+        return result;
+    }
+    internal unsafe static int mes(CDevice* b)
+    {
+        int result;
+        if (mea(b) == 0)
+        {
+            result = 0;
+        }
+        else
+        {
+            int value = *(int*)((byte*)b + 164);
+            if (*(int*)((byte*)b + 6908 + 972) == -1)
+            {
+                value = *(int*)((byte*)b + 180);
+            }
+            result = value;
+        }
+        return result;
+    }
+    /// <summary>
+    /// With no device, falls back to the screen width (metric index 0); meu uses the height (index
+    /// 1).
+    /// </summary>
+    internal unsafe static int met(CDevice* b)
+    {
+        int result;
+        if (mea(b) == 0)
+        {
+            result = GetSystemMetricsUC(0);
+        }
+        else
+        {
+            int value = *(int*)((byte*)b + 160 + 8) - *(int*)((byte*)b + 160);
+            if (*(int*)((byte*)b + 6908 + 972) == -1)
+            {
+                value = *(int*)((byte*)b + 176 + 8) - *(int*)((byte*)b + 176);
+            }
+            result = value;
+        }
+        return result;
+    }
+    internal unsafe static int meu(CDevice* b)
+    {
+        int result;
+        if (mea(b) == 0)
+        {
+            result = GetSystemMetricsUC(1);
+        }
+        else
+        {
+            int value = *(int*)((byte*)b + 160 + 12) - *(int*)((byte*)b + 160 + 4);
+            if (*(int*)((byte*)b + 6908 + 972) == -1)
+            {
+                value = *(int*)((byte*)b + 176 + 12) - *(int*)((byte*)b + 176 + 4);
+            }
+            result = value;
+        }
+        return result;
+    }
+    /// <summary>
+    /// Type 1 reads the byte at 6784 and type 2 reads the byte at 6785; other types return 0.
+    /// </summary>
+    internal unsafe static int mfb(CDevice* b, int iType)
+    {
+        int result;
+        if (iType != 1)
+        {
+            if (iType != 2)
+            {
+                result = 0;
+            }
+            else
+            {
+                if (*(byte*)((byte*)b + 6785) == 0)
+                {
+                    result = 0;
+                }
+                else
+                {
+                    result = 1;
+                }
+            }
+        }
+        else
+        {
+            if ((int)(*(byte*)((byte*)b + 6784)) == 0)
+            {
+                return 0;
+            }
+            result = 1;
+        }
+        return result;
+    }
+    /// <summary>
+    /// Writes one byte of the pair and keeps the other byte intact; any other type returns 0 and
+    /// writes nothing.
+    /// </summary>
+    internal unsafe static int mfc(CDevice* b, int iType, int bSet)
+    {
+        int result;
+        if (iType != 1)
+        {
+            if (iType != 2)
+            {
+                result = 0;
+            }
+            else
+            {
+                *(short*)((byte*)b + 6784) = (short)(((ushort)(*(ushort*)((byte*)b + 6784))) & 255 | (ushort)((byte)bSet) << 8);
+                result = 1;
+            }
+        }
+        else
+        {
+            *(short*)((byte*)b + 6784) = (short)((ushort)(*(byte*)((byte*)b + 6784 + 1) << 8) | (byte)bSet);
+            result = 1;
+        }
+        return result;
+    }
+    /// <summary>
+    /// Unpacks eight 4-bit button mappings, lowest nibble first, into 6872..6900. A zero nibble
+    /// means the default, which is the slot's own index 0..7. For example, 0x21 gives 1, 2, and
+    /// then defaults 2..7.
+    /// </summary>
+    internal unsafe static void mfd(CDevice* b, uint dwMapping)
+    {
+        uint nibble1 = dwMapping & 15u;
+        if (nibble1 == 0u)
+        {
+            *(int*)((byte*)b + 6872) = 0;
+        }
+        else
+        {
+            *(int*)((byte*)b + 6872) = (int)nibble1;
+        }
+        dwMapping >>= 4;
+        uint nibble2 = dwMapping & 15u;
+        if (nibble2 == 0u)
+        {
+            *(int*)((byte*)b + 6876) = 1;
+        }
+        else
+        {
+            *(int*)((byte*)b + 6876) = (int)nibble2;
+        }
+        dwMapping >>= 4;
+        uint nibble3 = dwMapping & 15u;
+        if (nibble3 == 0u)
+        {
+            *(int*)((byte*)b + 6880) = 2;
+        }
+        else
+        {
+            *(int*)((byte*)b + 6880) = (int)nibble3;
+        }
+        dwMapping >>= 4;
+        uint nibble4 = dwMapping & 15u;
+        if (nibble4 == 0u)
+        {
+            *(int*)((byte*)b + 6884) = 3;
+        }
+        else
+        {
+            *(int*)((byte*)b + 6884) = (int)nibble4;
+        }
+        dwMapping >>= 4;
+        uint nibble5 = dwMapping & 15u;
+        if (nibble5 == 0u)
+        {
+            *(int*)((byte*)b + 6888) = 4;
+        }
+        else
+        {
+            *(int*)((byte*)b + 6888) = (int)nibble5;
+        }
+        dwMapping >>= 4;
+        uint nibble6 = dwMapping & 15u;
+        if (nibble6 == 0u)
+        {
+            *(int*)((byte*)b + 6892) = 5;
+        }
+        else
+        {
+            *(int*)((byte*)b + 6892) = (int)nibble6;
+        }
+        dwMapping >>= 4;
+        uint nibble7 = dwMapping & 15u;
+        if (nibble7 == 0u)
+        {
+            *(int*)((byte*)b + 6896) = 6;
+        }
+        else
+        {
+            *(int*)((byte*)b + 6896) = (int)nibble7;
+        }
+        dwMapping >>= 4;
+        uint nibble8 = dwMapping & 15u;
+        if (nibble8 == 0u)
+        {
+            *(int*)((byte*)b + 6900) = 7;
+        }
+        else
+        {
+            *(int*)((byte*)b + 6900) = (int)nibble8;
+        }
+    }
+    /// <summary>
+    /// Same unpacking as mfd, into the slots at 6840..6868.
+    /// </summary>
+    internal unsafe static void mfe(CDevice* b, uint dwMapping)
+    {
+        uint nibble1 = dwMapping & 15u;
+        if (nibble1 == 0u)
+        {
+            *(int*)((byte*)b + 6840) = 0;
+        }
+        else
+        {
+            *(int*)((byte*)b + 6840) = (int)nibble1;
+        }
+        dwMapping >>= 4;
+        uint nibble2 = dwMapping & 15u;
+        if (nibble2 == 0u)
+        {
+            *(int*)((byte*)b + 6844) = 1;
+        }
+        else
+        {
+            *(int*)((byte*)b + 6844) = (int)nibble2;
+        }
+        dwMapping >>= 4;
+        uint nibble3 = dwMapping & 15u;
+        if (nibble3 == 0u)
+        {
+            *(int*)((byte*)b + 6848) = 2;
+        }
+        else
+        {
+            *(int*)((byte*)b + 6848) = (int)nibble3;
+        }
+        dwMapping >>= 4;
+        uint nibble4 = dwMapping & 15u;
+        if (nibble4 == 0u)
+        {
+            *(int*)((byte*)b + 6852) = 3;
+        }
+        else
+        {
+            *(int*)((byte*)b + 6852) = (int)nibble4;
+        }
+        dwMapping >>= 4;
+        uint nibble5 = dwMapping & 15u;
+        if (nibble5 == 0u)
+        {
+            *(int*)((byte*)b + 6856) = 4;
+        }
+        else
+        {
+            *(int*)((byte*)b + 6856) = (int)nibble5;
+        }
+        dwMapping >>= 4;
+        uint nibble6 = dwMapping & 15u;
+        if (nibble6 == 0u)
+        {
+            *(int*)((byte*)b + 6860) = 5;
+        }
+        else
+        {
+            *(int*)((byte*)b + 6860) = (int)nibble6;
+        }
+        dwMapping >>= 4;
+        uint nibble7 = dwMapping & 15u;
+        if (nibble7 == 0u)
+        {
+            *(int*)((byte*)b + 6864) = 6;
+        }
+        else
+        {
+            *(int*)((byte*)b + 6864) = (int)nibble7;
+        }
+        dwMapping >>= 4;
+        uint nibble8 = dwMapping & 15u;
+        if (nibble8 == 0u)
+        {
+            *(int*)((byte*)b + 6868) = 7;
+        }
+        else
+        {
+            *(int*)((byte*)b + 6868) = (int)nibble8;
+        }
+    }
+    internal unsafe static uint mff(CDevice* b)
+    {
+        return *(uint*)((byte*)b + 6908 + 972);
+    }
+    internal unsafe static int mfg(CDevice* b)
+    {
+        return *(int*)((byte*)b + 7876);
+    }
+    internal unsafe static void mfh(CDevice* b, int bSupport)
+    {
+        *(int*)((byte*)b + 7876) = bSupport;
+    }
+    internal unsafe static int mfi(CDevice* b)
+    {
+        return *(int*)((byte*)b + 7872);
+    }
+    internal unsafe static void mfj(CDevice* b, int nClipSize)
+    {
+        *(int*)((byte*)b + 7872) = nClipSize;
+    }
+    internal unsafe static int mfk(CDevice* b)
+    {
+        return *(int*)((byte*)b + 7868);
+    }
+    internal unsafe static void mfl(CDevice* b, int nInflate)
+    {
+        *(int*)((byte*)b + 7868) = nInflate;
+    }
+    internal unsafe static CDevDataObj* mfm(CDevice* b)
+    {
+        return (CDevDataObj*)((byte*)b + 6908);
+    }
+    /// <summary>
+    /// With bGet false, writes the value first; both paths return the stored value. The field is
+    /// the same 7880 monitor index that mep sets.
+    /// </summary>
+    internal unsafe static uint mfn(CDevice* b, bool bGet, uint dwMonitorCount)
+    {
+        if (!bGet)
+        {
+            *(int*)((byte*)b + 6908 + 972) = (int)dwMonitorCount;
+        }
+        return *(uint*)((byte*)b + 6908 + 972);
+    }
+    internal unsafe static uint mfo(CDevice* b)
+    {
+        return *(uint*)((byte*)b + 7884);
+    }
+    internal unsafe static uint mfp(CDevice* b)
+    {
+        return *(uint*)((byte*)b + 7888);
+    }
+    internal unsafe static uint mfq(CDevice* b)
+    {
+        return *(uint*)((byte*)b + 7892);
+    }
+    internal unsafe static uint mfr(CDevice* b, bool bGet, uint dwMonitorInch)
+    {
+        if (!bGet)
+        {
+            *(int*)((byte*)b + 6908 + 992) = (int)dwMonitorInch;
+        }
+        return *(uint*)((byte*)b + 6908 + 992);
+    }
+    internal unsafe static uint mfs(CDevice* b)
+    {
+        return *(uint*)((byte*)b + 7904);
+    }
+    internal unsafe static uint mft(CDevice* b, bool bGet, uint dwCloseHotKeyPage)
+    {
+        if (!bGet)
+        {
+            *(int*)((byte*)b + 6908 + 1000) = (int)dwCloseHotKeyPage;
+        }
+        return *(uint*)((byte*)b + 6908 + 1000);
+    }
+    internal unsafe static uint mfu(CDevice* b, bool bGet, uint dwShowAddressMode)
+    {
+        if (!bGet)
+        {
+            *(int*)((byte*)b + 6908 + 1004) = (int)dwShowAddressMode;
+        }
+        return *(uint*)((byte*)b + 6908 + 1004);
+    }
+    internal unsafe static uint mfv(CDevice* b, bool bGet, uint bTemplateMode)
+    {
+        if (!bGet)
+        {
+            *(int*)((byte*)b + 6908 + 1012) = (int)bTemplateMode;
+        }
+        return *(uint*)((byte*)b + 6908 + 1012);
+    }
+    internal unsafe static uint mfw(CDevice* b, bool bGet, uint dwOrgUseHotCell)
+    {
+        if (!bGet)
+        {
+            *(int*)((byte*)b + 6908 + 1016) = (int)dwOrgUseHotCell;
+        }
+        return *(uint*)((byte*)b + 6908 + 1016);
+    }
+    internal unsafe static uint mfx(CDevice* b, bool bGet, uint NewUseHotCell)
+    {
+        if (!bGet)
+        {
+            *(int*)((byte*)b + 6908 + 1020) = (int)NewUseHotCell;
+        }
+        return *(uint*)((byte*)b + 6908 + 1020);
+    }
+    /// <summary>
+    /// Writes a one-byte bool and reads it back as non-zero.
+    /// </summary>
+    internal unsafe static bool mfy(CDevice* b, bool bGet, bool IsPass)
+    {
+        if (!bGet)
+        {
+            *(bool*)((byte*)b + 6908 + 1040) = IsPass;
+        }
+        return *(byte*)((byte*)b + 6908 + 1040) != 0;
+    }
+}
