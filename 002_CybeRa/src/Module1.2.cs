@@ -78,7 +78,7 @@ unsafe partial class Module1
             return 0;
         }
 
-        return muk(nnm(nnp()), *(void**)b, lpHwInfoExV3);
+        return muk(nnm(nnp()), (void*)(nint)(*(int*)b), lpHwInfoExV3);
     }
 
     /// <summary>
@@ -160,7 +160,7 @@ unsafe partial class Module1
     }
 
     /// <summary>
-    /// Slot table of 16 display-info pointers at the start of the manager. Storing into a slot
+    /// Slot table of 16 display-info pointers (s_pDisplayInfo). Storing into a slot
     /// destroys and frees whatever the slot held before, so passing null clears the slot and
     /// storing the same pointer again frees it. An index outside 0..15 returns null without
     /// storing.
@@ -171,15 +171,15 @@ unsafe partial class Module1
         {
             if (!bGet)
             {
-                CDisplayInfo* oldInfo = *(CDisplayInfo**)(4 * (nint)nIdx + (nint)b);
+                CDisplayInfo* oldInfo = s_pDisplayInfo[nIdx];
                 if (oldInfo != null)
                 {
                     mno(oldInfo);
                     delete(oldInfo);
                 }
-                *(CDisplayInfo**)(4 * (nint)nIdx + (nint)b) = pobjInfo;
+                s_pDisplayInfo[nIdx] = pobjInfo;
             }
-            return *(CDisplayInfo**)(4 * (nint)nIdx + (nint)b);
+            return s_pDisplayInfo[nIdx];
         }
         return null;
     }
@@ -421,7 +421,7 @@ unsafe partial class Module1
         remaining = 31;
         do
         {
-            *(int*)handle = 0;
+            *(void**)handle = null;
             handle = (int*)&((byte*)handle)[8];
 
             --remaining;
@@ -510,7 +510,7 @@ unsafe partial class Module1
         remaining = 0x20u;
         do
         {
-            *(int*)handle = 0;
+            *(void**)handle = null;
             handle = (int*)&((byte*)handle)[8];
 
             --remaining;
@@ -741,7 +741,7 @@ unsafe partial class Module1
     internal static bool msy(CLibInfo* b)
     {
         int loaded;
-        if (*(int*)((byte*)b + 104) == 0)
+        if (*(void**)((byte*)b + 26 * sizeof(void*)) == null)
             loaded = 0;
         else
             loaded = 1;
@@ -760,7 +760,7 @@ unsafe partial class Module1
         if (inRange == 0)
             entry = null;
         else
-            entry = *(void**)((nint)nIdx * 4 + (nint)b);
+            entry = *(void**)((nint)nIdx * sizeof(void*) + (nint)b);
         return entry;
     }
 
@@ -776,7 +776,7 @@ unsafe partial class Module1
 
     /// <summary>
     /// A slot counts as present only when the index is within 0..25 and its function pointer is
-    /// non-null. Pointers are 4 bytes apart.
+    /// non-null. Pointers are sizeof(void*) bytes apart.
     /// </summary>
     internal static bool mtf(CLibInfo* b, int nIdx)
     {
@@ -793,7 +793,7 @@ unsafe partial class Module1
             inRangeAgain = 0;
         else
             inRangeAgain = 1;
-        if ((byte)inRangeAgain == 0 || *(void**)((nint)nIdx * 4 + (nint)b) == null)
+        if ((byte)inRangeAgain == 0 || *(void**)((nint)nIdx * sizeof(void*) + (nint)b) == null)
             return false;
         return true;
     }
@@ -1275,7 +1275,7 @@ unsafe partial class Module1
     /// </summary>
     internal static void nbs(CSysDevMan* b)
     {
-        void* primary = *(void**)((byte*)b + 20472);
+        void* primary = (void*)(nint)(*(int*)((byte*)b + 20472));
         int enabled = *(int*)((byte*)b + 20468);
         CLibInfo* lib = nnm(nnp());
         if (msy(lib))
@@ -1416,18 +1416,18 @@ unsafe partial class Module1
     internal static CDevice* ncd(CSysDevMan* b, bool bGet, CDevice* pDev)
     {
         if (!bGet)
-            *(CDevice**)((byte*)b + 20464) = pDev;
-        return *(CDevice**)((byte*)b + 20464);
+            s_pWorkDev = pDev;
+        return s_pWorkDev;
     }
 
     internal static CDevice* nce(CSysDevMan* b)
     {
-        return *(CDevice**)((byte*)b + 20464);
+        return s_pWorkDev;
     }
 
     internal static void ncf(CSysDevMan* b, CDevice* pDev)
     {
-        *(CDevice**)((byte*)b + 20464) = pDev;
+        s_pWorkDev = pDev;
     }
 
     internal static MONITORLIST* ncg(CSysDevMan* b)

@@ -12,14 +12,14 @@ internal partial class Module1
         {
             return 1;
         }
-        mdo(*(int*)((nint)sysDevMan + 20464), pDev);
+        mdo(nce(sysDevMan), pDev);
         return 0;
     }
 
     /// <summary>
     /// Monitors and display devices are refreshed before a device is looked up. With no device, the
-    /// list at 20436 (the action-menu list) is reset. Otherwise the device is updated and passed on
-    /// with the value at 20464.
+    /// list at 20436 (the action-menu list) is reset. Otherwise the device is updated and copied into
+    /// the working device (nce).
     /// </summary>
     internal static unsafe void UpdateActSettings(CSysDevMan* sysDevMan)
     {
@@ -37,7 +37,7 @@ internal partial class Module1
         {
             mfy(device, false, true);
             mgb(device);
-            mdo(*(int*)((nint)sysDevMan + 20464), device);
+            mdo(nce(sysDevMan), device);
         }
     }
 
@@ -94,7 +94,7 @@ internal partial class Module1
 
     internal static unsafe void UpdateCursorActList(CSysDevMan* sysDevMan)
     {
-        lwc((CActListManager*)((nint)sysDevMan + 840), *(int*)((nint)sysDevMan + 20464));
+        lwc((CActListManager*)((nint)sysDevMan + 840), nce(sysDevMan));
     }
 
     internal static unsafe void ResetCursorActList(CSysDevMan* sysDevMan)
@@ -785,14 +785,14 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Creates the shared 112-byte manager on first use. If the constructor throws, the finally
+    /// Creates the shared manager on first use. If the constructor throws, the finally
     /// block frees the memory and fwk stays null, so the next call tries again.
     /// </summary>
     internal static unsafe CWinTabLibMan* WinTabLibraryManager()
     {
         if (fwk == null)
         {
-            CWinTabLibMan* memory = (CWinTabLibMan*)@new(112u);
+            CWinTabLibMan* memory = (CWinTabLibMan*)@new((uint)(28 * sizeof(void*)));
             bool constructed = false;
             CWinTabLibMan* instance;
             try
