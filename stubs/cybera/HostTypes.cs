@@ -22,6 +22,8 @@ public struct CPtrList
 
 [StructLayout(LayoutKind.Sequential, Size = 28)]
 internal struct CStringList { }
+[StructLayout(LayoutKind.Sequential, Size = 16)]
+internal struct AFX_MODULE_STATE { }
 [StructLayout(LayoutKind.Sequential, Size = 24)]
 internal struct __POSITION { }
 [StructLayout(LayoutKind.Sequential, Size = 8)]
