@@ -3,7 +3,7 @@ using System.Runtime;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
-public class CMenuItemInfo
+public partial class CMenuItemInfo
 {
 	public string[] strarray;
 

@@ -17,7 +17,7 @@ public partial struct CPropNode
 {
 }
 
-[StructLayout(LayoutKind.Sequential, Size = 1)]
+[StructLayout(LayoutKind.Sequential, Size = 256)]
 [NativeCppClass]
 public partial struct CPropItem
 {

@@ -1,0 +1,320 @@
+using Microsoft.Win32;
+
+// Action lists of the express keys and the slider: CActListManager (CSysDevMan+840: CPtrList at +0, count
+// at +12, +28 the cursor list, +32 the tail count, +36 the last list found) and CActList (44 bytes: +8 key
+// id, +12 function ID, +16 the action block (8 bytes), +28 current action, +32 action count). The function
+// of each key is saved in the registry, one DWORD value per key id.
+partial class Module1{
+	/// <summary>Registry key (under HKEY_CURRENT_USER) that keeps the function of each key.</summary>
+	internal const string ActListRegistryKey = @"Software\CybeRa\Keys";
+
+	internal unsafe static CActList* lwd(CActListManager* b, int nIdx)
+	{
+		// An index out of range gives null; a missing node for a valid index throws.
+		if (nIdx < 0 || nIdx >= *(int*)((byte*)b + 12))
+		{
+			return null;
+		}
+		CPtrList.CNode* node = (CPtrList.CNode*)rvo((CPtrList*)b, nIdx);
+		if (node == null)
+		{
+			AfxThrowInvalidArgException();
+		}
+		return (CActList*)node->data;
+	}
+	/// <summary>
+	/// All lists, the tail included.
+	/// </summary>
+	internal unsafe static int lwb(CActListManager* b)
+	{
+		return *(int*)((byte*)b + 12);
+	}
+	/// <summary>
+	/// Frees the lists in the range lwx gives for the type (1 the ordinary keys, 2 the tail, any
+	/// other type all of them) and takes them out of the list. The tail count follows, and the
+	/// cursor list and the last list found are cleared.
+	/// </summary>
+	internal unsafe static void lww(CActListManager* b, int nKeyType)
+	{
+		CIndexRange range = default;
+		lwx(b, nKeyType, &range);
+		int tail = *(int*)((byte*)b + 32);
+		int tailStart = *(int*)((byte*)b + 12) - tail;
+		for (int i = *(int*)((byte*)&range + 4) - 1; i >= *(int*)&range; i--)
+		{
+			CPtrList.CNode* node = (CPtrList.CNode*)rvo((CPtrList*)b, i);
+			if (node == null)
+			{
+				AfxThrowInvalidArgException();
+			}
+			CActList* actList = (CActList*)node->data;
+			if (actList != null)
+			{
+				FreeActs(actList);
+				delete(actList);
+			}
+			rvw((CPtrList*)b, node);
+			if (i >= tailStart)
+			{
+				tail--;
+			}
+		}
+		*(int*)((byte*)b + 32) = tail;
+		*(int*)((byte*)b + 28) = 0;
+		*(int*)((byte*)b + 36) = 0;
+	}
+	/// <summary>
+	/// Frees every list; lwc builds them again.
+	/// </summary>
+	internal unsafe static void lwf(CActListManager* b)
+	{
+		lww(b, 0);
+	}
+	/// <summary>
+	/// Builds the lists again from the device's key table (lwi); with no device they stay empty.
+	/// </summary>
+	internal unsafe static void lwc(CActListManager* b, CDevice* pDev)
+	{
+		lwf(b);
+		if (pDev != null)
+		{
+			lwi(b, pDev, (CPtrList*)b);
+		}
+	}
+	/// <summary>
+	/// Gets or sets the list a property page works on. It is kept at b+28 as its index plus one (0
+	/// for none): the 4-byte slot cannot hold a pointer on a 64-bit runtime.
+	/// </summary>
+	internal unsafe static CActList* lvy(CActListManager* b, bool bGet, CActList* pList)
+	{
+		if (!bGet)
+		{
+			int slot = 0;
+			int count = *(int*)((byte*)b + 12);
+			for (int i = 0; i < count && pList != null; i++)
+			{
+				if (lwd(b, i) == pList)
+				{
+					slot = i + 1;
+					break;
+				}
+			}
+			*(int*)((byte*)b + 28) = slot;
+		}
+		return lwd(b, *(int*)((byte*)b + 28) - 1);
+	}
+	/// <summary>
+	/// Loads the saved function of key nFKey into pActList again and selects its first action,
+	/// as lwi does for a new list.
+	/// </summary>
+	internal unsafe static void lws(CActListManager* b, int nFKey, CActList* pActList)
+	{
+		kuf(pActList, nFKey);
+		kui(pActList, 0);
+	}
+	/// <summary>
+	/// Number of express keys: the lists lxc collects from key id 289.
+	/// </summary>
+	internal unsafe static int lxa(CActListManager* b)
+	{
+		CPtrList list = default;
+		ConstructPtrList(&list);
+		int count = lxe(b, 0, &list);
+		rvn(&list);
+		return count;
+	}
+	/// <summary>
+	/// Number of slider items: the lists lxd collects from key id 321.
+	/// </summary>
+	internal unsafe static int lxb(CActListManager* b)
+	{
+		CPtrList list = default;
+		ConstructPtrList(&list);
+		int count = lxe(b, 1, &list);
+		rvn(&list);
+		return count;
+	}
+
+	internal unsafe static CActList* ktv(CActList* b, int nFKey)
+	{
+		for (int i = 0; i < 44; i++)
+		{
+			((byte*)b)[i] = 0;
+		}
+		*(int*)((byte*)b + 8) = nFKey;
+		return b;
+	}
+	/// <summary>
+	/// Frees the list's actions; the function ID stays.
+	/// </summary>
+	internal unsafe static void FreeActs(CActList* b)
+	{
+		delete(*(void**)((byte*)b + 16));
+		*(void**)((byte*)b + 16) = null;
+		*(int*)((byte*)b + 28) = 0;
+		*(int*)((byte*)b + 32) = 0;
+	}
+	/// <summary>
+	/// Loads the key's function from the profile: the value saved in the registry, else the
+	/// default of the menu data. The list then holds one action (22 bytes, function ID at +0). A
+	/// key with neither gets function 0 and no action, so kva reports it unusable. Returns 1 when
+	/// a function was found.
+	/// </summary>
+	internal unsafe static int kuf(CActList* b, int nFKey)
+	{
+		FreeActs(b);
+		int funId = -1;
+		using (RegistryKey key = Registry.CurrentUser.OpenSubKey(ActListRegistryKey))
+		{
+			object value = key?.GetValue(nFKey.ToString());
+			if (value is int)
+			{
+				funId = (int)value;
+			}
+		}
+		if (funId < 0)
+		{
+			funId = GetDAKeyFunction(nFKey);
+		}
+		*(int*)((byte*)b + 12) = funId < 0 ? 0 : funId;
+		if (funId < 0)
+		{
+			return 0;
+		}
+		CAction* act = (CAction*)@new(22u);
+		if (act == null)
+		{
+			return 0;
+		}
+		*(int*)act = funId;
+		*(CAction**)((byte*)b + 16) = act;
+		*(int*)((byte*)b + 32) = 1;
+		return 1;
+	}
+	/// <summary>
+	/// Selects action nIdx (+28) and returns it; null when the list has no such action.
+	/// </summary>
+	internal unsafe static CAction* kui(CActList* b, int nIdx)
+	{
+		if (nIdx < 0 || nIdx >= CActList_GetCount(b))
+		{
+			return null;
+		}
+		*(int*)((byte*)b + 28) = nIdx;
+		return (CAction*)(*(byte**)((byte*)b + 16) + nIdx * 22);
+	}
+	internal unsafe static uint kux(CActList* b)
+	{
+		return *(uint*)((byte*)b + 12);
+	}
+	/// <summary>
+	/// Gets or sets the function ID; a set also goes to the current action.
+	/// </summary>
+	internal unsafe static uint kuy(CActList* b, bool bGet, uint nID)
+	{
+		if (!bGet)
+		{
+			*(uint*)((byte*)b + 12) = nID;
+			CAction* act = kui(b, CActList_GetAct(b));
+			if (act != null)
+			{
+				*(uint*)act = nID;
+			}
+		}
+		return *(uint*)((byte*)b + 12);
+	}
+	/// <summary>
+	/// A list is usable when it holds an action.
+	/// </summary>
+	internal unsafe static bool kva(CActList* b)
+	{
+		return CActList_GetCount(b) > 0;
+	}
+	internal unsafe static bool kvn(CActList* b, int nFunID)
+	{
+		return kux(b) == (uint)nFunID;
+	}
+	/// <summary>
+	/// Saves the list's function under its key id in the registry; returns 1 when written.
+	/// </summary>
+	internal unsafe static int kua(CActList* b)
+	{
+		using (RegistryKey key = Registry.CurrentUser.CreateSubKey(ActListRegistryKey))
+		{
+			if (key == null)
+			{
+				return 0;
+			}
+			key.SetValue((*(int*)((byte*)b + 8)).ToString(), (int)kux(b), RegistryValueKind.DWord);
+		}
+		return 1;
+	}
+	/// <summary>
+	/// Takes the function of the menu node's first item into the key's list. False when the list
+	/// or the item is missing (a node without properties); the caller then saves with kua.
+	/// </summary>
+	internal unsafe static bool ner(CSysDevMan* b, CActList* pobjAct, CPropNode* pobjNode)
+	{
+		CPropItem* item = pobjNode != null ? CPropNode_GetFirstItem(pobjNode) : null;
+		if (!lxh(GetActListManager(b), 0, pobjAct, item))
+		{
+			return false;
+		}
+		kuy(pobjAct, false, CPropItem_GetValueInfFun(item, 3));
+		return true;
+	}
+	/// <summary>
+	/// The same for one slider item, which is saved at once; false for a missing list or item.
+	/// </summary>
+	internal unsafe static bool nes(CSysDevMan* b, CActList* pobjAct, CPropItem* pobjItem)
+	{
+		if (!lxh(GetActListManager(b), 0, pobjAct, pobjItem))
+		{
+			return false;
+		}
+		kuy(pobjAct, false, CPropItem_GetValueInfFun(pobjItem, 3));
+		return kua(pobjAct) != 0;
+	}
+}
+
+public partial struct CSysDevMan
+{
+	internal unsafe CActListManager* ncq() { fixed (CSysDevMan* p = &this) return Module1.GetActListManager(p); }
+	public unsafe bool ner(CActList* pobjAct, CPropNode* pobjNode) { fixed (CSysDevMan* p = &this) return Module1.ner(p, pobjAct, pobjNode); }
+	public unsafe bool nes(CActList* pobjAct, CPropItem* pobjItem) { fixed (CSysDevMan* p = &this) return Module1.nes(p, pobjAct, pobjItem); }
+}
+
+internal partial struct CActListManager
+{
+	internal unsafe int lxa() { fixed (CActListManager* p = &this) return Module1.lxa(p); }
+	internal unsafe int lxb() { fixed (CActListManager* p = &this) return Module1.lxb(p); }
+	internal unsafe CActList* lwy(int nIdx) { fixed (CActListManager* p = &this) return Module1.lwy(p, nIdx); }
+	internal unsafe CActList* lwz(int nIdx) { fixed (CActListManager* p = &this) return Module1.lwz(p, nIdx); }
+	internal unsafe CActList* lxj(int nFunID) { fixed (CActListManager* p = &this) return Module1.lxj(p, nFunID); }
+}
+
+public partial struct CActList
+{
+	public unsafe uint kux() { fixed (CActList* p = &this) return Module1.kux(p); }
+	public unsafe uint kuy(bool bGet, uint nID) { fixed (CActList* p = &this) return Module1.kuy(p, bGet, nID); }
+	public unsafe int kua() { fixed (CActList* p = &this) return Module1.kua(p); }
+}
+
+namespace CybeRa
+{
+	public partial class PrilaFenEx
+	{
+		/// <summary>
+		/// Copies the list's function ID, key id and usability into objItem and clears its modified
+		/// flags; the alias, the short name and the pointers are left to the caller.
+		/// </summary>
+		protected unsafe void CopyDataToHotKeyObj(CActList* pobjData, CHotKeyObj objItem)
+		{
+			objItem.m_dwFunctionID = (int)Module1.kux(pobjData);
+			objItem.m_nFKeys = *(int*)((byte*)pobjData + 8);
+			objItem.m_bDisable = !Module1.kva(pobjData);
+			objItem.m_bModified = false;
+			objItem.m_bModified_Alias = false;
+		}
+	}
+}
