@@ -1199,10 +1199,10 @@ internal unsafe partial class Module1 {
     {
         if (gobjGeneralXmlMgr == null)
         {
-            CGeneralXmlMgr* ptr = (CGeneralXmlMgr*)@new(32U);
+            CGeneralXmlMgr* ptr = (CGeneralXmlMgr*)@new((uint)sizeof(CGeneralXmlMgr));
             CGeneralXmlMgr* created;
             // The flag stays false only if construction throws. In that case the finally block
-            // frees the raw 32-byte block, so a failed construct does not leak it.
+            // frees the raw block, so a failed construct does not leak it.
             bool flag2 = false;
             try
             {
@@ -1258,9 +1258,9 @@ internal unsafe partial class Module1 {
             AfxThrowInvalidArgException();
         }
 
-        // Each list node keeps its stored pointer at offset 8, and that pointer is the manager for
+        // Each list node keeps its stored pointer in its data field, and that pointer is the manager for
         // this index.
-        return *(CXmlMgr**)((byte*)pNode + 8);
+        return (CXmlMgr*)pNode->data;
     }
 
     [return: MarshalAs(UnmanagedType.U1)] internal static unsafe bool CGeneralXmlMgr_IsValidXmlMgr(CGeneralXmlMgr* b, int nIdx)
