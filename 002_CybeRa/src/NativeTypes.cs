@@ -65,7 +65,7 @@ internal partial struct CBKData
 {
 }
 
-[StructLayout(LayoutKind.Sequential, Size = 160)]
+[StructLayout(LayoutKind.Sequential, Size = 164)]
 [NativeCppClass]
 internal partial struct CBitButton
 {
@@ -119,7 +119,7 @@ internal partial struct CGdiIniter
 {
 }
 
-[StructLayout(LayoutKind.Sequential, Size = 32)]
+[StructLayout(LayoutKind.Sequential, Size = 36)]
 [NativeCppClass]
 internal partial struct CGeneralXmlMgr
 {
