@@ -898,7 +898,7 @@ unsafe partial class Module1
     {
         if (position == null)
             AfxThrowInvalidArgException();
-        return (ATL.bv*)((byte*)position + 8);
+        return (ATL.bv*)&((CPtrList.CNode*)position)->data;
     }
 
     internal static void myg()

@@ -360,7 +360,7 @@ internal partial class Module1
                 AfxThrowInvalidArgException();
                 break;
             }
-            void* target = (void*)*(int*)((nint)node + 8);
+            void* target = node->data;
             if (target != null && pobjExclude != target && IsWindow(*(int*)((nint)target + 32)) != 0)
             {
                 sent = sent + 1;

@@ -228,9 +228,7 @@ internal partial class Module1
         if (os == null) {
             AfxThrowInvalidArgException();
         }
-        // The node's data pointer sits at byte offset 8 of a CPtrList node and is read as a 32-bit
-        // int, so this layout assumes a 32-bit process.
-        return ((global::CPenBtnFunction*)(*(int*)((byte*)os + 8)));
+        return ((global::CPenBtnFunction*)(os->data));
     }
 
     // *****************************************************************************
@@ -257,7 +255,7 @@ internal partial class Module1
             if (pstruNode == null) {
                 AfxThrowInvalidArgException();
             }
-            global::CPenBtnFunction* pobjItem = (global::CPenBtnFunction*)(*(int*)((byte*)pstruNode + 8));
+            global::CPenBtnFunction* pobjItem = (global::CPenBtnFunction*)(pstruNode->data);
             if (pobjItem != null) {
                 // Each element is destroyed and freed before the list itself is emptied, so the
                 // manager owns every CPenBtnFunction in its list. Calling RemoveAll on the
@@ -299,7 +297,7 @@ internal partial class Module1
             if (pstruNode == null) {
                 AfxThrowInvalidArgException();
             }
-            global::CPenBtnFunction* pobjItem = (global::CPenBtnFunction*)(*(int*)((byte*)pstruNode + 8));
+            global::CPenBtnFunction* pobjItem = (global::CPenBtnFunction*)(pstruNode->data);
             // Returns the first match in list order; later duplicates are never reached.
             if ((pobjItem != null) && CPenBtnFunction_IsActiveIdx(pobjItem, nItemData)) {
                 pobjRet = pobjItem;
@@ -322,7 +320,7 @@ internal partial class Module1
             if (pstruNode == null) {
                 AfxThrowInvalidArgException();
             }
-            global::CPenBtnFunction* pobjItem = (global::CPenBtnFunction*)(*(int*)((byte*)pstruNode + 8));
+            global::CPenBtnFunction* pobjItem = (global::CPenBtnFunction*)(pstruNode->data);
             // The first item whose property 3 equals nMenuID wins.
             if ((pobjItem != null) && CPenBtnFunction_IsMenuID(pobjItem, nMenuID)) {
                 pobjRet = pobjItem;
@@ -351,7 +349,7 @@ internal partial class Module1
             }
             // Compares by address, not by content, so only the same instance matches. Two equal
             // but separate objects get different results.
-            if (*(int*)((byte*)pstruNode + 8) == (int)(pobjItem)) {
+            if (pstruNode->data == pobjItem) {
                 nRet = nIdx;
                 break;
             }
@@ -454,9 +452,9 @@ internal partial class Module1
         if (pos == null) {
             AfxThrowInvalidArgException();
         }
-        // The CString inside a CStringList node sits at offset 8, after the next and previous
+        // The CString inside a CStringList node sits in its data slot, after the next and previous
         // pointers.
-        CString_operatorEqual((global::ATL.CString*)((byte*)pos + 8), newElement);
+        CString_operatorEqual((global::ATL.CString*)&((CPtrList.CNode*)pos)->data, newElement);
         return;
     }
 
@@ -653,7 +651,7 @@ internal partial class Module1
         if (os == null) {
             AfxThrowInvalidArgException();
         }
-        return ((global::CPropNode*)(*(int*)((byte*)os + 8)));
+        return ((global::CPropNode*)(os->data));
     }
 
     // *****************************************************************************
@@ -816,7 +814,7 @@ internal partial class Module1
             if (pstruNode == null) {
                 AfxThrowInvalidArgException();
             }
-            global::CPropItem* pobjItem = (global::CPropItem*)(*(int*)((byte*)pstruNode + 8));
+            global::CPropItem* pobjItem = (global::CPropItem*)(pstruNode->data);
             if (pobjItem != null) {
                 CPropItem__CPropItem(pobjItem);
                 delete(pobjItem);
@@ -1027,7 +1025,7 @@ internal partial class Module1
         if (os == null) {
             AfxThrowInvalidArgException();
         }
-        return (global::CPropItem*)(*(int*)((byte*)os + 8));
+        return (global::CPropItem*)(os->data);
     }
 
     // *****************************************************************************
@@ -1399,7 +1397,7 @@ internal partial class Module1
         if (os == null) {
             AfxThrowInvalidArgException();
         }
-        return (global::CVKeyItem*)(*(int*)((byte*)os + 8));
+        return (global::CVKeyItem*)(os->data);
     }
 
     // *****************************************************************************
