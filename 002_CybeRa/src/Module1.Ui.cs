@@ -41,7 +41,7 @@ internal unsafe partial class Module1 {
         CDC* dc = *(CDC**)((byte*)b + 4);
         if (dc != null)
         {
-            DeleteDC(CDC_GetSafeHdc(dc));
+            DeleteDC((HDC__*)(nint)(*(int*)((byte*)dc + 4)));
             rxb((CGdiObject*)((byte*)dc + sizeof(CDC)));
             delete((void*)dc);
             *(CDC**)((byte*)b + 4) = null;
@@ -82,7 +82,7 @@ internal unsafe partial class Module1 {
         fixed (char* className = "tooltips_class32")
         {
             // WS_POPUP | TTS_ALWAYSTIP
-            *(HWND__**)((byte*)b + 204) = CreateWindowExW(0u, className, null, 0x80000001u, CW_USEDEFAULT, CW_USEDEFAULT, CW_USEDEFAULT, CW_USEDEFAULT, *(HWND__**)((byte*)b + 32), null, null, null);
+            *(HWND__**)((byte*)b + 204) = CreateWindowExW(0u, className, null, 0x80000001u, CW_USEDEFAULT, CW_USEDEFAULT, CW_USEDEFAULT, CW_USEDEFAULT, (HWND__*)(nint)(*(int*)((byte*)b + 32)), null, null, null);
         }
         CToolTipCtrl_Activate((CToolTipCtrl*)((byte*)b + 172), 0);
     }
@@ -100,7 +100,7 @@ internal unsafe partial class Module1 {
         {
             hBitmap = BitmapHandle(man, true, null);
         }
-        HDC__* hdc = CDC_GetSafeHdc(pDC);
+        HDC__* hdc = pDC == null ? null : (HDC__*)(nint)(*(int*)((byte*)pDC + 4));
         if (hBitmap == null || hdc == null)
         {
             return;
