@@ -437,7 +437,8 @@ unsafe partial class Module1
 
     /// <summary>
     /// Re-reads the device from the driver: tablet info (+8), hardware info (+960) and the key tables (+1016, with
-    /// the extra table). Returns 0 when the driver does not report the device present.
+    /// the extra table), then the properties (+6908, with the saved ones). Returns 0 when the driver does not report
+    /// the device present.
     /// </summary>
     internal static int mgb(CDevice* b)
     {
@@ -446,6 +447,7 @@ unsafe partial class Module1
         mdq(b, (tagTABLETINFOEXV2*)((byte*)b + 8));
         mhl(b);
         mdw(b, (TBLFKEYSEXV2*)((byte*)b + 1016), 1u);
+        CDevDataObj_Load(mfm(b), b);
         return 1;
     }
 
