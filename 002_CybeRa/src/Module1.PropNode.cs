@@ -1,6 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Runtime.CompilerServices;
+
+// The menu is built by CPropNode_Build, which no public member reaches: the example and the tests call it.
+[assembly: InternalsVisibleTo("CybeRa.Example")]
+[assembly: InternalsVisibleTo("CybeRa.Tests")]
 
 // The function menu: CPropNode (68 bytes: child CPtrList +4, item CPtrList +32, node id +60, manager id +64),
 // CPropItem (16 CPropAttrb of 16 bytes: +0 value, +4 text number, +8 valid flag, +12 kind) and the data

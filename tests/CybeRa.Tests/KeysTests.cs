@@ -1,0 +1,192 @@
+using System;
+using System.Collections.Generic;
+using CybeRa;
+using Microsoft.Win32;
+using Xunit;
+
+/// <summary>
+/// Express keys, slider items, the function menu and saving a key's function (issue 5), on the stand-in
+/// device (8 express keys from 289, 2 slider items from 321) and the menu data in the library.
+/// </summary>
+[Collection("device")]
+public unsafe class KeysTests : IDisposable
+{
+	readonly PrilaFenEx lib = new PrilaFenEx();
+
+	public KeysTests()
+	{
+		Registry.CurrentUser.DeleteSubKeyTree(Module1.ActListRegistryKey, false);
+		Assert.Equal(0, lib.InitLib());
+	}
+
+	public void Dispose()
+	{
+		lib.Dispose();
+		Registry.CurrentUser.DeleteSubKeyTree(Module1.ActListRegistryKey, false);
+	}
+
+	static CMenuItemNode Menu(int nMgrID)
+	{
+		CPropNode* root = Module1.CPropNode_CPropNode((CPropNode*)Module1.@new(68));
+		Module1.CPropNode_Build(root, 1, nMgrID);
+		CMenuItemNode menu = new CMenuItemNode();
+		menu.CopyPropNode(root);
+		return menu;
+	}
+
+	[Fact]
+	public void HotKeysCarryKeyIdFunctionAndText()
+	{
+		Assert.Equal(8, lib.GetHotKeyCount());
+		CHotKeyObj key = new CHotKeyObj();
+		Assert.True(lib.GetHotKeyInfoByIndex(7, key));
+		Assert.Equal(296, key.m_nFKeys);
+		Assert.Equal(40, key.m_dwFunctionID);
+		Assert.False(key.m_bDisable);
+		Assert.Equal(lib.GetCurLangTextByFunID(40), key.m_strAlias);
+		Assert.Equal(key.m_strAlias, key.m_strShortName);
+		Assert.False(lib.GetHotKeyInfoByIndex(8, key));
+	}
+
+	[Fact]
+	public void UpdateByFunctionIdKeepsAlias()
+	{
+		CHotKeyObj key = new CHotKeyObj { m_strAlias = "mine", m_bModified = true };
+		Assert.True(lib.UpdateHotKeyObjByFunID(12, key));
+		Assert.Equal(291, key.m_nFKeys);
+		Assert.Equal("mine", key.m_strAlias);
+		Assert.False(key.m_bModified);
+		Assert.False(lib.UpdateHotKeyObjByFunID(9999, key));
+	}
+
+	[Fact]
+	public void SliderItems()
+	{
+		Assert.Equal(2, lib.GetSliderItemCount());
+		CHotKeyObj item = new CHotKeyObj();
+		Assert.True(lib.GetSliderItemInfoByIndex(1, item));
+		Assert.Equal(322, item.m_nFKeys);
+		Assert.Equal(102, item.m_dwFunctionID);
+		Assert.False(lib.GetSliderItemInfoByIndex(2, item));
+	}
+
+	[Fact]
+	public void MenuTreeFromTheMenuData()
+	{
+		CMenuItemNode menu = Menu(1);
+		Assert.Equal(9, menu.GetItemCount());
+		CMenuItemNode keyboard = menu.GetItem(2);
+		Assert.Equal("Keyboard", keyboard.GetMenuText());
+		Assert.Equal(4, keyboard.GetItemCount());
+		Assert.Equal("Ctrl+C", keyboard.GetItem(0).GetStringKey());
+		Assert.Equal(10, keyboard.GetItem(0).GetFunctionID());
+		Assert.True(keyboard.GetItem(3).IsCustomKey());
+		Assert.True(menu.GetItem(3).IsSeperator());
+		Assert.False(menu.GetItem(4).IsSeperator());
+		CMenuItemNode slider = Menu(2);
+		Assert.Equal("Up/Down", slider.GetItem(1).GetMenuText());
+		Assert.True(slider.GetItem(1).IsSliderItem());
+		Assert.True(slider.GetItem(1).ContainFunID(102));
+		Assert.Equal("None", slider.GetItem(0).GetMenuText());
+		Assert.Null(lib.CreateMenuItemNode(null));
+	}
+
+	[Fact]
+	public void WrittenFunctionsSurviveARestart()
+	{
+		CHotKeyObj key = new CHotKeyObj();
+		lib.GetHotKeyInfoByIndex(0, key);
+		Assert.True(lib.WriteDataToRegistry(Menu(1).GetItem(6), key));
+		List<CHotKeyObj> items = new List<CHotKeyObj> { new CHotKeyObj(), new CHotKeyObj() };
+		lib.GetSliderItemInfoByIndex(0, items[0]);
+		lib.GetSliderItemInfoByIndex(1, items[1]);
+		CMenuItemNode slider = Menu(2);
+		Assert.True(lib.WriteSliderDataToRegistry(slider.GetItem(2), items));
+		lib.Dispose();
+		PrilaFenEx again = new PrilaFenEx();
+		Assert.Equal(0, again.InitLib());
+		again.GetHotKeyInfoByIndex(0, key);
+		Assert.Equal(31, key.m_dwFunctionID);
+		again.GetSliderItemInfoByIndex(1, key);
+		Assert.Equal(104, key.m_dwFunctionID);
+		// The other form saves the lists that already hold the node's functions.
+		key.m_pobjData->kuy(false, 105);
+		Assert.True(again.WriteSliderDataToRegistry(slider.GetItem(3)));
+		again.Dispose();
+		Assert.Equal(0, lib.InitLib());
+		lib.GetSliderItemInfoByIndex(1, key);
+		Assert.Equal(105, key.m_dwFunctionID);
+	}
+
+	[Fact]
+	public void NodeWithoutProperties()
+	{
+		CMenuItemNode root = Menu(1);
+		Assert.Equal(0, root.GetPropItemCount());
+		Assert.Equal(0, root.GetFunctionID());
+		Assert.Equal("", root.GetStringKey());
+		Assert.False(root.IsCustomKey());
+		Assert.Throws<NullReferenceException>(() => root.IsSeperator());
+		CHotKeyObj key = new CHotKeyObj();
+		lib.GetHotKeyInfoByIndex(0, key);
+		Assert.False(lib.WriteDataToRegistry(root, key));
+		Assert.Null(Registry.CurrentUser.OpenSubKey(Module1.ActListRegistryKey));
+	}
+
+	/// <summary>
+	/// Express keys are the consecutive ids from 289 (288 is not one), slider items those from 321; a gap
+	/// or a key with no function ends the run.
+	/// </summary>
+	[Theory]
+	[InlineData(2, 1, 288, 289, 290, 321)]
+	[InlineData(2, 2, 289, 290, 292, 321, 322)]
+	[InlineData(8, 0, 289, 290, 291, 292, 293, 294, 295, 296, 297)]
+	public void KeyIdRuns(int hotKeys, int sliders, params int[] ids)
+	{
+		CDevice* dev = (CDevice*)Module1.@new(8032);
+		*(short*)((byte*)dev + 1016) = (short)ids.Length;
+		for (int i = 0; i < ids.Length; i++)
+		{
+			*(ushort*)((byte*)dev + 1036 + 20 * i) = (ushort)ids[i];
+		}
+		CActListManager* mgr = (CActListManager*)Module1.@new(40);
+		Module1.ConstructPtrList((CPtrList*)mgr);
+		Module1.lwc(mgr, dev);
+		Assert.Equal(hotKeys, Module1.lxa(mgr));
+		Assert.Equal(sliders, Module1.lxb(mgr));
+		Assert.Equal(289, *(int*)((byte*)Module1.lwy(mgr, 0) + 8));
+		Module1.lwf(mgr);
+		Assert.Equal(0, Module1.lwb(mgr));
+	}
+
+	[Fact]
+	public void MenuItemInfoPropertyIndexRange()
+	{
+		CMenuItemInfo info = new CMenuItemInfo();
+		Assert.Equal("7", info.ConfigPropString(3, false, "7"));
+		Assert.Equal("", info.ConfigPropString(16, false, "x"));
+		Assert.Equal("", info.ConfigPropString(-1, true, null));
+		Assert.True(info.IsFunctionIDMatched(7));
+		info.ConfigPropString(2, false, "1");
+		Assert.True(info.IsSeperator());
+	}
+
+	[Theory]
+	[InlineData("", 0)]
+	[InlineData("None", 0)]
+	[InlineData("42", 42)]
+	public void MenuItemInfoPropAsInt(string text, int value)
+	{
+		CMenuItemInfo info = new CMenuItemInfo();
+		info.ConfigPropString(3, false, text);
+		Assert.Equal(value, info.GetPropAsInt(3));
+	}
+
+	[Fact]
+	public void MenuItemInfoPropAsIntRefusesText()
+	{
+		CMenuItemInfo info = new CMenuItemInfo();
+		info.ConfigPropString(4, false, "Ctrl+C");
+		Assert.Throws<FormatException>(() => info.GetPropAsInt(4));
+	}
+}
