@@ -1,5 +1,5 @@
 /* Stand-in for kernel32.dll's LoadLibraryW, GetProcAddress and FreeLibrary as the bridge loads its
- * driver library: dlopen/dlsym/dlclose. LoadLibraryW("X.dll") opens libX.so from this library's
+ * driver library: dlopen/dlsym/dlclose; and MulDiv. LoadLibraryW("X.dll") opens libX.so from this library's
  * folder, else through the normal search; for "TabletDriver.dll" $TABLET_DRIVER, when set, names
  * the file to open instead. Strings arrive as UTF-16 (names are ASCII). */
 #define _GNU_SOURCE
@@ -48,4 +48,16 @@ TAB_EXPORT void *GetProcAddress(void *module, const char *name)
 TAB_EXPORT int FreeLibrary(void *module)
 {
 	return module && dlclose(module) == 0;
+}
+
+/* number * numerator / denominator with a 64-bit product, rounded half away from zero; -1 for a
+ * zero denominator or a result outside 32 bits. */
+TAB_EXPORT int MulDiv(int number, int numerator, int denominator)
+{
+	int64_t p = (int64_t)number * numerator, d = denominator, q;
+	if (!d)
+		return -1;
+	q = ((p < 0 ? -p : p) + (d < 0 ? -d : d) / 2) / (d < 0 ? -d : d);
+	q = (p < 0) != (d < 0) ? -q : q;
+	return q > INT32_MAX || q < INT32_MIN ? -1 : (int)q;
 }

@@ -1,5 +1,5 @@
 /* Stand-in for user32.dll's EnumDisplayMonitors, GetMonitorInfoW and EnumDisplayDevicesW as the
- * bridge lists screens: `monitors` screens (default 1) of screen_width x screen_height (default
+ * bridge lists screens, and its rectangle helpers CopyRect, SetRect and OffsetRect: `monitors` screens (default 1) of screen_width x screen_height (default
  * 1920x1080) side by side, the first primary, read from the device description (device.c).
  * Monitor handles are 1..monitors; display devices \\.\DISPLAY1.. are attached to the desktop. */
 #include <stdint.h>
@@ -75,5 +75,35 @@ TAB_EXPORT int EnumDisplayDevicesW(const uint16_t *device, uint32_t i, void *dd,
 	wput((uint16_t *)((char *)dd + 68), 128, "Stand-in display adapter");
 	*(uint32_t *)((char *)dd + 324) = 1 | (i == 0 ? 4 : 0);
 	wput((uint16_t *)((char *)dd + 328), 128, "PCI\\VEN_0000&DEV_0000");
+	return 1;
+}
+
+TAB_EXPORT int CopyRect(RECT *dst, const RECT *src)
+{
+	if (!dst || !src)
+		return 0;
+	*dst = *src;
+	return 1;
+}
+
+TAB_EXPORT int SetRect(RECT *r, int32_t left, int32_t top, int32_t right, int32_t bottom)
+{
+	if (!r)
+		return 0;
+	r->left = left;
+	r->top = top;
+	r->right = right;
+	r->bottom = bottom;
+	return 1;
+}
+
+TAB_EXPORT int OffsetRect(RECT *r, int32_t dx, int32_t dy)
+{
+	if (!r)
+		return 0;
+	r->left += dx;
+	r->right += dx;
+	r->top += dy;
+	r->bottom += dy;
 	return 1;
 }
