@@ -95,6 +95,7 @@ internal partial class Module1
     internal static unsafe void UpdateCursorActList(CSysDevMan* sysDevMan)
     {
         lwc((CActListManager*)((nint)sysDevMan + 840), nce(sysDevMan));
+        CPenBtnFunMgr_Load((CPenBtnFunMgr*)((nint)sysDevMan + 780));
     }
 
     internal static unsafe void ResetCursorActList(CSysDevMan* sysDevMan)

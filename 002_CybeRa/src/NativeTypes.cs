@@ -197,7 +197,7 @@ internal partial struct CPenBtnFunMgr
 {
 }
 
-[StructLayout(LayoutKind.Sequential, Size = 1)]
+[StructLayout(LayoutKind.Sequential, Size = 24)]
 [NativeCppClass]
 internal partial struct CPenBtnFunction
 {

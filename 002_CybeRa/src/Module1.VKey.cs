@@ -1,0 +1,113 @@
+using System.Collections.Generic;
+
+// Virtual keys. CVKeyItem (24 bytes): +4 ushort value (DirectInput key code), +8 number of its name, +12 ctrl key
+// flag, +16 user-defined flag, +20 number of its alias. The two texts are kept in a table here: their 4-byte slots
+// hold the text's number plus one (0 for none), as a pointer does not fit there on a 64-bit runtime.
+internal unsafe partial class Module1
+{
+    private static readonly List<string> s_vkeyText = new List<string>();
+
+    /// <summary>
+    /// The four default keys (CVKeyMan_GetDefaultCount): DirectInput codes of the left Ctrl, Shift, Alt and
+    /// Windows keys, with their DirectInput names and their usual labels as aliases.
+    /// </summary>
+    private static readonly ushort[] s_vkeyDefaultVal = { 0x1D, 0x2A, 0x38, 0xDB };
+    private static readonly string[] s_vkeyDefaultName = { "LCONTROL", "LSHIFT", "LMENU", "LWIN" };
+    private static readonly string[] s_vkeyDefaultAlias = { "Ctrl", "Shift", "Alt", "Win" };
+
+    /// <summary>
+    /// Rows of the keyboard and the DirectInput code of each row's first key: the characters
+    /// CVKeyMan_CreateItemFromChar knows.
+    /// </summary>
+    private static readonly string[] s_vkeyRows = { "1234567890", "QWERTYUIOP", "ASDFGHJKL", "ZXCVBNM" };
+    private static readonly ushort[] s_vkeyRowVal = { 0x02, 0x10, 0x1E, 0x2C };
+
+    internal static CVKeyItem* CVKeyItem_CVKeyItem(CVKeyItem* b)
+    {
+        for (int i = 0; i < 24; i++)
+        {
+            ((byte*)b)[i] = 0;
+        }
+        return b;
+    }
+
+    /// <summary>
+    /// Releases the item's name and alias.
+    /// </summary>
+    internal static void CVKeyItem__CVKeyItem(CVKeyItem* b)
+    {
+        CVKeyItem_Text(b, 8, false, null);
+        CVKeyItem_Text(b, 20, false, null);
+    }
+
+    /// <summary>
+    /// Text of the slot at nOffset (8 name, 20 alias); with bGet false it is set to strText first (null
+    /// releases it). "" when the item has none.
+    /// </summary>
+    internal static string CVKeyItem_Text(CVKeyItem* b, int nOffset, bool bGet, string strText)
+    {
+        int* pnText = (int*)((byte*)b + nOffset);
+        if (!bGet)
+        {
+            if (*pnText > 0)
+            {
+                s_vkeyText[*pnText - 1] = null;
+                *pnText = 0;
+            }
+            if (strText != null)
+            {
+                *pnText = s_vkeyText.IndexOf(null) + 1;
+                if (*pnText == 0)
+                {
+                    s_vkeyText.Add(null);
+                    *pnText = s_vkeyText.Count;
+                }
+                s_vkeyText[*pnText - 1] = strText;
+            }
+        }
+        return *pnText > 0 ? s_vkeyText[*pnText - 1] : "";
+    }
+
+    /// <summary>
+    /// Fills item with default key nIdx (0..3). A null item, or another index, is left as it is.
+    /// </summary>
+    internal static void CVKeyMan_InitDefaultItem(CVKeyMan* b, int nIdx, CVKeyItem* pobjItem)
+    {
+        if (pobjItem == null || nIdx < 0 || nIdx >= CVKeyMan_GetDefaultCount(b))
+        {
+            return;
+        }
+        CVKeyItem_Value(pobjItem, false, s_vkeyDefaultVal[nIdx]);
+        CVKeyItem_Text(pobjItem, 8, false, s_vkeyDefaultName[nIdx]);
+        CVKeyItem_Text(pobjItem, 20, false, s_vkeyDefaultAlias[nIdx]);
+        CVKeyItem_CtrlKey(pobjItem, false, 1);
+        CVKeyItem_UserDef(pobjItem, false, 0);
+    }
+
+    /// <summary>
+    /// A user-defined key for a letter or digit (either case): its DirectInput code, the character as name and
+    /// alias. Null for another character.
+    /// </summary>
+    internal static CVKeyItem* CVKeyMan_CreateItemFromChar(CVKeyMan* b, byte bVal)
+    {
+        string strChar = ((char)bVal).ToString().ToUpperInvariant();
+        for (int nRow = 0; nRow < s_vkeyRows.Length; nRow++)
+        {
+            int nCol = s_vkeyRows[nRow].IndexOf(strChar);
+            if (nCol >= 0)
+            {
+                CVKeyItem* pobjItem = CVKeyItem_CVKeyItem((CVKeyItem*)@new(24U));
+                CVKeyItem_Value(pobjItem, false, (ushort)(s_vkeyRowVal[nRow] + nCol));
+                CVKeyItem_Text(pobjItem, 8, false, strChar);
+                CVKeyItem_Text(pobjItem, 20, false, strChar);
+                CVKeyItem_UserDef(pobjItem, false, 1);
+                return pobjItem;
+            }
+        }
+        return null;
+    }
+
+    internal static int GetItemCount(CVKeyMan* b) => CVKeyMan_GetCount(b);
+
+    internal static CVKeyItem* GetItem(CVKeyMan* b, int nIdx) => CVKeyMan_GetAt(b, nIdx);
+}
