@@ -1,0 +1,157 @@
+using System;
+using System.Drawing;
+using System.IO;
+using CybeRa;
+using Microsoft.Win32;
+using Xunit;
+
+/// <summary>
+/// Screen mapping, calibration and pressure (issue 7) on the stand-in tablet with its own description
+/// (TABLET_DEVICE), and the rules of CCalibData and CMappingInfo.
+/// </summary>
+[Collection("device")]
+public unsafe class MappingCalibrationTests : IDisposable
+{
+	readonly string description = Path.GetTempFileName();
+	readonly PrilaFenEx lib = new PrilaFenEx();
+
+	public MappingCalibrationTests()
+	{
+		Registry.CurrentUser.DeleteSubKeyTree(Module1.DevDataRegKey, false);
+		File.WriteAllLines(description, new[] { "devices = 1", "value23 = 7", "value30 = 1", "value31 = 100", "value32 = 900",
+			"value33 = 200", "value34 = 800", "value35 = 0", "value36 = 500", "value37 = 250", "value38 = 1250", "value39 = 2" });
+		Environment.SetEnvironmentVariable("TABLET_DEVICE", description);
+	}
+
+	public void Dispose()
+	{
+		CDevice* device = Module1.fpy == null ? null : Module1.nbu(Module1.fpy);
+		if (device != null && lib.IsLibInitiated() == 0)
+			Module1.mdp(device);
+		lib.Dispose();
+		foreach (string name in new[] { "TABLET_DEVICE", "TABLET_NONE" })
+			Environment.SetEnvironmentVariable(name, null);
+		File.Delete(description);
+		Registry.CurrentUser.DeleteSubKeyTree(Module1.DevDataRegKey, false);
+	}
+
+	[Theory]
+	[InlineData(0, 0.1f, 0.9f, 0.2f, 0.8f, 2)]
+	[InlineData(1, 0f, 0.5f, 0.25f, 1.25f, 0)]
+	public void MappingRatiosAndFlagComeFromTheDevice(int type, float left, float right, float top, float bottom, int monitorType)
+	{
+		Assert.Equal(0, lib.InitLib());
+		Assert.Equal(1, lib.GetMappingInfoFlag());
+		CMappingInfo info = new CMappingInfo();
+		Assert.True(lib.GetMappingInfoByType(type, info));
+		Assert.Equal(new[] { left, right, top, bottom }, new[] { info.GetEdgeRatio(0), info.GetEdgeRatio(1), info.GetEdgeRatio(2), info.GetEdgeRatio(3) });
+		Assert.Equal(monitorType, info.m_nMapMonitorTypeEx);
+	}
+
+	[Fact]
+	public void NoDeviceGivesNoMappingPressureOrCalibration()
+	{
+		Assert.False(lib.GetMappingInfoByType(0, new CMappingInfo()));
+		Assert.Equal(0, lib.GetMappingInfoFlag());
+		Assert.False(lib.WriteBezierInfoToReg(5));
+		Assert.Equal(0, lib.GetPressureInfo());
+		Environment.SetEnvironmentVariable("TABLET_NONE", "1");
+		Assert.Equal(3, lib.InitLib());
+		Assert.False(lib.GetCalibrateCapability());
+		Assert.False(lib.IsCalibrated());
+	}
+
+	[Theory]
+	[InlineData(4, 1)]
+	[InlineData(16, 2)]
+	public void CalibrationSentIsReportedBack(int points, int method)
+	{
+		Assert.Equal(0, lib.InitLib());
+		Assert.True(lib.GetCalibrateCapability());
+		CCalibData data = new CCalibData();
+		data.InitData(points);
+		data.SetPointByIndex(points - 1, new CCalibPoint { m_ptStdPoint = new Point(100, 200), m_ptCalibPoint = new Point(103, 198) });
+		lib.SetCalibData(data);
+		Assert.False(lib.IsCalibrated());
+		data.m_bEnabled = true;
+		lib.SetCalibData(data);
+		Assert.True(lib.IsCalibrated());
+		CDevice* device = Module1.nbu(Module1.fpy);
+		Assert.Equal(1, Module1.mfb(device, method));
+		Assert.Equal(0, Module1.mfb(device, 3 - method));
+	}
+
+	[Fact]
+	public void PressureCurveSurvivesARestart()
+	{
+		Assert.Equal(0, lib.InitLib());
+		Assert.Equal(7, lib.GetPressureInfo());
+		Assert.True(lib.WriteBezierInfoToReg(4321));
+		Assert.Equal(4321, lib.GetPressureInfo());
+		lib.Dispose();
+		using (PrilaFenEx again = new PrilaFenEx())
+		{
+			Assert.Equal(0, again.InitLib());
+			Assert.Equal(4321, again.GetPressureInfo());
+		}
+	}
+
+	[Fact]
+	public void PressureOriginKeepsLow16BitsAndReachesTheDriver()
+	{
+		Assert.Equal(0, lib.InitLib());
+		lib.SetPressureOrg(70000);
+		CDevice* device = Module1.nbu(Module1.fpy);
+		*(ushort*)((byte*)device + 126) = 0;
+		Assert.True(lib.ReloadData());
+		Assert.Equal(4464, Module1.CDevice_GetOrg(device));
+	}
+
+	[Theory]
+	[InlineData(4, 1)]
+	[InlineData(0, 2)]
+	[InlineData(9, 2)]
+	public void InitDataPicksMethodByPointCount(int points, int method)
+	{
+		CCalibData data = new CCalibData();
+		data.InitData(points);
+		Assert.Equal(method, data.m_nCalibMethod);
+		Assert.Equal(points, data.GetPointCount());
+		Assert.Equal(points, data.m_nCalibPoint);
+	}
+
+	[Fact]
+	public void CopySharesThePointObjects()
+	{
+		CCalibData source = new CCalibData();
+		source.m_nHand = 1;
+		CCalibData copy = new CCalibData();
+		copy.InitData(9);
+		copy.Copy(source);
+		Assert.Equal(4, copy.GetPointCount());
+		Assert.Equal(1, copy.m_nCalibMethod);
+		Assert.Equal(1, copy.m_nHand);
+		Assert.Same(source.GetPointByIndex(3), copy.GetPointByIndex(3));
+		Assert.Equal(Point.Empty, (Point)copy.GetPointByIndex(3).m_ptCalibPoint);
+	}
+
+	[Fact]
+	public void SetPointByIndexRefusesNullAndBadIndexes()
+	{
+		CCalibData data = new CCalibData();
+		CCalibPoint point = new CCalibPoint();
+		Assert.False(data.SetPointByIndex(0, null));
+		Assert.False(data.SetPointByIndex(-1, point));
+		Assert.False(data.SetPointByIndex(4, point));
+		Assert.True(data.SetPointByIndex(3, point));
+		Assert.Same(point, data.GetPointByIndex(3));
+	}
+
+	[Fact]
+	public void UpdateRatioGivesEdgeFractionsOfTheBase()
+	{
+		CMappingInfo info = new CMappingInfo { m_rcBase = new Rectangle(0, 0, 1920, 1080), m_rcMapping = new Rectangle(480, 270, 960, 540) };
+		info.UpdateRatio();
+		Assert.Equal(new[] { 0.25f, 0.75f, 0.25f, 0.75f }, new[] { info.GetEdgeRatio(0), info.GetEdgeRatio(1), info.GetEdgeRatio(2), info.GetEdgeRatio(3) });
+	}
+}
