@@ -90,16 +90,16 @@ internal unsafe partial class Module1
     /// </summary>
     internal static CVKeyItem* CVKeyMan_CreateItemFromChar(CVKeyMan* b, byte bVal)
     {
-        string strChar = ((char)bVal).ToString().ToUpperInvariant();
+        char ch = char.ToUpperInvariant((char)bVal);
         for (int nRow = 0; nRow < s_vkeyRows.Length; nRow++)
         {
-            int nCol = s_vkeyRows[nRow].IndexOf(strChar);
+            int nCol = s_vkeyRows[nRow].IndexOf(ch);
             if (nCol >= 0)
             {
                 CVKeyItem* pobjItem = CVKeyItem_CVKeyItem((CVKeyItem*)@new(24U));
                 CVKeyItem_Value(pobjItem, false, (ushort)(s_vkeyRowVal[nRow] + nCol));
-                CVKeyItem_Text(pobjItem, 8, false, strChar);
-                CVKeyItem_Text(pobjItem, 20, false, strChar);
+                CVKeyItem_Text(pobjItem, 8, false, ch.ToString());
+                CVKeyItem_Text(pobjItem, 20, false, ch.ToString());
                 CVKeyItem_UserDef(pobjItem, false, 1);
                 return pobjItem;
             }
