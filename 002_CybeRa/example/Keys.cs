@@ -41,6 +41,15 @@ static partial class Program
         node = FindFunction(sliderMenu, items[0].m_dwFunctionID == 103 ? 101 : 103);
         Console.WriteLine("WriteSliderDataToRegistry(" + node.GetMenuText() + ", slider items): "
             + lib.WriteSliderDataToRegistry(node, items));
+        // The other form saves the lists that already hold one of the node's functions: give the second slider
+        // item a function of the node in memory first.
+        node = FindFunction(sliderMenu, 105);
+        unsafe
+        {
+            items[1].m_pobjData->kuy(false, 105);
+        }
+        Console.WriteLine("key " + items[1].m_nFKeys + " set to 105 in memory, WriteSliderDataToRegistry(" + node.GetMenuText()
+            + "): " + lib.WriteSliderDataToRegistry(node));
 
         lib.Dispose();
         PrilaFenEx again = new PrilaFenEx();

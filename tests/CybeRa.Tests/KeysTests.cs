@@ -12,9 +12,18 @@ using Xunit;
 public unsafe class KeysTests : IDisposable
 {
 	readonly PrilaFenEx lib = new PrilaFenEx();
+	readonly Dictionary<string, object> saved = new Dictionary<string, object>();
 
+	/// <summary>Each test starts with no saved function; the ones saved before are put back afterwards.</summary>
 	public KeysTests()
 	{
+		using (RegistryKey key = Registry.CurrentUser.OpenSubKey(Module1.ActListRegistryKey))
+		{
+			foreach (string name in key?.GetValueNames() ?? new string[0])
+			{
+				saved[name] = key.GetValue(name);
+			}
+		}
 		Registry.CurrentUser.DeleteSubKeyTree(Module1.ActListRegistryKey, false);
 		Assert.Equal(0, lib.InitLib());
 	}
@@ -23,6 +32,16 @@ public unsafe class KeysTests : IDisposable
 	{
 		lib.Dispose();
 		Registry.CurrentUser.DeleteSubKeyTree(Module1.ActListRegistryKey, false);
+		if (saved.Count > 0)
+		{
+			using (RegistryKey key = Registry.CurrentUser.CreateSubKey(Module1.ActListRegistryKey))
+			{
+				foreach (KeyValuePair<string, object> value in saved)
+				{
+					key.SetValue(value.Key, value.Value, RegistryValueKind.DWord);
+				}
+			}
+		}
 	}
 
 	static CMenuItemNode Menu(int nMgrID)
