@@ -38,18 +38,22 @@ static partial class Program
             items.Add(new CHotKeyObj());
             lib.GetSliderItemInfoByIndex(i, items[i]);
         }
-        node = FindFunction(sliderMenu, items[0].m_dwFunctionID == 103 ? 101 : 103);
-        Console.WriteLine("WriteSliderDataToRegistry(" + node.GetMenuText() + ", slider items): "
-            + lib.WriteSliderDataToRegistry(node, items));
-        // The other form saves the lists that already hold one of the node's functions: give the second slider
-        // item a function of the node in memory first.
-        node = FindFunction(sliderMenu, 105);
-        unsafe
+        if (items.Count > 0)
         {
-            items[1].m_pobjData->kuy(false, 105);
+            node = FindFunction(sliderMenu, items[0].m_dwFunctionID == 103 ? 101 : 103);
+            Console.WriteLine("WriteSliderDataToRegistry(" + node.GetMenuText() + ", slider items): "
+                + lib.WriteSliderDataToRegistry(node, items));
+            // The other form saves the lists that already hold one of the node's functions: give the last slider
+            // item a function of the node in memory first.
+            CHotKeyObj last = items[items.Count - 1];
+            node = FindFunction(sliderMenu, 105);
+            unsafe
+            {
+                last.m_pobjData->kuy(false, 105);
+            }
+            Console.WriteLine("key " + last.m_nFKeys + " set to 105 in memory, WriteSliderDataToRegistry(" + node.GetMenuText()
+                + "): " + lib.WriteSliderDataToRegistry(node));
         }
-        Console.WriteLine("key " + items[1].m_nFKeys + " set to 105 in memory, WriteSliderDataToRegistry(" + node.GetMenuText()
-            + "): " + lib.WriteSliderDataToRegistry(node));
 
         lib.Dispose();
         PrilaFenEx again = new PrilaFenEx();
