@@ -1436,8 +1436,8 @@ unsafe partial class Module1
     }
 
     /// <summary>
-    /// Passes the whole manager to mlz as a display manager, so the display slot table is expected
-    /// to sit at offset 0.
+    /// Passes the whole manager to mlz as a display manager, so the display manager (its search
+    /// option at offset 64) is expected to sit at offset 0.
     /// </summary>
     internal static void nci(CSysDevMan* b)
     {
