@@ -74,13 +74,12 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Id of child nIdx of menu node nNodeID; 0 (which ends a build) when there is none.
+    /// Id of child nIdx (below GetDANodeChildCountFromNodeId) of menu node nNodeID.
     /// </summary>
     internal static int QueryDAChildNodeFromNodeIdAndIndex(int nNodeID, int nIdx, int nMgrID)
     {
         foreach (string[] fields in MenuDataLines("node", nNodeID, nMgrID)) {
-            string[] children = fields[3].Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-            return (nIdx >= 0 && nIdx < children.Length) ? int.Parse(children[nIdx]) : 0;
+            return int.Parse(fields[3].Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)[nIdx]);
         }
         return 0;
     }

@@ -69,11 +69,11 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// Fills item with default key nIdx (0..3). A null item, or another index, is left as it is.
+    /// Fills item with default key nIdx (0..3). A null item is left as it is.
     /// </summary>
     internal static void CVKeyMan_InitDefaultItem(CVKeyMan* b, int nIdx, CVKeyItem* pobjItem)
     {
-        if (pobjItem == null || nIdx < 0 || nIdx >= CVKeyMan_GetDefaultCount(b))
+        if (pobjItem == null)
         {
             return;
         }
