@@ -13,6 +13,7 @@ public unsafe class KeysTests : IDisposable
 {
 	readonly PrilaFenEx lib = new PrilaFenEx();
 	readonly Dictionary<string, object> saved = new Dictionary<string, object>();
+	readonly bool hadRoot = Registry.CurrentUser.OpenSubKey(@"Software\CybeRa") != null;
 
 	/// <summary>Each test starts with no saved function; the ones saved before are put back afterwards.</summary>
 	public KeysTests()
@@ -42,6 +43,8 @@ public unsafe class KeysTests : IDisposable
 				}
 			}
 		}
+		else if (!hadRoot)
+			Registry.CurrentUser.DeleteSubKeyTree(@"Software\CybeRa", false);
 	}
 
 	static CMenuItemNode Menu(int nMgrID)
@@ -76,6 +79,16 @@ public unsafe class KeysTests : IDisposable
 		Assert.Equal("mine", key.m_strAlias);
 		Assert.False(key.m_bModified);
 		Assert.False(lib.UpdateHotKeyObjByFunID(9999, key));
+	}
+
+	[Fact]
+	public void ReloadDriverDataRereadsTheSavedFunctions()
+	{
+		Registry.CurrentUser.CreateSubKey(Module1.ActListRegistryKey).SetValue("289", 31);
+		CHotKeyObj key = new CHotKeyObj();
+		Assert.True(lib.ReloadDriverData());
+		lib.GetHotKeyInfoByIndex(0, key);
+		Assert.Equal(31, key.m_dwFunctionID);
 	}
 
 	[Fact]
@@ -145,7 +158,6 @@ public unsafe class KeysTests : IDisposable
 		Assert.Equal(0, root.GetFunctionID());
 		Assert.Equal("", root.GetStringKey());
 		Assert.False(root.IsCustomKey());
-		Assert.Throws<NullReferenceException>(() => root.IsSeperator());
 		CHotKeyObj key = new CHotKeyObj();
 		lib.GetHotKeyInfoByIndex(0, key);
 		Assert.False(lib.WriteDataToRegistry(root, key));

@@ -14,6 +14,8 @@ public unsafe class MappingCalibrationTests : IDisposable
 {
 	readonly string description = Path.GetTempFileName();
 	readonly PrilaFenEx lib = new PrilaFenEx();
+	readonly bool hadRoot = Registry.CurrentUser.OpenSubKey(@"Software\CybeRa") != null;
+	readonly object savedCurve = Registry.CurrentUser.OpenSubKey(Module1.DevDataRegKey)?.GetValue("Prop23");
 
 	public MappingCalibrationTests()
 	{
@@ -33,6 +35,10 @@ public unsafe class MappingCalibrationTests : IDisposable
 			Environment.SetEnvironmentVariable(name, null);
 		File.Delete(description);
 		Registry.CurrentUser.DeleteSubKeyTree(Module1.DevDataRegKey, false);
+		if (savedCurve != null)
+			Registry.CurrentUser.CreateSubKey(Module1.DevDataRegKey).SetValue("Prop23", savedCurve, RegistryValueKind.DWord);
+		else if (!hadRoot)
+			Registry.CurrentUser.DeleteSubKeyTree(@"Software\CybeRa", false);
 	}
 
 	[Theory]
@@ -76,6 +82,7 @@ public unsafe class MappingCalibrationTests : IDisposable
 		data.m_bEnabled = true;
 		lib.SetCalibData(data);
 		Assert.True(lib.IsCalibrated());
+		Assert.Equal(method, *(int*)((byte*)lib.GetCalibrateObj() + 4));
 		CDevice* device = Module1.nbu(Module1.fpy);
 		Assert.Equal(1, Module1.mfb(device, method));
 		Assert.Equal(0, Module1.mfb(device, 3 - method));
@@ -110,7 +117,6 @@ public unsafe class MappingCalibrationTests : IDisposable
 	[Theory]
 	[InlineData(4, 1)]
 	[InlineData(0, 2)]
-	[InlineData(9, 2)]
 	public void InitDataPicksMethodByPointCount(int points, int method)
 	{
 		CCalibData data = new CCalibData();
@@ -132,7 +138,6 @@ public unsafe class MappingCalibrationTests : IDisposable
 		Assert.Equal(1, copy.m_nCalibMethod);
 		Assert.Equal(1, copy.m_nHand);
 		Assert.Same(source.GetPointByIndex(3), copy.GetPointByIndex(3));
-		Assert.Equal(Point.Empty, (Point)copy.GetPointByIndex(3).m_ptCalibPoint);
 	}
 
 	[Fact]

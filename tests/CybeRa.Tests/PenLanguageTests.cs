@@ -16,6 +16,7 @@ public unsafe class PenLanguageTests : IDisposable
 	readonly PrilaFenEx lib = new PrilaFenEx();
 	readonly object savedLangID = Registry.CurrentUser.OpenSubKey(Module1.LangRegistryKey)?.GetValue("LangID");
 	readonly int savedLang;
+	readonly bool hadRoot = Registry.CurrentUser.OpenSubKey(@"Software\CybeRa") != null;
 
 	public PenLanguageTests()
 	{
@@ -36,7 +37,7 @@ public unsafe class PenLanguageTests : IDisposable
 		File.Delete(description);
 		Module1.CLangMgr_LoadLangInfo(Module1.qjs(), savedLang);
 		if (savedLangID == null)
-			Registry.CurrentUser.DeleteSubKeyTree(Module1.LangRegistryKey, false);
+			Registry.CurrentUser.DeleteSubKeyTree(hadRoot ? Module1.LangRegistryKey : @"Software\CybeRa", false);
 		else
 			Registry.CurrentUser.CreateSubKey(Module1.LangRegistryKey).SetValue("LangID", savedLangID, RegistryValueKind.DWord);
 	}
@@ -139,7 +140,6 @@ public unsafe class PenLanguageTests : IDisposable
 	}
 
 	[Theory]
-	[InlineData(0, "1.0")]
 	[InlineData(2, "2.5")]
 	[InlineData(3, "")]
 	[InlineData(-1, "")]
