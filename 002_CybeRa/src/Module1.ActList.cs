@@ -117,20 +117,23 @@ partial class Module1{
 	/// </summary>
 	internal unsafe static int lxa(CActListManager* b)
 	{
-		CPtrList list = default;
-		ConstructPtrList(&list);
-		int count = lxe(b, 0, &list);
-		rvn(&list);
-		return count;
+		return CountActLists(b, 0);
 	}
 	/// <summary>
 	/// Number of slider items: the lists lxd collects from key id 321.
 	/// </summary>
 	internal unsafe static int lxb(CActListManager* b)
 	{
+		return CountActLists(b, 1);
+	}
+	/// <summary>
+	/// Counts the lists that lxe collects for nType (0 express keys, 1 slider items) into a list of its own.
+	/// </summary>
+	unsafe static int CountActLists(CActListManager* b, int nType)
+	{
 		CPtrList list = default;
 		ConstructPtrList(&list);
-		int count = lxe(b, 1, &list);
+		int count = lxe(b, nType, &list);
 		rvn(&list);
 		return count;
 	}
