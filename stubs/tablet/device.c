@@ -17,10 +17,10 @@
 
 static struct { char key[32]; long value; } values[MAX_VALUES];
 static int nvalues;
-static struct { uint32_t id; tab_cmd_fn fn; } commands[MAX_HANDLERS];
-static int ncommands;
-static struct { uint32_t id; tab_req_fn fn; } requests[MAX_HANDLERS];
-static int nrequests;
+static uint32_t command_ids[MAX_HANDLERS], request_ids[MAX_HANDLERS];
+static tab_cmd_fn command_fns[MAX_HANDLERS];
+static tab_req_fn request_fns[MAX_HANDLERS];
+static int ncommands, nrequests;
 
 static const char *path(char *buf, size_t n)
 {
@@ -145,17 +145,32 @@ void tab_reset(void)
 	nvalues = 0;
 }
 
-void tab_add_command(uint32_t type, tab_cmd_fn fn)
+/* Index of id among the first n ids, or n when it is not there. */
+static int find(const uint32_t *ids, int n, uint32_t id)
 {
 	int i;
-	for (i = 0; i < ncommands && commands[i].id != type; i++)
+	for (i = 0; i < n && ids[i] != id; i++)
 		;
-	if (i < MAX_HANDLERS) {
-		commands[i].id = type;
-		commands[i].fn = fn;
-		if (i == ncommands)
-			ncommands++;
-	}
+	return i;
+}
+
+/* The slot of a handler for id, taken when id is new; -1 when the table is full. */
+static int claim(uint32_t *ids, int *n, uint32_t id)
+{
+	int i = find(ids, *n, id);
+	if (i == MAX_HANDLERS)
+		return -1;
+	ids[i] = id;
+	if (i == *n)
+		(*n)++;
+	return i;
+}
+
+void tab_add_command(uint32_t type, tab_cmd_fn fn)
+{
+	int i = claim(command_ids, &ncommands, type);
+	if (i >= 0)
+		command_fns[i] = fn;
 }
 
 /* Command 0 asks whether command (uintptr_t)data is known; an unknown command gives 0. */
@@ -164,23 +179,17 @@ int tab_command(int h, uint32_t type, void *data, void *data2)
 	int i;
 	if (!tab_valid(h))
 		return 0;
-	for (i = 0; i < ncommands; i++)
-		if (commands[i].id == (type ? type : (uint32_t)(uintptr_t)data))
-			return type ? commands[i].fn(h, type, data, data2) : 1;
-	return 0;
+	i = find(command_ids, ncommands, type ? type : (uint32_t)(uintptr_t)data);
+	if (i == ncommands)
+		return 0;
+	return type ? command_fns[i](h, type, data, data2) : 1;
 }
 
 void tab_add_request(uint32_t req, tab_req_fn fn)
 {
-	int i;
-	for (i = 0; i < nrequests && requests[i].id != req; i++)
-		;
-	if (i < MAX_HANDLERS) {
-		requests[i].id = req;
-		requests[i].fn = fn;
-		if (i == nrequests)
-			nrequests++;
-	}
+	int i = claim(request_ids, &nrequests, req);
+	if (i >= 0)
+		request_fns[i] = fn;
 }
 
 uint16_t tab_request(uint32_t req, void *a, void *b)
@@ -188,8 +197,6 @@ uint16_t tab_request(uint32_t req, void *a, void *b)
 	int i;
 	if (!tab_attached())
 		return 0;
-	for (i = 0; i < nrequests; i++)
-		if (requests[i].id == req)
-			return requests[i].fn(req, a, b);
-	return 0;
+	i = find(request_ids, nrequests, req);
+	return i < nrequests ? request_fns[i](req, a, b) : 0;
 }
