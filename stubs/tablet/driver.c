@@ -9,8 +9,6 @@
 #include <string.h>
 #include "tablet.h"
 
-typedef struct { int32_t left, top, right, bottom; } RECT;
-
 #define U8(p, o) (*(uint8_t *)((char *)(p) + (o)))
 #define U16(p, o) (*(uint16_t *)((char *)(p) + (o)))
 #define I16(p, o) (*(int16_t *)((char *)(p) + (o)))
@@ -91,43 +89,41 @@ TAB_EXPORT int TabletSetFlags(int h, uint32_t flags)
 	return 1;
 }
 
-/* One 20-byte record: the key's rectangle (stacked along the left edge of the range), then its id. */
-static void key_record(void *rec, int i, int n, uint16_t id)
+/* n 20-byte records from rec: each key's rectangle (stacked along the left edge of the range), then its id. */
+static void key_records(void *rec, const long *ids, int n)
 {
 	int32_t w = (int32_t)tab_int("range_x", 0) / 20, hgt = n ? (int32_t)tab_int("range_y", 0) / n : 0;
-	I32(rec, 0) = 0;
-	I32(rec, 4) = i * hgt;
-	I32(rec, 8) = w;
-	I32(rec, 12) = (i + 1) * hgt;
-	U16(rec, 16) = id;
-	U16(rec, 18) = 0;
+	int i;
+	for (i = 0; i < n; i++, rec = (char *)rec + 20) {
+		I32(rec, 0) = 0;
+		I32(rec, 4) = i * hgt;
+		I32(rec, 8) = w;
+		I32(rec, 12) = (i + 1) * hgt;
+		U16(rec, 16) = (uint16_t)ids[i];
+		U16(rec, 18) = 0;
+	}
 }
 
 /* Key table: count at +0, records from +4 (pen keys, express keys 289.., sliders 321..); with flag
  * bit 0 also the extra table: count at +3204, records from +3208. */
 TAB_EXPORT int TabletGetKeys(int h, void *keys, uint32_t flag)
 {
-	long pen[KEY_MAX], extra[EXTRA_MAX];
-	int npen, nexp, nsl, n, i, k = 0;
+	long ids[KEY_MAX], extra[EXTRA_MAX];
+	int nexp, nsl, n, i;
 	if (!tab_valid(h) || !keys)
 		return 0;
-	npen = tab_list("pen_keys", pen, KEY_MAX);
+	n = tab_list("pen_keys", ids, KEY_MAX);
 	nexp = (int)tab_int("express_keys", 0);
 	nsl = (int)tab_int("sliders", 0);
-	n = npen + nexp + nsl;
-	if (n > KEY_MAX)
-		n = KEY_MAX;
-	for (i = 0; i < npen && k < n; i++, k++)
-		key_record((char *)keys + 4 + 20 * k, k, n, (uint16_t)pen[i]);
-	for (i = 0; i < nexp && k < n; i++, k++)
-		key_record((char *)keys + 4 + 20 * k, k, n, (uint16_t)(289 + i));
-	for (i = 0; i < nsl && k < n; i++, k++)
-		key_record((char *)keys + 4 + 20 * k, k, n, (uint16_t)(321 + i));
-	I16(keys, 0) = (int16_t)k;
+	for (i = 0; i < nexp && n < KEY_MAX; i++)
+		ids[n++] = 289 + i;
+	for (i = 0; i < nsl && n < KEY_MAX; i++)
+		ids[n++] = 321 + i;
+	key_records((char *)keys + 4, ids, n);
+	I16(keys, 0) = (int16_t)n;
 	if (flag & 1) {
 		n = tab_list("extra_keys", extra, EXTRA_MAX);
-		for (i = 0; i < n; i++)
-			key_record((char *)keys + 3208 + 20 * i, i, n, (uint16_t)extra[i]);
+		key_records((char *)keys + 3208, extra, n);
 		I16(keys, 3204) = (int16_t)n;
 	}
 	return 1;
@@ -149,7 +145,7 @@ TAB_EXPORT uint32_t TabletGetValue(int h, int idx, int bCreate)
 	if (!tab_valid(h))
 		return 0;
 	snprintf(key, sizeof key, "value%d", idx);
-	if (!tab_has(key) && bCreate)
+	if (bCreate && !tab_has(key))
 		tab_set(key, 0);
 	return (uint32_t)tab_int(key, 0);
 }

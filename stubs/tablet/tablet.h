@@ -8,6 +8,8 @@
 
 #define TAB_EXPORT __attribute__((visibility("default")))
 
+typedef struct { int32_t left, top, right, bottom; } RECT;
+
 /* Driver command (TabletCommand / TabletCommandEx): data2 is NULL for TabletCommand. */
 typedef int (*tab_cmd_fn)(int h, uint32_t type, void *data, void *data2);
 void tab_add_command(uint32_t type, tab_cmd_fn fn);

@@ -7,7 +7,6 @@
 #include <string.h>
 #include "tablet.h"
 
-typedef struct { int32_t left, top, right, bottom; } RECT;
 typedef int (*MONITORENUMPROC)(void *hmon, void *hdc, RECT *rc, intptr_t data);
 
 static int count(void) { return (int)tab_int("monitors", 1); }
@@ -52,7 +51,7 @@ TAB_EXPORT int GetMonitorInfoW(void *hmon, void *mi)
 	if (i < 0 || i >= count() || !mi || (cb = *(uint32_t *)mi) < 40)
 		return 0;
 	monitor_rect(i, (RECT *)((char *)mi + 4));
-	monitor_rect(i, (RECT *)((char *)mi + 20));
+	*(RECT *)((char *)mi + 20) = *(RECT *)((char *)mi + 4);
 	*(uint32_t *)((char *)mi + 36) = i == 0;
 	if (cb >= 104) {
 		snprintf(name, sizeof name, "\\\\.\\DISPLAY%d", i + 1);
