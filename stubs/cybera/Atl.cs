@@ -56,13 +56,6 @@ unsafe partial class Module1
 		}
 	}
 
-	/// <summary>Managed form of operator=(PCXSTR).</summary>
-	internal static void CString_SetText(ATL.CString* s, string text)
-	{
-		fixed (char* psz = text)
-			CString_SetString(s, psz);
-	}
-
 	/// <summary>The slot's text as a managed string ("" when empty).</summary>
 	internal static string CString_GetText(ATL.CString* s)
 	{
@@ -141,7 +134,7 @@ unsafe partial class Module1
 	internal static ATL.CString* CString_operatorEqual(ATL.CString* dest, ATL.CString* src)
 	{
 		if (dest != src)
-			CString_SetText(dest, CString_GetText(src));
+			CString_SetString(dest, rvd((ATL.ds*)src));
 		return dest;
 	}
 }

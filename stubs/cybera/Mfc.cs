@@ -266,7 +266,7 @@ unsafe partial class Module1
 	{
 		CDC* dc = (CDC*)FromHandle(s_dcMap, hDC, sizeof(CDC), 4);
 		if (dc != null)
-			*(int*)((byte*)dc + 8) = (int)(nint)hDC;
+			CDC_Attach(dc, hDC);
 		return dc;
 	}
 
