@@ -10,11 +10,11 @@ using CybeRa;
 static partial class Program
 {
     /// <summary>
-    /// Shows the pressure origin that the current device holds (offset 126 of the device data).
+    /// Shows the pressure origin that the current device holds.
     /// </summary>
     sealed class PressureView : PrilaFenEx
     {
-        public unsafe int Origin => *(ushort*)((byte*)GetCurDevice() + 126);
+        public unsafe int Origin => Module1.CDevice_GetOrg(GetCurDevice());
     }
 
     static partial void ShowMappingCalibration(PrilaFenEx lib)
