@@ -8,16 +8,10 @@ using System.Runtime.CompilerServices;
 [assembly: InternalsVisibleTo("CybeRa.Tests")]
 
 // The function menu: CPropNode (68 bytes: child CPtrList +4, item CPtrList +32, node id +60, manager id +64),
-// CPropItem (16 CPropAttrb of 16 bytes: +0 value, +4 text number, +8 valid flag, +12 kind) and the data
+// CPropItem (16 CPropAttrb of 16 bytes: +0 value, +4 CString text, +8 valid flag, +12 kind) and the data
 // access that CPropNode_Build reads: the menu data Menu.txt, embedded in the library.
 internal partial class Module1
 {
-    /// <summary>
-    /// Texts of the string attributes. A CPropAttrb keeps the number of its text plus one in its
-    /// 4-byte slot at +4 (0 for none), which cannot hold a pointer on a 64-bit runtime.
-    /// </summary>
-    private static readonly List<string> s_attrbText = new List<string>();
-
     private static string[] s_menuData;
 
     internal static unsafe global::CPropNode* CPropNode_CPropNode(global::CPropNode* b)
@@ -156,18 +150,13 @@ internal partial class Module1
         if (!CPropAttrb_IsValid(pobjAttrb)) {
             return "";
         }
-        int nText = *(int*)((byte*)pobjAttrb + 4);
-        return *(int*)((byte*)pobjAttrb + 12) == 2 ? s_attrbText[nText - 1] : (*(uint*)pobjAttrb).ToString();
+        return *(int*)((byte*)pobjAttrb + 12) == 2 ? CString_GetText((ATL.CString*)((byte*)pobjAttrb + 4)) : (*(uint*)pobjAttrb).ToString();
     }
 
     internal static unsafe void CPropAttrb_Clear(global::CPropAttrb* b)
     {
-        int nText = *(int*)((byte*)b + 4);
-        if (nText > 0 && nText <= s_attrbText.Count) {
-            s_attrbText[nText - 1] = null;
-        }
+        CString_Destruct((ATL.CString*)((byte*)b + 4));
         *(uint*)b = 0U;
-        *(int*)((byte*)b + 4) = 0;
         *((byte*)b + 8) = 0;
         *(int*)((byte*)b + 12) = 0;
     }
@@ -188,13 +177,7 @@ internal partial class Module1
             *(int*)((byte*)b + 12) = 1;
         }
         else {
-            int nText = s_attrbText.IndexOf(null) + 1;
-            if (nText == 0) {
-                s_attrbText.Add(null);
-                nText = s_attrbText.Count;
-            }
-            s_attrbText[nText - 1] = strValue;
-            *(int*)((byte*)b + 4) = nText;
+            CString_SetText((ATL.CString*)((byte*)b + 4), strValue);
             *(int*)((byte*)b + 12) = 2;
         }
         *((byte*)b + 8) = 1;

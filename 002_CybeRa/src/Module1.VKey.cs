@@ -1,12 +1,7 @@
-using System.Collections.Generic;
-
-// Virtual keys. CVKeyItem (24 bytes): +4 ushort value (DirectInput key code), +8 number of its name, +12 ctrl key
-// flag, +16 user-defined flag, +20 number of its alias. The two texts are kept in a table here: their 4-byte slots
-// hold the text's number plus one (0 for none), as a pointer does not fit there on a 64-bit runtime.
+// Virtual keys. CVKeyItem (24 bytes): +4 ushort value (DirectInput key code), +8 CString name, +12 ctrl key
+// flag, +16 user-defined flag, +20 CString alias.
 internal unsafe partial class Module1
 {
-    private static readonly List<string> s_vkeyText = new List<string>();
-
     /// <summary>
     /// The four default keys (CVKeyMan_GetDefaultCount): DirectInput codes of the left Ctrl, Shift, Alt and
     /// Windows keys, with their DirectInput names and their usual labels as aliases.
@@ -46,26 +41,12 @@ internal unsafe partial class Module1
     /// </summary>
     internal static string CVKeyItem_Text(CVKeyItem* b, int nOffset, bool bGet, string strText)
     {
-        int* pnText = (int*)((byte*)b + nOffset);
+        ATL.CString* pstrText = (ATL.CString*)((byte*)b + nOffset);
         if (!bGet)
         {
-            if (*pnText > 0)
-            {
-                s_vkeyText[*pnText - 1] = null;
-                *pnText = 0;
-            }
-            if (strText != null)
-            {
-                *pnText = s_vkeyText.IndexOf(null) + 1;
-                if (*pnText == 0)
-                {
-                    s_vkeyText.Add(null);
-                    *pnText = s_vkeyText.Count;
-                }
-                s_vkeyText[*pnText - 1] = strText;
-            }
+            CString_SetText(pstrText, strText);
         }
-        return *pnText > 0 ? s_vkeyText[*pnText - 1] : "";
+        return CString_GetText(pstrText);
     }
 
     /// <summary>

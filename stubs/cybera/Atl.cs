@@ -56,6 +56,13 @@ unsafe partial class Module1
 		}
 	}
 
+	/// <summary>Managed form of operator=(PCXSTR).</summary>
+	internal static void CString_SetText(ATL.CString* s, string text)
+	{
+		fixed (char* psz = text)
+			CString_SetString(s, psz);
+	}
+
 	/// <summary>The slot's text as a managed string ("" when empty).</summary>
 	internal static string CString_GetText(ATL.CString* s)
 	{
