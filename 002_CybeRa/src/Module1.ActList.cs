@@ -11,7 +11,7 @@ partial class Module1{
 	internal unsafe static CActList* lwd(CActListManager* b, int nIdx)
 	{
 		// An index out of range gives null; a missing node for a valid index throws.
-		if (nIdx < 0 || nIdx >= *(int*)((byte*)b + 12))
+		if (nIdx < 0 || nIdx >= lwb(b))
 		{
 			return null;
 		}
@@ -38,8 +38,8 @@ partial class Module1{
 	{
 		CIndexRange range = default;
 		lwx(b, nKeyType, &range);
-		int tail = *(int*)((byte*)b + 32);
-		int tailStart = *(int*)((byte*)b + 12) - tail;
+		int tail = lwj(b);
+		int tailStart = lwk(b);
 		for (int i = *(int*)((byte*)&range + 4) - 1; i >= *(int*)&range; i--)
 		{
 			CPtrList.CNode* node = (CPtrList.CNode*)rvo((CPtrList*)b, i);
@@ -90,7 +90,7 @@ partial class Module1{
 		if (!bGet)
 		{
 			int slot = 0;
-			int count = *(int*)((byte*)b + 12);
+			int count = lwb(b);
 			for (int i = 0; i < count && pList != null; i++)
 			{
 				if (lwd(b, i) == pList)
@@ -140,10 +140,7 @@ partial class Module1{
 
 	internal unsafe static CActList* ktv(CActList* b, int nFKey)
 	{
-		for (int i = 0; i < 44; i++)
-		{
-			((byte*)b)[i] = 0;
-		}
+		ZeroBlock(b, 44);
 		*(int*)((byte*)b + 8) = nFKey;
 		return b;
 	}
@@ -258,25 +255,26 @@ partial class Module1{
 	/// </summary>
 	internal unsafe static bool ner(CSysDevMan* b, CActList* pobjAct, CPropNode* pobjNode)
 	{
-		CPropItem* item = pobjNode != null ? CPropNode_GetFirstItem(pobjNode) : null;
-		if (!lxh(GetActListManager(b), 0, pobjAct, item))
-		{
-			return false;
-		}
-		kuy(pobjAct, false, CPropItem_GetValueInfFun(item, 3));
-		return true;
+		return TakeItemFunction(b, pobjAct, pobjNode != null ? CPropNode_GetFirstItem(pobjNode) : null);
 	}
 	/// <summary>
 	/// The same for one slider item, which is saved at once; false for a missing list or item.
 	/// </summary>
 	internal unsafe static bool nes(CSysDevMan* b, CActList* pobjAct, CPropItem* pobjItem)
 	{
+		return TakeItemFunction(b, pobjAct, pobjItem) && kua(pobjAct) != 0;
+	}
+	/// <summary>
+	/// Sets the list's function to the item's (attribute 3); false when the list or the item is missing.
+	/// </summary>
+	unsafe static bool TakeItemFunction(CSysDevMan* b, CActList* pobjAct, CPropItem* pobjItem)
+	{
 		if (!lxh(GetActListManager(b), 0, pobjAct, pobjItem))
 		{
 			return false;
 		}
 		kuy(pobjAct, false, CPropItem_GetValueInfFun(pobjItem, 3));
-		return kua(pobjAct) != 0;
+		return true;
 	}
 }
 

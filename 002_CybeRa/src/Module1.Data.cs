@@ -91,15 +91,14 @@ internal unsafe partial class Module1 {
     private static readonly int[] s_winVerKeyKinds = { 0, 0, 0, 0, 0, 0, 0, 0, 0, 1, 1, 1 };
 
     /// <summary>
-    /// Sets up the 12 slots: each gets its value name at offset 0 (at most 33 characters and the
-    /// terminator) and its kind at offset 68; the data stays empty until it is read.
+    /// Sets up the 12 slots, which the constructor has just cleared: each gets its value name at offset 0
+    /// (at most 33 characters and the terminator) and its kind at offset 68; the data stays empty until it is read.
     /// </summary>
     internal static void CWinVerInfo_Reset(CWinVerInfo* b)
     {
         for (int nIdx = 0; nIdx < 12; nIdx++)
         {
             WinVerKeyProp* prop = (WinVerKeyProp*)((byte*)b + nIdx * 1096);
-            WinVerKeyProp_Clear(prop);
             string name = s_winVerKeyNames[nIdx];
             for (int i = 0; i < name.Length; i++)
             {

@@ -301,15 +301,14 @@ unsafe partial class Module1
     /// </summary>
     internal static CSysDevMan* nau(CSysDevMan* b)
     {
-        for (int i = 0; i < 20484; i++)
-            ((byte*)b)[i] = 0;
+        ZeroBlock(b, 20484);
         *(int*)((byte*)b + 64) = 4;
         lzb(nav(b));
         ConstructPtrList(nay(b));
-        ConstructPtrList((CPtrList*)((byte*)b + 780));
-        ConstructPtrList((CPtrList*)((byte*)b + 812));
-        ConstructPtrList((CPtrList*)((byte*)b + 840));
-        ConstructPtrList((CPtrList*)((byte*)b + 20436));
+        ConstructPtrList((CPtrList*)GetPenWinListMgrUsed(b));
+        ConstructPtrList(CVKeyMan_GetList(GetVKeyMan(b)));
+        ConstructPtrList((CPtrList*)GetActListManager(b));
+        ConstructPtrList(GetListActMenuMgr(b));
         CVKeyMan_AddDefaults(GetVKeyMan(b));
         return b;
     }
@@ -401,8 +400,7 @@ unsafe partial class Module1
     /// </summary>
     internal static void mnp(CDisplayInfo* b)
     {
-        for (int i = 0; i < 844; i++)
-            ((byte*)b)[i] = 0;
+        ZeroBlock(b, 844);
         *(int*)b = 840;
     }
 
@@ -412,8 +410,7 @@ unsafe partial class Module1
     /// </summary>
     internal static CDevice* mdm(CDevice* b, void* hTablet, uint nID)
     {
-        for (int i = 0; i < 8032; i++)
-            ((byte*)b)[i] = 0;
+        ZeroBlock(b, 8032);
         *(int*)b = (int)(nint)hTablet;
         *(uint*)((byte*)b + 4) = nID;
         return b;
@@ -457,7 +454,7 @@ unsafe partial class Module1
     internal static int mgn(CDevice* b, int nMonitor)
     {
         mep(b, (uint)nMonitor, null);
-        return *(int*)((byte*)b + 6908 + 972);
+        return (int)mff(b);
     }
 
     /// <summary>

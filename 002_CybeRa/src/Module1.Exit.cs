@@ -10,8 +10,8 @@ internal unsafe partial class Module1 {
     internal static void naw(CSysDevMan* b)
     {
         nax(b);
-        CVKeyMan_RemoveAll((CVKeyMan*)((byte*)b + 808));
-        CPenBtnFunMgr_RemoveAll((CPenBtnFunMgr*)((byte*)b + 780));
+        CVKeyMan_RemoveAll(GetVKeyMan(b));
+        CPenBtnFunMgr_RemoveAll(GetPenWinListMgrUsed(b));
         CString_Destruct((ATL.CString*)nba(b));
         CString_Destruct((ATL.CString*)((byte*)GetExpressKeysLoaded(b) + 16));
         rvn(nay(b));
@@ -26,8 +26,6 @@ internal unsafe partial class Module1 {
     internal static void nax(CSysDevMan* b)
     {
         ResetCursorActList(b);
-        RemoveActList(b);
-        RemoveAllActList(b);
         nbx(b);
         ncf(b, null);
         mlv((CDisplayDevMgr*)b);

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using Microsoft.Win32;
 
 // The language manager: the shared CLangMgr (gobjLangMgr, qjs; 40 bytes: the loaded CLangInfo at +0, the created
@@ -43,12 +42,14 @@ internal unsafe partial class Module1
         using (RegistryKey key = Registry.CurrentUser.OpenSubKey(LangRegistryKey))
         {
             object value = key?.GetValue("LangID");
-            for (int i = 0; i < GetSupportLangCount(); i++)
+            int i = 0;
+            foreach (string[] fields in LangDataLines("lang"))
             {
-                if (value is int && LangID(i) == (int)value)
+                if (value is int && int.Parse(fields[1]) == (int)value)
                 {
                     nIdx = i;
                 }
+                i++;
             }
         }
         if (!CLangMgr_LoadLangInfo(b, nIdx))
@@ -178,11 +179,7 @@ internal unsafe partial class Module1
     {
         if (s_langData == null)
         {
-            using (Stream stream = typeof(Module1).Assembly.GetManifestResourceStream("CybeRa.LangData.txt"))
-            using (StreamReader reader = new StreamReader(stream))
-            {
-                s_langData = reader.ReadToEnd().Split('\n');
-            }
+            s_langData = ResourceLines("CybeRa.LangData.txt");
         }
         foreach (string line in s_langData)
         {

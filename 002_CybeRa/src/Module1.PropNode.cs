@@ -61,10 +61,7 @@ internal partial class Module1
     /// </summary>
     internal static int GetDANodeChildCountFromNodeId(int nNodeID, int nMgrID)
     {
-        foreach (string[] fields in MenuDataLines("node", nNodeID, nMgrID)) {
-            return fields[3].Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Length;
-        }
-        return 0;
+        return DANodeChildren(nNodeID, nMgrID)?.Length ?? 0;
     }
 
     /// <summary>
@@ -72,10 +69,19 @@ internal partial class Module1
     /// </summary>
     internal static int QueryDAChildNodeFromNodeIdAndIndex(int nNodeID, int nIdx, int nMgrID)
     {
+        string[] children = DANodeChildren(nNodeID, nMgrID);
+        return children == null ? 0 : int.Parse(children[nIdx]);
+    }
+
+    /// <summary>
+    /// The child ids of menu node nNodeID of manager nMgrID as the data lists them; null for a node it lacks.
+    /// </summary>
+    private static string[] DANodeChildren(int nNodeID, int nMgrID)
+    {
         foreach (string[] fields in MenuDataLines("node", nNodeID, nMgrID)) {
-            return int.Parse(fields[3].Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)[nIdx]);
+            return fields[3].Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
         }
-        return 0;
+        return null;
     }
 
     /// <summary>
@@ -90,16 +96,24 @@ internal partial class Module1
     }
 
     /// <summary>
+    /// The lines of a text file embedded in the library.
+    /// </summary>
+    internal static string[] ResourceLines(string name)
+    {
+        using (Stream stream = typeof(Module1).Assembly.GetManifestResourceStream(name))
+        using (StreamReader reader = new StreamReader(stream)) {
+            return reader.ReadToEnd().Split('\n');
+        }
+    }
+
+    /// <summary>
     /// The lines "kind id manager : rest" (a key line has no manager) of the menu data that match,
     /// split into those four parts.
     /// </summary>
     private static IEnumerable<string[]> MenuDataLines(string kind, int nID, int nMgrID)
     {
         if (s_menuData == null) {
-            using (Stream stream = typeof(Module1).Assembly.GetManifestResourceStream("CybeRa.Menu.txt"))
-            using (StreamReader reader = new StreamReader(stream)) {
-                s_menuData = reader.ReadToEnd().Split('\n');
-            }
+            s_menuData = ResourceLines("CybeRa.Menu.txt");
         }
         foreach (string line in s_menuData) {
             int colon = line.IndexOf(':');

@@ -60,7 +60,7 @@ internal unsafe partial class Module1 {
         CDC* dc = (CDC*)@new((uint)(sizeof(CDC) + sizeof(CBitmap)));
         CBitmap* bitmap = (CBitmap*)((byte*)dc + sizeof(CDC));
         CDC_CreateCompatibleDC(dc, pDC);
-        CBitmap_CreateCompatibleBitmap(bitmap, pDC, *(int*)((byte*)pRect + 8) - *(int*)pRect, *(int*)((byte*)pRect + 12) - *(int*)((byte*)pRect + 4));
+        CBitmap_CreateCompatibleBitmap(bitmap, pDC, mal(pRect), mam(pRect));
         CDC_SelectBitmap(dc, bitmap);
         *(CDC**)((byte*)b + 4) = dc;
         CopyRect((tagRECT*)((byte*)b + 16), (tagRECT*)pRect);

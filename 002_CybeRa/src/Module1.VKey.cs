@@ -19,10 +19,7 @@ internal unsafe partial class Module1
 
     internal static CVKeyItem* CVKeyItem_CVKeyItem(CVKeyItem* b)
     {
-        for (int i = 0; i < 24; i++)
-        {
-            ((byte*)b)[i] = 0;
-        }
+        ZeroBlock(b, 24);
         return b;
     }
 

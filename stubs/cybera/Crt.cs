@@ -10,10 +10,16 @@ unsafe partial class Module1
 	/// <summary>operator new: a zeroed block, so a fresh native block reads as empty.</summary>
 	internal static void* @new(uint size)
 	{
-		byte* p = (byte*)Marshal.AllocHGlobal((IntPtr)Math.Max(size, 1u));
-		for (uint i = 0; i < size; i++)
-			p[i] = 0;
+		void* p = (void*)Marshal.AllocHGlobal((IntPtr)Math.Max(size, 1u));
+		ZeroBlock(p, size);
 		return p;
+	}
+
+	/// <summary>memset(p, 0, size).</summary>
+	internal static void ZeroBlock(void* p, uint size)
+	{
+		for (uint i = 0; i < size; i++)
+			((byte*)p)[i] = 0;
 	}
 
 	/// <summary>operator new[] (paired with delete).</summary>

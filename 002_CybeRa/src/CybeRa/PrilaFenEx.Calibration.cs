@@ -25,10 +25,7 @@ namespace CybeRa
             {
                 count = 39;
             }
-            for (int i = 0; i < 656; i++)
-            {
-                block[i] = 0;
-            }
+            Module1.ZeroBlock(block, 656);
             *(int*)block = objItem.m_bEnabled ? 1 : 0;
             *(int*)(block + 4) = objItem.m_nCalibMethod;
             *(int*)(block + 8) = objItem.m_nHand;
