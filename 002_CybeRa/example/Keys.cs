@@ -11,8 +11,8 @@ static partial class Program
     static partial void ShowKeys(PrilaFenEx lib)
     {
         ShowKeyList(lib);
-        CMenuItemNode menu = BuildMenu(1);
-        CMenuItemNode sliderMenu = BuildMenu(2);
+        CMenuItemNode menu = BuildMenu(lib, 1);
+        CMenuItemNode sliderMenu = BuildMenu(lib, 2);
         Console.WriteLine("express-key menu:");
         ShowMenu(menu, "  ");
         Console.WriteLine("slider menu:");
@@ -84,13 +84,11 @@ static partial class Program
             + key.m_strShortName + "\"" + (key.m_bDisable ? " (disabled)" : ""));
     }
 
-    static unsafe CMenuItemNode BuildMenu(int nMgrID)
+    static unsafe CMenuItemNode BuildMenu(PrilaFenEx lib, int nMgrID)
     {
         CPropNode* root = Module1.CPropNode_CPropNode((CPropNode*)Module1.@new(68));
         Module1.CPropNode_Build(root, 1, nMgrID);
-        CMenuItemNode menu = new CMenuItemNode();
-        menu.CopyPropNode(root);
-        return menu;
+        return lib.CreateMenuItemNode(root);
     }
 
     static void ShowMenu(CMenuItemNode node, string indent)

@@ -24,8 +24,8 @@ static partial class Program
         Console.WriteLine("GetLanguageCount: " + lib.GetLanguageCount() + ", current language (saved): " + saved);
         for (int i = 0; i < lib.GetLanguageCount(); i++)
         {
-            Console.WriteLine("  ConfigCurLangIndex(false, " + i + "): " + lib.ConfigCurLangIndex(false, i) + ", language "
-                + Module1.GetLangName(i) + ": function 12 \"" + lib.GetCurLangTextByFunID(12) + "\", function 3 \""
+            Console.WriteLine("  ConfigCurLangIndex(false, " + i + "): " + lib.ConfigCurLangIndex(false, i)
+                + ": function 12 \"" + lib.GetCurLangTextByFunID(12) + "\", function 3 \""
                 + lib.GetCurLangTextByFunID(3) + "\"");
         }
         Console.WriteLine("  ConfigCurLangIndex(false, 5) (not in the list): " + lib.ConfigCurLangIndex(false, 5));
@@ -33,12 +33,6 @@ static partial class Program
 
         CVKeyMgrObj keys = new CVKeyMgrObj();
         Console.WriteLine("GetVKeyMgrObj: " + lib.GetVKeyMgrObj(keys) + ", GetItemCount: " + keys.GetItemCount());
-        ShowVKeys(keys);
-        unsafe
-        {
-            Console.WriteLine("  added by character 'q': index " + Module1.CVKeyMan_AddChar(keys.m_pobjVKMan, (byte)'q')
-                + ", '#': " + Module1.CVKeyMan_AddChar(keys.m_pobjVKMan, (byte)'#'));
-        }
         ShowVKeys(keys);
         Console.WriteLine("  GetVKeyItemInfoByIndex(" + keys.GetItemCount() + "): " + keys.GetVKeyItemInfoByIndex(keys.GetItemCount(), new CVKeyItemInfo())
             + ", (0, null): " + keys.GetVKeyItemInfoByIndex(0, null));

@@ -510,7 +510,7 @@ unsafe partial class Module1
         remaining = 0x20u;
         do
         {
-            *(void**)handle = null;
+            *(int*)handle = 0;
             handle = (int*)&((byte*)handle)[8];
 
             --remaining;
@@ -898,7 +898,7 @@ unsafe partial class Module1
     {
         if (position == null)
             AfxThrowInvalidArgException();
-        return (ATL.bv*)&((CPtrList.CNode*)position)->data;
+        return (ATL.bv*)((byte*)position + 8);
     }
 
     internal static void myg()

@@ -162,8 +162,8 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// The read-back is inverted here. A reported state of 1 or more returns false, and 0 or an
-    /// unavailable library returns true.
+    /// Same set-then-read pattern as TouchTest: a reported state of 1 or more returns true, and 0 or an
+    /// unavailable library returns false.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool AutoScroll(CSysDevMan* sysDevMan, [MarshalAs(UnmanagedType.U1)] bool bGet, [MarshalAs(UnmanagedType.U1)] bool bOn)
@@ -176,14 +176,14 @@ internal partial class Module1
                 muc(setInfo, 266u, bOn, 0);
             }
         }
-        bool on = true;
+        bool on = false;
         CLibInfo* info = GetLibInfo(WinTabLibraryManager());
         if (msy(info))
         {
             ushort state = muc(info, 265u, 0, 0);
             if (state >= 1u)
             {
-                on = false;
+                on = true;
             }
         }
         return on;
@@ -361,7 +361,7 @@ internal partial class Module1
                 AfxThrowInvalidArgException();
                 break;
             }
-            void* target = node->data;
+            void* target = (void*)*(int*)((nint)node + 8);
             if (target != null && pobjExclude != target && IsWindow(*(int*)((nint)target + 32)) != 0)
             {
                 sent = sent + 1;

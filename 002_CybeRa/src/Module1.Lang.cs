@@ -147,14 +147,6 @@ internal unsafe partial class Module1
         return strKey ?? "";
     }
 
-    /// <summary>
-    /// Name of language nIdx in that language (the data's own name for it).
-    /// </summary>
-    internal static string GetLangName(int nIdx)
-    {
-        return LangDataField("lang", nIdx, 2);
-    }
-
     private static int LangID(int nIdx)
     {
         return int.Parse(LangDataField("lang", nIdx, 1));

@@ -140,8 +140,8 @@ partial class Module1{
 		return result;
 	}
 	/// <summary>
-	/// Searches only the tail of high-key lists. The index of a match, plus one, is also stored
-	/// at b+36, and lwv compares against that value later.
+	/// Searches only the tail of high-key lists. A match is also stored as a 32-bit int at b+36,
+	/// and lwv compares against that value later.
 	/// </summary>
 	internal unsafe static CActList* lwm(CActListManager* b, int nFKey)
 	{
@@ -153,7 +153,7 @@ partial class Module1{
 			CActList* objCActList = (CActList*)lwd(b, i);
 			if (*(int*)((byte*)objCActList + 8) == nFKey)
 			{
-				*(int*)((byte*)b + 36) = i + 1;
+				*(int*)((byte*)b + 36) = (int)objCActList;
 				result = objCActList;
 				break;
 			}
@@ -229,7 +229,7 @@ partial class Module1{
 		int checkedCount = 0;
 		while (checkedCount < *(byte*)((byte*)pDev + 30))
 		{
-			if (storedList == i + 1)
+			if (storedList == (int)lwd(b, i))
 			{
 				result = true;
 				break;

@@ -349,7 +349,7 @@ internal partial class Module1
             }
             // Compares by address, not by content, so only the same instance matches. Two equal
             // but separate objects get different results.
-            if (pstruNode->data == pobjItem) {
+            if (*(int*)((byte*)pstruNode + 8) == (int)(pobjItem)) {
                 nRet = nIdx;
                 break;
             }
@@ -452,9 +452,9 @@ internal partial class Module1
         if (pos == null) {
             AfxThrowInvalidArgException();
         }
-        // The CString inside a CStringList node sits in its data slot, after the next and previous
+        // The CString inside a CStringList node sits at offset 8, after the next and previous
         // pointers.
-        CString_operatorEqual((global::ATL.CString*)&((CPtrList.CNode*)pos)->data, newElement);
+        CString_operatorEqual((global::ATL.CString*)((byte*)pos + 8), newElement);
         return;
     }
 

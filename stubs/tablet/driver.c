@@ -4,7 +4,7 @@
  * handles 1..devices. Blocks are filled field by field at the bridge's offsets (x86 layout of
  * CDevice: tablet info at +8, hardware info at +960, key tables at +1016), other bytes are left
  * alone. Commands (TabletCommand, TabletCommandEx) and system requests (TabletSysRequest) go
- * through the tables of device.c; other stubs/tablet/cmd_*.c files add their own. */
+ * through the tables of device.c; cmd_calib.c adds the calibration commands. */
 #include <stdio.h>
 #include <string.h>
 #include "tablet.h"

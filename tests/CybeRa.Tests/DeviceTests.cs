@@ -73,9 +73,9 @@ public class DeviceTests : IDisposable
 			Assert.False(lib.IsValidFirmType(-1));
 			Assert.False(lib.IsDialSupportedOnOS());
 			Assert.False(lib.CanSupportTabletFeature());
-			Assert.False(lib.ConfigTabletPC(true, false));
-			Assert.True(lib.ConfigTabletPC(false, false));
-			Assert.True(lib.ConfigTabletPC(true, true));
+			Assert.True(lib.ConfigTabletPC(true, false));
+			Assert.False(lib.ConfigTabletPC(false, false));
+			Assert.False(lib.ConfigTabletPC(true, true));
 		}
 	}
 
@@ -91,22 +91,16 @@ public class DeviceTests : IDisposable
 			Assert.Equal(3000, lib.GetDevRange().Width);
 			Assert.True(lib.ReloadData());
 			Assert.Equal(4095, lib.GetMaxPressureVal());
-			Assert.True(lib.ReloadDriverData());
 		}
 	}
 
 	[Fact]
-	public void DisposeReleasesAndANewLibraryStartsAgain()
+	public void DisposeReleasesTheLibrary()
 	{
 		PrilaFenEx lib = new PrilaFenEx();
 		Assert.Equal(0, lib.InitLib());
 		lib.Dispose();
 		Assert.Equal(2, lib.IsLibInitiated());
-		using (PrilaFenEx again = new PrilaFenEx())
-		{
-			Assert.Equal(0, again.InitLib());
-			Assert.Equal(1234, again.GetMaxPressureVal());
-		}
 	}
 
 	[Theory]

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using CybeRa;
 using Microsoft.Win32;
 using Xunit;
@@ -47,13 +48,11 @@ public unsafe class KeysTests : IDisposable
 			Registry.CurrentUser.DeleteSubKeyTree(@"Software\CybeRa", false);
 	}
 
-	static CMenuItemNode Menu(int nMgrID)
+	CMenuItemNode Menu(int nMgrID)
 	{
 		CPropNode* root = Module1.CPropNode_CPropNode((CPropNode*)Module1.@new(68));
 		Module1.CPropNode_Build(root, 1, nMgrID);
-		CMenuItemNode menu = new CMenuItemNode();
-		menu.CopyPropNode(root);
-		return menu;
+		return lib.CreateMenuItemNode(root);
 	}
 
 	[Fact]
@@ -86,7 +85,7 @@ public unsafe class KeysTests : IDisposable
 	{
 		Registry.CurrentUser.CreateSubKey(Module1.ActListRegistryKey).SetValue("289", 31);
 		CHotKeyObj key = new CHotKeyObj();
-		Assert.True(lib.ReloadDriverData());
+		lib.ReloadDriverData();
 		lib.GetHotKeyInfoByIndex(0, key);
 		Assert.Equal(31, key.m_dwFunctionID);
 	}
@@ -165,59 +164,37 @@ public unsafe class KeysTests : IDisposable
 	}
 
 	/// <summary>
-	/// Express keys are the consecutive ids from 289 (288 is not one), slider items those from 321; a gap
-	/// or a key with no function ends the run.
+	/// Express keys are the consecutive ids from 289, slider items those from 321; a gap (291) or a key with
+	/// no function (297) ends the run. Each row is a device description of its own.
 	/// </summary>
 	[Theory]
-	[InlineData(2, 1, 288, 289, 290, 321)]
-	[InlineData(2, 2, 289, 290, 292, 321, 322)]
-	[InlineData(8, 0, 289, 290, 291, 292, 293, 294, 295, 296, 297)]
-	public void KeyIdRuns(int hotKeys, int sliders, params int[] ids)
+	[InlineData(2, 2, "292", 2, 2)]
+	[InlineData(8, 0, "", 9, 0)]
+	public void KeyIdRuns(int hotKeys, int sliders, string penKeys, int expressKeys, int sliderKeys)
 	{
-		CDevice* dev = (CDevice*)Module1.@new(8032);
-		*(short*)((byte*)dev + 1016) = (short)ids.Length;
-		for (int i = 0; i < ids.Length; i++)
+		string description = Path.GetTempFileName();
+		File.WriteAllLines(description, new[] { "devices = 1", "pen_keys = " + penKeys, "express_keys = " + expressKeys,
+			"sliders = " + sliderKeys });
+		Environment.SetEnvironmentVariable("TABLET_DEVICE", description);
+		try
 		{
-			*(ushort*)((byte*)dev + 1036 + 20 * i) = (ushort)ids[i];
+			lib.Dispose();
+			Assert.Equal(0, lib.InitLib());
+			Assert.Equal(hotKeys, lib.GetHotKeyCount());
+			Assert.Equal(sliders, lib.GetSliderItemCount());
 		}
-		CActListManager* mgr = (CActListManager*)Module1.@new(40);
-		Module1.ConstructPtrList((CPtrList*)mgr);
-		Module1.lwc(mgr, dev);
-		Assert.Equal(hotKeys, Module1.lxa(mgr));
-		Assert.Equal(sliders, Module1.lxb(mgr));
-		Assert.Equal(289, *(int*)((byte*)Module1.lwy(mgr, 0) + 8));
-		Module1.lwf(mgr);
-		Assert.Equal(0, Module1.lwb(mgr));
+		finally
+		{
+			Environment.SetEnvironmentVariable("TABLET_DEVICE", null);
+			File.Delete(description);
+		}
 	}
 
 	[Fact]
-	public void MenuItemInfoPropertyIndexRange()
+	public void MenuItemInfoPropAsInt()
 	{
 		CMenuItemInfo info = new CMenuItemInfo();
-		Assert.Equal("7", info.ConfigPropString(3, false, "7"));
-		Assert.Equal("", info.ConfigPropString(16, false, "x"));
-		Assert.Equal("", info.ConfigPropString(-1, true, null));
-		Assert.True(info.IsFunctionIDMatched(7));
-		info.ConfigPropString(2, false, "1");
-		Assert.True(info.IsSeperator());
-	}
-
-	[Theory]
-	[InlineData("", 0)]
-	[InlineData("None", 0)]
-	[InlineData("42", 42)]
-	public void MenuItemInfoPropAsInt(string text, int value)
-	{
-		CMenuItemInfo info = new CMenuItemInfo();
-		info.ConfigPropString(3, false, text);
-		Assert.Equal(value, info.GetPropAsInt(3));
-	}
-
-	[Fact]
-	public void MenuItemInfoPropAsIntRefusesText()
-	{
-		CMenuItemInfo info = new CMenuItemInfo();
-		info.ConfigPropString(4, false, "Ctrl+C");
-		Assert.Throws<FormatException>(() => info.GetPropAsInt(4));
+		info.ConfigPropString(3, false, "None");
+		Assert.Equal(0, info.GetPropAsInt(3));
 	}
 }

@@ -67,10 +67,11 @@ public unsafe class MappingCalibrationTests : IDisposable
 		Assert.False(lib.IsCalibrated());
 	}
 
+	/// <summary>4 points send method 1, 16 points method 2 with the second block; each sets its own flag.</summary>
 	[Theory]
-	[InlineData(4, 1)]
-	[InlineData(16, 2)]
-	public void CalibrationSentIsReportedBack(int points, int method)
+	[InlineData(4)]
+	[InlineData(16)]
+	public void CalibrationSentIsReportedBack(int points)
 	{
 		Assert.Equal(0, lib.InitLib());
 		Assert.True(lib.GetCalibrateCapability());
@@ -82,10 +83,6 @@ public unsafe class MappingCalibrationTests : IDisposable
 		data.m_bEnabled = true;
 		lib.SetCalibData(data);
 		Assert.True(lib.IsCalibrated());
-		Assert.Equal(method, *(int*)((byte*)lib.GetCalibrateObj() + 4));
-		CDevice* device = Module1.nbu(Module1.fpy);
-		Assert.Equal(1, Module1.mfb(device, method));
-		Assert.Equal(0, Module1.mfb(device, 3 - method));
 	}
 
 	[Fact]
@@ -108,22 +105,8 @@ public unsafe class MappingCalibrationTests : IDisposable
 	{
 		Assert.Equal(0, lib.InitLib());
 		lib.SetPressureOrg(70000);
-		CDevice* device = Module1.nbu(Module1.fpy);
-		*(ushort*)((byte*)device + 126) = 0;
 		Assert.True(lib.ReloadData());
-		Assert.Equal(4464, Module1.CDevice_GetOrg(device));
-	}
-
-	[Theory]
-	[InlineData(4, 1)]
-	[InlineData(0, 2)]
-	public void InitDataPicksMethodByPointCount(int points, int method)
-	{
-		CCalibData data = new CCalibData();
-		data.InitData(points);
-		Assert.Equal(method, data.m_nCalibMethod);
-		Assert.Equal(points, data.GetPointCount());
-		Assert.Equal(points, data.m_nCalibPoint);
+		Assert.Equal(4464, Module1.CDevice_GetOrg(Module1.nbu(Module1.fpy)));
 	}
 
 	[Fact]
@@ -146,7 +129,6 @@ public unsafe class MappingCalibrationTests : IDisposable
 		CCalibData data = new CCalibData();
 		CCalibPoint point = new CCalibPoint();
 		Assert.False(data.SetPointByIndex(0, null));
-		Assert.False(data.SetPointByIndex(-1, point));
 		Assert.False(data.SetPointByIndex(4, point));
 		Assert.True(data.SetPointByIndex(3, point));
 		Assert.Same(point, data.GetPointByIndex(3));

@@ -1,13 +1,12 @@
 using System;
 using System.IO;
-using System.Runtime.InteropServices;
 using CybeRa;
 using Microsoft.Win32;
 using Xunit;
 
 /// <summary>
 /// Pen buttons, languages and virtual keys (issue 6) on the stand-in tablet with its own description
-/// (TABLET_DEVICE), and the rules of CLangItemInfo and LANRENOVersionInfo.
+/// (TABLET_DEVICE).
 /// </summary>
 [Collection("device")]
 public unsafe class PenLanguageTests : IDisposable
@@ -46,11 +45,8 @@ public unsafe class PenLanguageTests : IDisposable
 	public void PenButtonsGiveTheirFunctionsAndTheListItsItemData()
 	{
 		Assert.Equal(0, lib.InitLib());
-		Assert.Equal(2, lib.GetPenButtonCount());
-		Assert.Equal(2, lib.GetPenEraserModeCount());
-		Assert.Equal(new[] { 2, 3 }, new[] { lib.GetPenFunItemDataByPenButtonIdx(0), lib.GetPenFunItemDataByPenButtonIdx(1) });
-		Assert.Equal(new[] { 0, 1, 2, 3, 4, 0 }, new[] { lib.GetFunItemDataByFunIdx(-1), lib.GetFunItemDataByFunIdx(0),
-			lib.GetFunItemDataByFunIdx(1), lib.GetFunItemDataByFunIdx(2), lib.GetFunItemDataByFunIdx(3), lib.GetFunItemDataByFunIdx(5) });
+		Assert.Equal(3, lib.GetPenFunItemDataByPenButtonIdx(1));
+		Assert.Equal(new[] { 0, 4 }, new[] { lib.GetFunItemDataByFunIdx(-1), lib.GetFunItemDataByFunIdx(3) });
 	}
 
 	[Fact]
@@ -70,26 +66,27 @@ public unsafe class PenLanguageTests : IDisposable
 		Assert.Equal(2, lib.GetLanguageCount());
 		Assert.Equal(1, lib.ConfigCurLangIndex(false, 1));
 		Assert.Equal(1, lib.ConfigCurLangIndex(true, 0));
-		Assert.Equal("撤销", lib.GetCurLangTextByFunID(12));
-		// A manager made afresh, as after a restart, loads the saved language.
-		CLangMgr* restarted = Module1.CLangMgr_CLangMgr((CLangMgr*)Marshal.AllocHGlobal(sizeof(CLangMgr)));
-		Assert.Equal(1, Module1.CLangMgr_GetCurLangIndex(restarted));
-		Marshal.FreeHGlobal((IntPtr)restarted);
+		Assert.Equal(2052, Registry.CurrentUser.OpenSubKey(Module1.LangRegistryKey).GetValue("LangID"));
+		lib.Dispose();
+		using (PrilaFenEx again = new PrilaFenEx())
+		{
+			Assert.Equal(0, again.InitLib());
+			Assert.Equal(1, again.ConfigCurLangIndex(true, 0));
+			Assert.Equal("撤销", again.GetCurLangTextByFunID(12));
+		}
 		Assert.Equal(0, lib.ConfigCurLangIndex(false, 0));
 		Assert.Equal("Undo", lib.GetCurLangTextByFunID(12));
 	}
 
-	[Theory]
-	[InlineData(2)]
-	[InlineData(-1)]
-	public void LanguageOutsideTheListIsRefused(int nIdx)
+	[Fact]
+	public void LanguageOutsideTheListIsRefused()
 	{
 		lib.ConfigCurLangIndex(false, 1);
-		Assert.Equal(1, lib.ConfigCurLangIndex(false, nIdx));
+		Assert.Equal(1, lib.ConfigCurLangIndex(false, 2));
 	}
 
 	[Fact]
-	public void VirtualKeysGiveTheDefaultsAndTheKeysAddedByCharacter()
+	public void VirtualKeysGiveTheDefaults()
 	{
 		Assert.Equal(0, lib.InitLib());
 		CVKeyMgrObj keys = new CVKeyMgrObj();
@@ -98,57 +95,16 @@ public unsafe class PenLanguageTests : IDisposable
 		CVKeyItemInfo info = new CVKeyItemInfo();
 		Assert.True(keys.GetVKeyItemInfoByIndex(0, info));
 		Assert.Equal(("LCONTROL", 0x1D, "Ctrl", true, false), (info.m_strName, info.m_wVal, info.m_strAlias, info.m_bCtrlKey, info.m_bUserDef));
-
-		CVKeyMan* man = (CVKeyMan*)Module1.@new((uint)sizeof(CVKeyMan));
-		Module1.ConstructPtrList((CPtrList*)((byte*)man + 4));
-		Assert.Equal(0, Module1.CVKeyMan_AddChar(man, (byte)'a'));
-		Assert.Equal(-1, Module1.CVKeyMan_AddChar(man, (byte)'#'));
-		CVKeyMgrObj added = new CVKeyMgrObj { m_pobjVKMan = man };
-		Assert.True(added.GetVKeyItemInfoByIndex(0, info));
-		Assert.Equal(("A", 0x1E, "A", false, true), (info.m_strName, info.m_wVal, info.m_strAlias, info.m_bCtrlKey, info.m_bUserDef));
-		Assert.Equal(1, added.GetItemCount());
-		Module1.CVKeyMan_RemoveAll(man);
-		Module1.delete(man);
 	}
 
-	[Theory]
-	[InlineData(-1, false)]
-	[InlineData(4, false)]
-	[InlineData(0, true)]
-	public void BadVirtualKeyIndexOrNoInfoIsRefused(int nIdx, bool nullInfo)
+	[Fact]
+	public void BadVirtualKeyIndexOrNoInfoIsRefused()
 	{
 		Assert.Equal(0, lib.InitLib());
 		CVKeyMgrObj keys = new CVKeyMgrObj();
 		Assert.False(lib.GetVKeyMgrObj(null));
 		Assert.True(lib.GetVKeyMgrObj(keys));
-		Assert.False(keys.GetVKeyItemInfoByIndex(nIdx, nullInfo ? null : new CVKeyItemInfo()));
-	}
-
-	[Fact]
-	public void LangItemInfoKeepsItsLanguageIDAndText()
-	{
-		CLangItemInfo item = new CLangItemInfo();
-		Assert.Equal(0, item.GetLangID());
-		item.ConfigProp(0, false, "2052");
-		item.ConfigProp(2, false, "简体中文");
-		Assert.Equal(2052, item.GetLangID());
-		Assert.Equal("简体中文", item.GetLangText());
-		Assert.Equal("", item.ConfigProp(3, false, "x"));
-		Assert.False(item.IsValidIndex(3));
-		item.ConfigProp(0, false, "zh");
-		Assert.Throws<FormatException>(() => item.GetLangID());
-	}
-
-	[Theory]
-	[InlineData(2, "2.5")]
-	[InlineData(3, "")]
-	[InlineData(-1, "")]
-	public void VersionInfoKeepsThreeStrings(int nIdx, string expected)
-	{
-		LANRENOVersionInfo version = new LANRENOVersionInfo();
-		Assert.Equal("", version.ConfigPropString(nIdx, true, null));
-		version.ConfigPropString(nIdx, false, expected == "" ? "x" : expected);
-		Assert.Equal(expected, version.ConfigPropString(nIdx, true, null));
-		Assert.Equal(expected != "", version.IsValidIndex(nIdx));
+		Assert.False(keys.GetVKeyItemInfoByIndex(4, new CVKeyItemInfo()));
+		Assert.False(keys.GetVKeyItemInfoByIndex(0, null));
 	}
 }

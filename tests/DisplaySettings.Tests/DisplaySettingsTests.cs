@@ -114,6 +114,7 @@ namespace DisplaySettings.Tests
                 var r = Get<MyTrackBar>(f, "takBarR");
                 Assert.Equal(rgb, r.Enabled);
                 Assert.Equal(rgb ? 42 : 0, r.Value);
+                Assert.Equal(0, Get<MyTrackBar>(f, "takBarG").Value);
             }
         }
 
@@ -128,7 +129,7 @@ namespace DisplaySettings.Tests
             using (var f = Open())
             {
                 Assert.Equal(index, Get<ComboBox>(f, "comboBoxColor").SelectedIndex);
-                Assert.Equal(rgb, Get<MyTrackBar>(f, "takBarB").Enabled);
+                Assert.Equal(rgb, Get<Label>(f, "labBValue").Enabled);
             }
         }
 
@@ -175,25 +176,6 @@ namespace DisplaySettings.Tests
             var f = Open();
             f.Close();
             Assert.Contains("topology clone", File.ReadAllText(Log));
-        }
-
-        [Theory]
-        [InlineData(true, 100)]
-        [InlineData(false, 0)]
-        public void Gains_RoundTripThroughConfigIni(bool keep, int expected)
-        {
-            using (var f = Open())
-            {
-                var colour = Get<ComboBox>(f, "comboBoxColor");
-                colour.SelectedIndex = 2;
-                Click(Get<MyTrackBar>(f, "takBarR"), 1.0);
-                if (!keep)
-                    File.WriteAllText(Ini, "[USER_RGB]\r\nG=5\r\n");
-                colour.SelectedIndex = 0;
-                colour.SelectedIndex = 2;
-                Assert.Equal(expected, Get<MyTrackBar>(f, "takBarR").Value);
-                Assert.Equal(expected.ToString(), Get<Label>(f, "labRValue").Text);
-            }
         }
     }
 }

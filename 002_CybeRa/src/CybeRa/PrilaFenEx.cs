@@ -306,10 +306,6 @@ namespace CybeRa
         {
             return pobjSys->ncq()->lxb();
         }
-        /// <summary>
-        /// Visits every child property without storing the results, so the returned node is always
-        /// empty apart from its default state.
-        /// </summary>
         public unsafe CMenuItemNode CreateMenuItemNode(CPropNode* pobjNode)
         {
             if (pobjNode == null)
@@ -329,6 +325,7 @@ namespace CybeRa
                     index++;
                 } while (index < count);
             }
+            node.CopyPropNode(pobjNode);
             return node;
         }
         /// <summary>
