@@ -46,6 +46,8 @@ namespace DisplaySettings
             // called everywhere below.
             isX64 = IntPtr.Size == 8;//判断程序运行在x86还x64
             string path = System.Windows.Forms.Application.StartupPath;
+            // The native DLL's path is relative: resolve it against the program's own folder.
+            Environment.CurrentDirectory = path;
             iniPath = path + "\\config.ini";
             screenNum = Screen.AllScreens.Count();
 
@@ -444,7 +446,7 @@ namespace DisplaySettings
 
     /// <summary>
     /// Both wrappers declare the same exports. Each loads its DLL through a path relative to the
-    /// working directory, one level up.
+    /// working directory, which the window sets to the program's folder: one level up from it.
     /// </summary>
     class PeldaliaDxva2_X64
     {

@@ -148,8 +148,12 @@ public class CCalibData
 		for (int i = 0; i < objSource.m_nCalibPoint; i++)
 		{
 			CCalibPoint pointByIndex = objSource.GetPointByIndex(i);
-			// Stores the source's point objects themselves, so both lists share the same
-			// CCalibPoint instances.
+			// Each point is stored as a copy, so an edit through either object stays in that
+			// object.
+			if (pointByIndex != null)
+			{
+				pointByIndex = new CCalibPoint { m_ptStdPoint = pointByIndex.m_ptStdPoint, m_ptCalibPoint = pointByIndex.m_ptCalibPoint };
+			}
 			SetPointByIndex(i, pointByIndex);
 		}
 	}

@@ -592,15 +592,15 @@ unsafe partial class Module1
     /// <summary>
     /// Snaps a scale percentage to a multiple of 25, starting from 100 and stepping upward. An
     /// input within 12 of any step it passes (for example 112, which is within 12 of 100) returns
-    /// 100, not the nearest step. An exact step such as 150 returns itself. The loop only ends on
-    /// an exact match or the within-12 test, so it never terminates for inputs below 88.
+    /// 100, not the nearest step. An exact step such as 150 returns itself. Inputs up to 100
+    /// return 100 without stepping, since no step lies within 12 of an input below 88.
     /// </summary>
     internal static int moi(CDisplayInfo* b, int nInputPercent)
     {
         int step, offset;
         int result = 100;
 
-        if (nInputPercent != 100)
+        if (nInputPercent > 100)
         {
             step = 100;
             offset = -100;

@@ -95,10 +95,14 @@ public class DeviceTests : IDisposable
 	}
 
 	[Fact]
-	public void DisposeReleasesTheLibrary()
+	public void DisposeReleasesOnlyAStartedLibrary()
 	{
 		PrilaFenEx lib = new PrilaFenEx();
 		Assert.Equal(0, lib.InitLib());
+		new PrilaFenEx().Dispose();
+		Describe(1234, 3000);
+		lib.UpdateHardwareInfo();
+		Assert.Equal(3000, lib.GetDevRange().Width);
 		lib.Dispose();
 		Assert.Equal(2, lib.IsLibInitiated());
 	}

@@ -110,17 +110,20 @@ public unsafe class MappingCalibrationTests : IDisposable
 	}
 
 	[Fact]
-	public void CopySharesThePointObjects()
+	public void CopyIsIndependentOfItsSource()
 	{
 		CCalibData source = new CCalibData();
 		source.m_nHand = 1;
+		source.GetPointByIndex(3).m_ptCalibPoint = new Point(5, 6);
 		CCalibData copy = new CCalibData();
 		copy.InitData(9);
 		copy.Copy(source);
 		Assert.Equal(4, copy.GetPointCount());
 		Assert.Equal(1, copy.m_nCalibMethod);
 		Assert.Equal(1, copy.m_nHand);
-		Assert.Same(source.GetPointByIndex(3), copy.GetPointByIndex(3));
+		Assert.Equal(new Point(5, 6), copy.GetPointByIndex(3).m_ptCalibPoint);
+		copy.GetPointByIndex(3).m_ptCalibPoint = new Point(7, 8);
+		Assert.Equal(new Point(5, 6), source.GetPointByIndex(3).m_ptCalibPoint);
 	}
 
 	[Fact]

@@ -88,7 +88,7 @@ namespace CybeRa
         {
             CWinTabLibMan* lib = nnp();
             // The pointer is stored before the null check, so IsLibInitiated reports 2 after a
-            // failed load.
+            // failed load; a library that loads but does not start is released again.
             m_pobjLib = lib;
             if (lib == null)
             {
@@ -96,6 +96,7 @@ namespace CybeRa
             }
             if (lib->nnn() != 0)
             {
+                ReleaseLoadedLibrary();
                 return 2;
             }
             // A failure after this point leaves pobjSys set, so HaveDevice returns true even
@@ -761,12 +762,11 @@ namespace CybeRa
         [HandleProcessCorruptedStateExceptions]
         protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            // The disposing path always calls release through nnp, whereas the finalizer path
-            // releases only when a pointer is held.
+            // Both paths release only when a pointer is held, so a library that this object did
+            // not start, or already released, is left alone.
             if (disposing)
             {
-                _ = nnp()->nnq();
-                m_pobjLib = null;
+                ReleaseLoadedLibrary();
             }
             else
             {
