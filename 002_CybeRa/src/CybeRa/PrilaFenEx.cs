@@ -762,16 +762,9 @@ namespace CybeRa
         [HandleProcessCorruptedStateExceptions]
         protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            // Both paths release only when a pointer is held, so a library that this object did
-            // not start, or already released, is left alone.
-            if (disposing)
-            {
-                ReleaseLoadedLibrary();
-            }
-            else
-            {
-                ReleaseLoadedLibrary();
-            }
+            // Disposing and finalizing both release only when a pointer is held, so a library that
+            // this object did not start, or already released, is left alone.
+            ReleaseLoadedLibrary();
         }
         public void Dispose()
         {
