@@ -49,7 +49,7 @@ static partial class Program
             node = FindFunction(sliderMenu, 105);
             unsafe
             {
-                last.m_pobjData->kuy(false, 105);
+                last.m_pobjData->CActList_FunID(false, 105);
             }
             Console.WriteLine("key " + last.m_nFKeys + " set to 105 in memory, WriteSliderDataToRegistry(" + node.GetMenuText()
                 + "): " + lib.WriteSliderDataToRegistry(node));

@@ -1,6 +1,6 @@
 unsafe partial class Module1
 {
-    internal static uint mfz(CDevice* b, bool bGet, uint ModuleCPB)
+    internal static uint CDevice_ModuleCPB(CDevice* b, bool bGet, uint ModuleCPB)
     {
         if (!bGet) {
             *(int*)((byte*)b + 6908 + 1044) = (int)ModuleCPB;
@@ -8,7 +8,7 @@ unsafe partial class Module1
         return (uint)(*(int*)((byte*)b + 6908 + 1044));
     }
 
-    internal static uint mgi(CDevice* b, bool bGet, uint dwHandOrientation)
+    internal static uint CDevice_HandOrientation(CDevice* b, bool bGet, uint dwHandOrientation)
     {
         if (!bGet) {
             *(int*)((byte*)b + 6908 + 1076) = (int)dwHandOrientation;
@@ -16,7 +16,7 @@ unsafe partial class Module1
         return (uint)(*(int*)((byte*)b + 6908 + 1076));
     }
 
-    internal static uint mgj(CDevice* b, bool bGet, uint dwStyle)
+    internal static uint CDevice_Style1(CDevice* b, bool bGet, uint dwStyle)
     {
         if (!bGet) {
             *(int*)((byte*)b + 6908 + 1080) = (int)dwStyle;
@@ -24,25 +24,25 @@ unsafe partial class Module1
         return (uint)(*(int*)((byte*)b + 6908 + 1080));
     }
 
-    internal static void mgp(CDevice* b, bool bEnabled)
+    internal static void CDevice_EnableCursor(CDevice* b, bool bEnabled)
     {
-        muh(nnm(nnp()), bEnabled);
+        CLibInfo_TabletEnableCursor(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance()), bEnabled);
     }
 
-    internal static int mgr(CDevice* b)
+    internal static int CDevice_GetPenButtonCount(CDevice* b)
     {
         return 2;
     }
 
-    internal static void mgv(CDevice* b, int nType)
+    internal static void CDevice_SetMode(CDevice* b, int nType)
     {
-        if (msy(nnm(nnp())))
+        if (CLibInfo_IsLoaded(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance())))
         {
-            muj(nnm(nnp()), nType);
+            CLibInfo_TabletSetMode(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance()), nType);
         }
     }
 
-    internal static uint mgz(CDevice* b, bool bGet, uint dwStyle)
+    internal static uint CDevice_Style2(CDevice* b, bool bGet, uint dwStyle)
     {
         if (!bGet) {
             *(int*)((byte*)b + 6908 + 1084) = (int)dwStyle;
@@ -50,7 +50,7 @@ unsafe partial class Module1
         return (uint)(*(int*)((byte*)b + 6908 + 1084));
     }
 
-    internal static uint mhc(CDevice* b, bool bGet, uint dwStyle)
+    internal static uint CDevice_Style3(CDevice* b, bool bGet, uint dwStyle)
     {
         if (!bGet) {
             *(int*)((byte*)b + 6908 + 1088) = (int)dwStyle;
@@ -58,7 +58,7 @@ unsafe partial class Module1
         return (uint)(*(int*)((byte*)b + 6908 + 1088));
     }
 
-    internal static bool mhg(CDevice* b)
+    internal static bool CDevice_IsProDevice(CDevice* b)
     {
         bool result = false;
 
@@ -71,34 +71,34 @@ unsafe partial class Module1
         return result;
     }
 
-    internal static int mhk(CDevice* b, tagHAREWAREINFOEXV3* lpHwInfoExV3)
+    internal static int CDevice_GetHwInfoV3(CDevice* b, tagHAREWAREINFOEXV3* lpHwInfoExV3)
     {
-        if (!msy(nnm(nnp())))
+        if (!CLibInfo_IsLoaded(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance())))
         {
             return 0;
         }
 
-        return muk(nnm(nnp()), (void*)(nint)(*(int*)b), lpHwInfoExV3);
+        return CLibInfo_TabletGetHwInfoV3(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance()), (void*)(nint)(*(int*)b), lpHwInfoExV3);
     }
 
     /// <summary>
     /// Copies at most 0x1E (30) wide characters, including the terminator, into the destination.
     /// </summary>
-    internal static int mhn(a.aha* _Dest, char* _Source)
+    internal static int CopyString30(a.aha* _Dest, char* _Source)
     {
         return wcscpy_s((char*)_Dest, 0x1Eu, _Source);
     }
 
-    internal static void miu()
+    internal static void RegisterDeviceCleanup()
     {
-        _atexit_m((delegate* <void>)(&miv));
+        _atexit_m(&CleanupDevice);
     }
-    internal static bool mjk(CDevPropInfo* b)
+    internal static bool CDevPropInfo_IsDword(CDevPropInfo* b)
     {
         return (*(int*)((byte*)b + 12) == 4);
     }
 
-    internal static bool mjw(CDevDataObj* b, int nIdx)
+    internal static bool CDevDataObj_IsValidIndex(CDevDataObj* b, int nIdx)
     {
         int inRange;
         if ((uint)nIdx >= 0x28u)
@@ -108,15 +108,15 @@ unsafe partial class Module1
         return (byte)inRange != 0;
     }
 
-    internal static int mjx(CDevDataObj* b)
+    internal static int CDevDataObj_GetCount(CDevDataObj* b)
     {
         return 40;
     }
 
     /// <summary>
-    /// No range check is made here; callers should test the index with mjw first.
+    /// No range check is made here; callers should test the index with CDevDataObj_IsValidIndex first.
     /// </summary>
-    internal static CDevPropInfo* mka(CDevDataObj* b, int nIdx)
+    internal static CDevPropInfo* CDevDataObj_GetAt(CDevDataObj* b, int nIdx)
     {
         return (CDevPropInfo*)((nint)nIdx * 24 + (nint)b);
     }
@@ -126,7 +126,7 @@ unsafe partial class Module1
     /// type field at offset 12 is not 4. Otherwise it copies the 32-bit value at offset 16. Entries
     /// are 24 bytes each, indexed from the object's start.
     /// </summary>
-    internal static bool mkc(CDevDataObj* b, int nIdx, uint* pdwVal)
+    internal static bool CDevDataObj_GetDword(CDevDataObj* b, int nIdx, uint* pdwVal)
     {
         int inRange;
         if ((uint)nIdx >= 0x28u)
@@ -143,17 +143,17 @@ unsafe partial class Module1
         *(int*)pdwVal = *(int*)((byte*)info + 16);
         return true;
     }
-    internal static void mlj()
+    internal static void RegisterDevDataObjCleanup()
     {
-        _atexit_m((delegate* <void>)(&mlk));
+        _atexit_m(&CleanupDevDataObj);
     }
 
-    internal static void mlm(CDisplayDevMgr* b)
+    internal static void CDisplayDevMgr_Destruct(CDisplayDevMgr* b)
     {
         int i = 0;
         do
         {
-            mln(b, i, false, null);
+            CDisplayDevMgr_DisplayInfo(b, i, false, null);
             i = i + 1;
         }
         while (i < 16);
@@ -165,7 +165,7 @@ unsafe partial class Module1
     /// storing the same pointer again frees it. An index outside 0..15 returns null without
     /// storing.
     /// </summary>
-    internal static CDisplayInfo* mln(CDisplayDevMgr* b, int nIdx, bool bGet, CDisplayInfo* pobjInfo)
+    internal static CDisplayInfo* CDisplayDevMgr_DisplayInfo(CDisplayDevMgr* b, int nIdx, bool bGet, CDisplayInfo* pobjInfo)
     {
         if ((uint)nIdx <= 0xFu)
         {
@@ -174,7 +174,7 @@ unsafe partial class Module1
                 CDisplayInfo* oldInfo = s_pDisplayInfo[nIdx];
                 if (oldInfo != null)
                 {
-                    mno(oldInfo);
+                    CDisplayInfo_Destruct(oldInfo);
                     delete(oldInfo);
                 }
                 s_pDisplayInfo[nIdx] = pobjInfo;
@@ -184,15 +184,15 @@ unsafe partial class Module1
         return null;
     }
 
-    internal static void* mlo(CDisplayInfo* b, uint A_0)
+    internal static void* CDisplayInfo_Delete(CDisplayInfo* b, uint A_0)
     {
-        mno(b);
+        CDisplayInfo_Destruct(b);
         if ((A_0 & 1) != 0)
             delete(b);
         return b;
     }
 
-    internal static int mlp(CDisplayDevMgr* b, bool bGet, int nSearchOption)
+    internal static int CDisplayDevMgr_SearchOption(CDisplayDevMgr* b, bool bGet, int nSearchOption)
     {
         if (!bGet)
         {
@@ -201,18 +201,18 @@ unsafe partial class Module1
         return *(int*)&((byte*)b)[64];
     }
 
-    internal static void mlq(CDisplayDevMgr* b)
+    internal static void CDisplayDevMgr_RemoveAll(CDisplayDevMgr* b)
     {
         int i = 0;
         do
         {
-            mln(b, i, false, null);
+            CDisplayDevMgr_DisplayInfo(b, i, false, null);
             i = i + 1;
         }
         while (i < 16);
     }
 
-    internal static int mlr(CDisplayDevMgr* b)
+    internal static int CDisplayDevMgr_GetMaxCount(CDisplayDevMgr* b)
     {
         return 16;
     }
@@ -221,12 +221,12 @@ unsafe partial class Module1
     /// Counts the occupied slots from index 0 up to the first empty one, so a gap hides every slot
     /// after it. The result is capped at 16.
     /// </summary>
-    internal static int mls(CDisplayDevMgr* b)
+    internal static int CDisplayDevMgr_GetCount(CDisplayDevMgr* b)
     {
         int i;
         int count = 0;
         i = 0;
-        while (mln(b, i, true, null) != null)
+        while (CDisplayDevMgr_DisplayInfo(b, i, true, null) != null)
         {
             count = count + 1;
             i = i + 1;
@@ -236,18 +236,18 @@ unsafe partial class Module1
         return count;
     }
 
-    internal static CDisplayInfo* mlt(CDisplayDevMgr* b, int nIdx)
+    internal static CDisplayInfo* CDisplayDevMgr_GetAt(CDisplayDevMgr* b, int nIdx)
     {
-        return mln(b, nIdx, true, null);
+        return CDisplayDevMgr_DisplayInfo(b, nIdx, true, null);
     }
 
     /// <summary>
-    /// Validity is judged against the contiguous count from mls, not the 16-slot capacity.
+    /// Validity is judged against the contiguous count from CDisplayDevMgr_GetCount, not the 16-slot capacity.
     /// </summary>
-    internal static bool mlu(CDisplayDevMgr* b, int nIdx)
+    internal static bool CDisplayDevMgr_IsValidIndex(CDisplayDevMgr* b, int nIdx)
     {
         int valid;
-        int count = mls(b);
+        int count = CDisplayDevMgr_GetCount(b);
         if (nIdx >= 0 && nIdx < count)
         {
             valid = 1;
@@ -260,21 +260,21 @@ unsafe partial class Module1
     }
 
     /// <summary>
-    /// Resets the search option to 4, which mlw treats as "not set", and then frees all 16 slots.
+    /// Resets the search option to 4, which CDisplayDevMgr_IsSearchOptionSet treats as "not set", and then frees all 16 slots.
     /// </summary>
-    internal static void mlv(CDisplayDevMgr* b)
+    internal static void CDisplayDevMgr_Reset(CDisplayDevMgr* b)
     {
         *(int*)&((byte*)b)[64] = 4;
         int i = 0;
         do
         {
-            mln(b, i, false, null);
+            CDisplayDevMgr_DisplayInfo(b, i, false, null);
             i = i + 1;
         }
         while (i < 16);
     }
 
-    internal static bool mlw(CDisplayDevMgr* b)
+    internal static bool CDisplayDevMgr_IsSearchOptionSet(CDisplayDevMgr* b)
     {
         int isSet;
         if (*(int*)&((byte*)b)[64] == 4)
@@ -284,12 +284,12 @@ unsafe partial class Module1
         return (byte)isSet != 0;
     }
 
-    internal static int mlx(CDisplayDevMgr* b)
+    internal static int CDisplayDevMgr_GetSearchOption(CDisplayDevMgr* b)
     {
         return *(int*)&((byte*)b)[64];
     }
 
-    internal static bool mly(CDisplayDevMgr* b, int nSearchOption)
+    internal static bool CDisplayDevMgr_IsValidSearchOption(CDisplayDevMgr* b, int nSearchOption)
     {
         int valid;
         if ((uint)nSearchOption > 3)
@@ -300,11 +300,11 @@ unsafe partial class Module1
     }
 
     /// <summary>
-    /// Search options 0..3 (see mly). 0 matches any entry. 1 requires property 0. 2 requires
+    /// Search options 0..3 (see CDisplayDevMgr_IsValidSearchOption). 0 matches any entry. 1 requires property 0. 2 requires
     /// property 0 without property 1. 3 excludes property 1. Any other option and a null info both
     /// yield false.
     /// </summary>
-    internal static bool mma(CDisplayDevMgr* b, CDisplayInfo* pInfo, int nSearchOption)
+    internal static bool CDisplayDevMgr_MatchesSearchOption(CDisplayDevMgr* b, CDisplayInfo* pInfo, int nSearchOption)
     {
         bool matches = false;
 
@@ -323,13 +323,13 @@ unsafe partial class Module1
 
             case 1:
                 {
-                    matches = mnr(pInfo, 0);
+                    matches = CDisplayInfo_HasProperty(pInfo, 0);
                 }
                 break;
 
             case 2:
                 {
-                    if (mnr(pInfo, 0) && !mnr(pInfo, 1))
+                    if (CDisplayInfo_HasProperty(pInfo, 0) && !CDisplayInfo_HasProperty(pInfo, 1))
                     {
                         matches = true;
                     }
@@ -339,7 +339,7 @@ unsafe partial class Module1
             case 3:
                 {
                     bool notSecond;
-                    if (mnr(pInfo, 1))
+                    if (CDisplayInfo_HasProperty(pInfo, 1))
                     {
                         notSecond = matches;
                     }
@@ -356,25 +356,25 @@ unsafe partial class Module1
     }
 
     /// <summary>
-    /// Returns the first entry, in slot order, that has property 2 (see moh), or null if none does
+    /// Returns the first entry, in slot order, that has property 2 (see CDisplayInfo_IsPrimary), or null if none does
     /// or the table is empty.
     /// </summary>
-    internal static CDisplayInfo* mmb(CDisplayDevMgr* b)
+    internal static CDisplayInfo* CDisplayDevMgr_GetPrimary(CDisplayDevMgr* b)
     {
         int i;
         CDisplayInfo* info;
         int count;
         CDisplayInfo* found = null;
 
-        count = mls(b);
+        count = CDisplayDevMgr_GetCount(b);
         i = 0;
 
         if (0 < count)
         {
             do
             {
-                info = mln(b, i, true, null);
-                if (info != null && mnr(info, 2))
+                info = CDisplayDevMgr_DisplayInfo(b, i, true, null);
+                if (info != null && CDisplayInfo_HasProperty(info, 2))
                 {
                     found = info;
                     break;
@@ -386,23 +386,23 @@ unsafe partial class Module1
 
         return found;
     }
-    internal static void mni()
+    internal static void RegisterDisplayDevMgrCleanup()
     {
-        _atexit_m((delegate* <void>)(&mnj));
+        _atexit_m(&CleanupDisplayDevMgr);
     }
 
-    internal static CMonitorHandle* mnk(CMonitorHandle* b)
+    internal static CMonitorHandle* CMonitorHandle_Construct(CMonitorHandle* b)
     {
         *(void**)b = null;
         return b;
     }
 
-    internal static void mnl(CMonitorHandle* b)
+    internal static void CMonitorHandle_Clear(CMonitorHandle* b)
     {
         *(void**)b = null;
     }
 
-    internal static CMonitorHandle* mnm(CMonitorHandle* b, CMonitorHandle* info)
+    internal static CMonitorHandle* CMonitorHandle_operatorEqual(CMonitorHandle* b, CMonitorHandle* info)
     {
         *(void**)b = *(void**)info;
         return b;
@@ -410,9 +410,9 @@ unsafe partial class Module1
 
     /// <summary>
     /// Clears the 32 monitor handle slots at offset 844, which sit 8 bytes apart. The count runs
-    /// from 31 down to 0, which gives 32 passes, the same as mob.
+    /// from 31 down to 0, which gives 32 passes, the same as CDisplayInfo_RemoveAllMonitors.
     /// </summary>
-    internal static CDisplayInfo* mnn(CDisplayInfo* b)
+    internal static CDisplayInfo* CDisplayInfo_Construct(CDisplayInfo* b)
     {
         int remaining;
         int* handle;
@@ -427,15 +427,15 @@ unsafe partial class Module1
             --remaining;
         }
         while (remaining >= 0);
-        mnp(b);
+        CDisplayInfo_ClearDisplayDevice(b);
         return b;
     }
 
-    internal static void mno(CDisplayInfo* b)
+    internal static void CDisplayInfo_Destruct(CDisplayInfo* b)
     {
     }
 
-    internal static _DISPLAY_DEVICEW* mnq(CDisplayInfo* b)
+    internal static _DISPLAY_DEVICEW* CDisplayInfo_GetDisplayDevice(CDisplayInfo* b)
     {
         return (_DISPLAY_DEVICEW*)b;
     }
@@ -444,7 +444,7 @@ unsafe partial class Module1
     /// Reads single bits of the flags word at offset 324. Property 0 is bit 0, 1 is bit 3, 2 is bit
     /// 2, 3 is bit 5, and 4 is bit 4. Any other property returns false.
     /// </summary>
-    internal static bool mnr(CDisplayInfo* b, int nProp)
+    internal static bool CDisplayInfo_HasProperty(CDisplayInfo* b, int nProp)
     {
         bool isSet = false;
 
@@ -484,24 +484,24 @@ unsafe partial class Module1
         return isSet;
     }
 
-    internal static void mns(CDisplayInfo* b)
+    internal static void CDisplayInfo_Reset(CDisplayInfo* b)
     {
-        mnp(b);
+        CDisplayInfo_ClearDisplayDevice(b);
     }
 
     /// <summary>
-    /// Appends at the current count from moe with no check against the 32-slot capacity. A full
+    /// Appends at the current count from CDisplayInfo_GetMonitorCount with no check against the 32-slot capacity. A full
     /// list, with count 32, writes past the last slot.
     /// </summary>
-    internal static int moa(CDisplayInfo* b, HMONITOR__* hMon)
+    internal static int CDisplayInfo_AddMonitor(CDisplayInfo* b, HMONITOR__* hMon)
     {
 
-        int index = moe(b);
+        int index = CDisplayInfo_GetMonitorCount(b);
         *(HMONITOR__**)((nint)index * 8 + (nint)b + 844) = hMon;
         return index;
     }
 
-    internal static void mob(CDisplayInfo* b)
+    internal static void CDisplayInfo_RemoveAllMonitors(CDisplayInfo* b)
     {
         uint remaining;
         int* handle;
@@ -518,15 +518,15 @@ unsafe partial class Module1
         while (remaining > 0);
     }
 
-    internal static int moc(CDisplayInfo* b)
+    internal static int CDisplayInfo_GetMaxMonitorCount(CDisplayInfo* b)
     {
         return 32;
     }
 
     /// <summary>
-    /// The index is used as given; it is not checked against the 32 slots reported by moc.
+    /// The index is used as given; it is not checked against the 32 slots reported by CDisplayInfo_GetMaxMonitorCount.
     /// </summary>
-    internal static HMONITOR__* mod(CDisplayInfo* b, int nIdx, bool bGet, HMONITOR__* hMon)
+    internal static HMONITOR__* CDisplayInfo_Monitor(CDisplayInfo* b, int nIdx, bool bGet, HMONITOR__* hMon)
     {
         if (!bGet)
         {
@@ -537,9 +537,9 @@ unsafe partial class Module1
 
     /// <summary>
     /// Counts handles up to the first null, capped at 32. That count is also the next free index
-    /// used by moa.
+    /// used by CDisplayInfo_AddMonitor.
     /// </summary>
-    internal static int moe(CDisplayInfo* b)
+    internal static int CDisplayInfo_GetMonitorCount(CDisplayInfo* b)
     {
         int index;
         void** handle;
@@ -560,12 +560,12 @@ unsafe partial class Module1
     }
 
     /// <summary>
-    /// Prefers the value from mol and uses the DPI-derived scale only when mol reports exactly 100.
+    /// Prefers the value from CDisplayInfo_GetMonitorScaleFactor and uses the DPI-derived scale only when CDisplayInfo_GetMonitorScaleFactor reports exactly 100.
     /// The inner branch always yields the same value as scale.
     /// </summary>
-    internal static int mog(CDisplayInfo* b)
+    internal static int CDisplayInfo_GetScale(CDisplayInfo* b)
     {
-        int scale = mol(b);
+        int scale = CDisplayInfo_GetMonitorScaleFactor(b);
         int result;
         if (scale != 100)
         {
@@ -573,7 +573,7 @@ unsafe partial class Module1
         }
         else
         {
-            scale = mom(b);
+            scale = CDisplayInfo_GetDpiScale(b);
             int fallback;
             if (scale == 100)
                 fallback = 100;
@@ -584,9 +584,9 @@ unsafe partial class Module1
         return result;
     }
 
-    internal static bool moh(CDisplayInfo* b)
+    internal static bool CDisplayInfo_IsPrimary(CDisplayInfo* b)
     {
-        return mnr(b, 2);
+        return CDisplayInfo_HasProperty(b, 2);
     }
 
     /// <summary>
@@ -595,7 +595,7 @@ unsafe partial class Module1
     /// 100, not the nearest step. An exact step such as 150 returns itself. Inputs up to 100
     /// return 100 without stepping, since no step lies within 12 of an input below 88.
     /// </summary>
-    internal static int moi(CDisplayInfo* b, int nInputPercent)
+    internal static int CDisplayInfo_SnapScale(CDisplayInfo* b, int nInputPercent)
     {
         int step, offset;
         int result = 100;
@@ -619,17 +619,17 @@ unsafe partial class Module1
         return result;
     }
 
-    internal static int mok(CDisplayInfo* b)
+    internal static int CDisplayInfo_GetEffectiveScale(CDisplayInfo* b)
     {
         int scale;
 
-        scale = mol(b);
+        scale = CDisplayInfo_GetMonitorScaleFactor(b);
         if (scale != 100)
         {
             return scale;
         }
 
-        scale = mom(b);
+        scale = CDisplayInfo_GetDpiScale(b);
         int result;
         if (scale == 100)
             result = 100;
@@ -643,7 +643,7 @@ unsafe partial class Module1
     /// 96. For example, 144 dpi gives 144*100/96 = 150, and 120 dpi gives 125 after integer
     /// division. It stays at 100 if the DC cannot be created.
     /// </summary>
-    internal static int mom(CDisplayInfo* b)
+    internal static int CDisplayInfo_GetDpiScale(CDisplayInfo* b)
     {
         HDC__* dc;
         int dpi;
@@ -663,11 +663,11 @@ unsafe partial class Module1
         return percent;
     }
 
-    internal static void mov(CDisplayInfo* b)
+    internal static void CDisplayInfo_DoNothing(CDisplayInfo* b)
     {
     }
 
-    internal static int mow(CDisplayInfo* b)
+    internal static int CDisplayInfo_GetThree(CDisplayInfo* b)
     {
         return 3;
     }
@@ -676,11 +676,11 @@ unsafe partial class Module1
     /// Copies the name with a limit of 128 characters, then returns its length in characters up to
     /// the terminator, which is the byte distance divided by 2.
     /// </summary>
-    internal static int moy(CDisplayInfo* b, char* szName)
+    internal static int CDisplayInfo_GetName(CDisplayInfo* b, char* szName)
     {
         char* end;
 
-        moz(b, (_DISPLAY_DEVICEW*)b, szName, 128);
+        CDisplayInfo_CopyDeviceName(b, (_DISPLAY_DEVICEW*)b, szName, 128);
         end = szName;
         if (*(short*)szName != 0)
         {
@@ -692,23 +692,23 @@ unsafe partial class Module1
         return (int)(((nint)end - (nint)szName) >> 1);
     }
 
-    internal static bool mpc(ATL.bv* str1, ATL.bv* str2)
+    internal static bool CStringEquals(ATL.CString* str1, ATL.CString* str2)
     {
-        return (rvr(str1, rvd((ATL.ds*)str2)) == 0);
+        return (CString_Compare(str1, CSimpleString_GetString((ATL.CSimpleString*)str2)) == 0);
     }
 
-    internal static void mqj()
+    internal static void RegisterDisplayInfoCleanup()
     {
-        _atexit_m((delegate* <void>)(&mqk));
+        _atexit_m(&CleanupDisplayInfo);
     }
 
     /// <summary>
-    /// Maps a zero result from nnn to 1 and any other result to 0.
+    /// Maps a zero result from CWinTabLibMan_LoadLibrary to 1 and any other result to 0.
     /// </summary>
     internal static int InitTabletApiEx()
     {
         int result;
-        if (nnn(nnp()) == 0)
+        if (CWinTabLibMan_LoadLibrary(CWinTabLibMan_GetInstance()) == 0)
         {
             result = 1;
         }
@@ -721,24 +721,24 @@ unsafe partial class Module1
 
     internal static int FreeTabletApiEx()
     {
-        nnq(nnp());
+        CWinTabLibMan_ReleaseInstance(CWinTabLibMan_GetInstance());
         return 0;
     }
     internal static int GetSliderDefaultItemCount()
     {
         return 12;
     }
-    internal static void msf()
+    internal static void RegisterTabletApiExCleanup()
     {
-        _atexit_m((delegate* <void>)(&msg));
+        _atexit_m(&CleanupTabletApiEx);
     }
 
-    internal static void msw(CLibInfo* b)
+    internal static void CLibInfo_Destruct(CLibInfo* b)
     {
-        mta(b);
+        CLibInfo_UnloadLibrary(b);
     }
 
-    internal static bool msy(CLibInfo* b)
+    internal static bool CLibInfo_IsLoaded(CLibInfo* b)
     {
         int loaded;
         if (*(void**)((byte*)b + 26 * sizeof(void*)) == null)
@@ -748,7 +748,7 @@ unsafe partial class Module1
         return (byte)loaded != 0;
     }
 
-    internal static void* mtd(CLibInfo* b, int nIdx)
+    internal static void* CLibInfo_GetFunctionPointer(CLibInfo* b, int nIdx)
     {
         int inRange;
         void* entry;
@@ -764,7 +764,7 @@ unsafe partial class Module1
         return entry;
     }
 
-    internal static bool mte(CLibInfo* b, int nIdx)
+    internal static bool CLibInfo_IsValidIndex(CLibInfo* b, int nIdx)
     {
         int inRange;
         if ((uint)nIdx >= 0x1Au)
@@ -778,7 +778,7 @@ unsafe partial class Module1
     /// A slot counts as present only when the index is within 0..25 and its function pointer is
     /// non-null. Pointers are sizeof(void*) bytes apart.
     /// </summary>
-    internal static bool mtf(CLibInfo* b, int nIdx)
+    internal static bool CLibInfo_HasFunction(CLibInfo* b, int nIdx)
     {
         int inRange;
         int inRangeAgain;
@@ -801,24 +801,24 @@ unsafe partial class Module1
     /// <summary>
     /// Returns 0 only when slots 0 through 5 are all present, and 2 as soon as any one is missing.
     /// </summary>
-    internal static int mtg(CLibInfo* b)
+    internal static int CLibInfo_CheckRequiredFunctions(CLibInfo* b)
     {
         int status;
-        if (!mtf(b, 0))
+        if (!CLibInfo_HasFunction(b, 0))
             return 2;
-        if (!mtf(b, 1))
-            return 2;
-
-        if (!mtf(b, 2))
+        if (!CLibInfo_HasFunction(b, 1))
             return 2;
 
-        if (!mtf(b, 3))
+        if (!CLibInfo_HasFunction(b, 2))
             return 2;
 
-        if (!mtf(b, 4))
+        if (!CLibInfo_HasFunction(b, 3))
             return 2;
 
-        if (mtf(b, 5))
+        if (!CLibInfo_HasFunction(b, 4))
+            return 2;
+
+        if (CLibInfo_HasFunction(b, 5))
             status = 0;
         else
             status = 2;
@@ -827,10 +827,10 @@ unsafe partial class Module1
     }
 
     /// <summary>
-    /// Slots 12 through 16 must all be present before mtx is called. Otherwise it returns 0 without
+    /// Slots 12 through 16 must all be present before CLibInfo_TabletIsPresent is called. Otherwise it returns 0 without
     /// calling the driver.
     /// </summary>
-    internal static int muf(CLibInfo* b, void* hTablet)
+    internal static int CLibInfo_CheckTabletPresent(CLibInfo* b, void* hTablet)
     {
         int index;
         int result;
@@ -838,14 +838,14 @@ unsafe partial class Module1
         index = 12;
         do
         {
-            if (!mtf(b, index))
+            if (!CLibInfo_HasFunction(b, index))
             {
                 return 0;
             }
             index = index + 1;
         } while (index <= 16);
 
-        if (mtx(b, hTablet) != 0)
+        if (CLibInfo_TabletIsPresent(b, hTablet) != 0)
             result = 1;
         else
             result = 0;
@@ -853,12 +853,12 @@ unsafe partial class Module1
         return result;
     }
 
-    internal static void mvr()
+    internal static void RegisterLibInfoCleanup()
     {
-        _atexit_m((delegate* <void>)(&mvs));
+        _atexit_m(&CleanupLibInfo);
     }
 
-    internal static MONITORLIST* mwv(CMonitorMgr* b)
+    internal static MONITORLIST* CMonitorMgr_GetMonitorList(CMonitorMgr* b)
     {
         return (MONITORLIST*)b;
     }
@@ -869,7 +869,7 @@ unsafe partial class Module1
     /// sits at offset 20 + 2*104 = 228. The size field is stamped to 104 before the info call, and
     /// nothing checks for a maximum entry count. Returning 1 keeps the enumeration going.
     /// </summary>
-    internal static int mwx(HMONITOR__* hMonitor, HDC__* hdc, tagRECT* lprc, MONITORLIST* pMonList)
+    internal static int MonitorEnumProc(HMONITOR__* hMonitor, HDC__* hdc, tagRECT* lprc, MONITORLIST* pMonList)
     {
         *(int*)((nint)pMonList + (nint)(*(int*)pMonList) * 104 + 20) = 104;
         int count = *(int*)pMonList;
@@ -889,28 +889,28 @@ unsafe partial class Module1
     {
         return SendMessageW(hWnd, Msg, wParam, lParam);
     }
-    internal static int mye(CStringList* b)
+    internal static int CStringList_GetCount(CStringList* b)
     {
         return *(int*)((byte*)b + 12);
     }
 
-    internal static ATL.bv* myf(CStringList* b, __POSITION* position)
+    internal static ATL.CString* CStringList_GetAt(CStringList* b, __POSITION* position)
     {
         if (position == null)
             AfxThrowInvalidArgException();
-        return (ATL.bv*)((byte*)position + 8);
+        return (ATL.CString*)((byte*)position + 8);
     }
 
-    internal static void myg()
+    internal static void RegisterMonitorMgrCleanup()
     {
-        _atexit_m((delegate* <void>)(&myh));
+        _atexit_m(&CleanupMonitorMgr);
     }
 
     /// <summary>
     /// Returns null for a null window. Otherwise it returns the handle stored at offset 32, which
     /// the messaging helpers below also use without a null check.
     /// </summary>
-    internal static HWND__* myi(CWnd* b)
+    internal static HWND__* CWnd_GetSafeHwnd(CWnd* b)
     {
         HWND__* hWnd;
         if (b == null)
@@ -919,59 +919,59 @@ unsafe partial class Module1
             hWnd = *(HWND__**)((byte*)b + 32);
         return hWnd;
     }
-    internal static int myj(CWnd* b, uint message, uint wParam, int lParam)
+    internal static int CWnd_SendMessage(CWnd* b, uint message, uint wParam, int lParam)
     {
         return SendMessageW(*(HWND__**)((byte*)b + 32), message, wParam, lParam);
     }
-    internal static int myk(CWnd* b, uint message, uint wParam, int lParam)
+    internal static int CWnd_SendMessageW(CWnd* b, uint message, uint wParam, int lParam)
     {
         return SendMessageW(*(HWND__**)((byte*)b + 32), message, wParam, lParam);
     }
 
-    internal static int myl(CWnd* b, uint message, uint wParam, int lParam)
+    internal static int CWnd_PostMessage(CWnd* b, uint message, uint wParam, int lParam)
     {
         return PostMessageW(*(HWND__**)((byte*)b + 32), message, wParam, lParam);
     }
 
-    internal static CWnd* mym(CWnd* b)
+    internal static CWnd* CWnd_GetParent(CWnd* b)
     {
-        return rvv(GetParent(*(HWND__**)((byte*)b + 32)));
+        return CWnd_FromHandle(GetParent(*(HWND__**)((byte*)b + 32)));
     }
 
-    internal static CTabCtrl* myn(CPropertySheet* b)
+    internal static CTabCtrl* CPropertySheet_GetTabControl(CPropertySheet* b)
     {
-        return (CTabCtrl*)rvv((HWND__*)SendMessageW(*(HWND__**)((byte*)b + 32), 0x474u, 0, 0));
+        return (CTabCtrl*)CWnd_FromHandle((HWND__*)SendMessageW(*(HWND__**)((byte*)b + 32), 0x474u, 0, 0));
     }
 
-    internal static int myo(CTabCtrl* b, int nItem, tagTCITEMW* pTabCtrlItem)
+    internal static int CTabCtrl_SetItem(CTabCtrl* b, int nItem, tagTCITEMW* pTabCtrlItem)
     {
         return SendMessageW(*(HWND__**)((byte*)b + 32), 0x133Du, (uint)nItem, (int)pTabCtrlItem);
     }
-    internal static byte mzh(CDevice* b, int nIdx)
+    internal static byte CDevice_GetPenBtnFunc(CDevice* b, int nIdx)
     {
         return ((byte*)b)[nIdx + 84];
     }
-    internal static CCalibrationObj* nav(CSysDevMan* b)
+    internal static CCalibrationObj* CSysDevMan_GetCalibrationObj(CSysDevMan* b)
     {
         return (CCalibrationObj*)((byte*)b + 72);
     }
 
-    internal static CPtrList* nay(CSysDevMan* b)
+    internal static CPtrList* CSysDevMan_GetListDeviceEvent(CSysDevMan* b)
     {
         return (CPtrList*)((byte*)b + 728);
     }
 
-    internal static CMonitorMgr* naz(CSysDevMan* b)
+    internal static CMonitorMgr* CSysDevMan_GetMonitorMgr(CSysDevMan* b)
     {
         return (CMonitorMgr*)((byte*)b + 880);
     }
 
-    internal static CDirFileMgr* nba(CSysDevMan* b)
+    internal static CDirFileMgr* CSysDevMan_GetDirFileMgr(CSysDevMan* b)
     {
         return (CDirFileMgr*)((byte*)b + 776);
     }
 
-    internal static bool nbb(CSysDevMan* b, int nIdx)
+    internal static bool CSysDevMan_IsValidDeviceIndex(CSysDevMan* b, int nIdx)
     {
         int valid;
         if (nIdx >= 0 && nIdx < *(int*)((byte*)b + 20448))
@@ -987,12 +987,12 @@ unsafe partial class Module1
 
     /// <summary>
     /// Creates the shared 20484-byte instance on first use. The memory is freed if the constructor
-    /// throws, because constructed is then still false, and fpy stays null so that a later call
+    /// throws, because constructed is then still false, and s_pSysDevMan stays null so that a later call
     /// retries.
     /// </summary>
-    internal static CSysDevMan* nbc()
+    internal static CSysDevMan* CSysDevMan_GetInstance()
     {
-        if (fpy == null)
+        if (s_pSysDevMan == null)
         {
             CSysDevMan* memory = (CSysDevMan*)@new(20484u);
             bool constructed = false;
@@ -1002,7 +1002,7 @@ unsafe partial class Module1
             {
                 if (memory != null)
                 {
-                    instance = nau(memory);
+                    instance = CSysDevMan_Construct(memory);
                 }
                 else
                 {
@@ -1015,38 +1015,38 @@ unsafe partial class Module1
                 if (!constructed)
                     delete(memory);
             }
-            fpy = instance;
+            s_pSysDevMan = instance;
         }
 
-        return fpy;
+        return s_pSysDevMan;
     }
 
     /// <summary>
-    /// The parameter is ignored. This always tears down the shared instance and clears fpy, so nbc
+    /// The parameter is ignored. This always tears down the shared instance and clears s_pSysDevMan, so CSysDevMan_GetInstance
     /// will build a new one afterwards.
     /// </summary>
-    internal static void nbd(CSysDevMan* b)
+    internal static void CSysDevMan_FreeInstance(CSysDevMan* b)
     {
         CSysDevMan* instance;
 
-        if (fpy != null)
+        if (s_pSysDevMan != null)
         {
-            instance = fpy;
-            naw(fpy);
+            instance = s_pSysDevMan;
+            CSysDevMan_Destruct(s_pSysDevMan);
             delete(instance);
-            fpy = null;
+            s_pSysDevMan = null;
         }
     }
 
-    internal static void* nbe(CSysDevMan* b, uint A_0)
+    internal static void* CSysDevMan_Delete(CSysDevMan* b, uint A_0)
     {
-        naw(b);
+        CSysDevMan_Destruct(b);
         if ((A_0 & 1) != 0)
             delete(b);
         return b;
     }
 
-    internal static int nbf(CSysDevMan* b)
+    internal static int CSysDevMan_GetDeviceCount(CSysDevMan* b)
     {
         return *(int*)((byte*)b + 20448);
     }
@@ -1055,7 +1055,7 @@ unsafe partial class Module1
     /// Checks the index against the device count at offset 20448 before looking up the node. A null
     /// node for an index that passed that check throws instead of returning null.
     /// </summary>
-    internal static CDevice* nbg(CSysDevMan* b, int nIdx)
+    internal static CDevice* CSysDevMan_GetDeviceAt(CSysDevMan* b, int nIdx)
     {
         int valid;
         CPtrList.CNode* node;
@@ -1074,13 +1074,13 @@ unsafe partial class Module1
             return null;
         }
         // 0x4FD4 is 20436, the device list used by the other list helpers.
-        node = (CPtrList.CNode*)rvo((CPtrList*)((nint)b + 0x4FD4), nIdx);
+        node = (CPtrList.CNode*)CPtrList_FindIndex((CPtrList*)((nint)b + 0x4FD4), nIdx);
         if (node == null)
             AfxThrowInvalidArgException();
         return (CDevice*)node->data;
     }
 
-    internal static int nbh(CSysDevMan* b, bool bGet, int bEnabled)
+    internal static int CSysDevMan_Enabled(CSysDevMan* b, bool bGet, int bEnabled)
     {
         if (!bGet)
         {
@@ -1089,41 +1089,41 @@ unsafe partial class Module1
         return *(int*)&((byte*)b)[20468];
     }
 
-    internal static void nbi(CSysDevMan* b, CDevice* pDevice)
+    internal static void CSysDevMan_AddDevice(CSysDevMan* b, CDevice* pDevice)
     {
-        rvm((CPtrList*)((nint)b + 20436), pDevice);
+        CPtrList_AddTail((CPtrList*)((nint)b + 20436), pDevice);
     }
 
-    internal static void nbj(CSysDevMan* b)
+    internal static void CSysDevMan_Clear(CSysDevMan* b)
     {
-        nax(b);
+        CSysDevMan_ReleaseAll(b);
     }
 
-    internal static void nbk(CSysDevMan* b, CDevice* pDev)
+    internal static void CSysDevMan_DetachDevice(CSysDevMan* b, CDevice* pDev)
     {
         if (pDev != null)
         {
             __POSITION* position;
             var list = (CPtrList*)((nint)b + 20436);
-            position = rvx(list, pDev, null);
+            position = CPtrList_Find(list, pDev, null);
             if (position != null)
             {
-                rvw(list, position);
+                CPtrList_RemoveAt(list, position);
             }
         }
     }
 
     /// <summary>
-    /// The primary value is held in a 4-byte slot that nbo and nbr also read and write as an int.
+    /// The primary value is held in a 4-byte slot that CSysDevMan_IsEnabledPrimaryChanged and CSysDevMan_LoadEnabledPrimary also read and write as an int.
     /// </summary>
-    internal static void* nbl(CSysDevMan* b, bool bGet, void* hPrimary)
+    internal static void* CSysDevMan_Primary(CSysDevMan* b, bool bGet, void* hPrimary)
     {
         if (!bGet)
             *(void**)((byte*)b + 20472) = hPrimary;
         return *(void**)((byte*)b + 20472);
     }
 
-    internal static int nbm(CSysDevMan* b, bool bGet, int nDevCount)
+    internal static int CSysDevMan_DevCount(CSysDevMan* b, bool bGet, int nDevCount)
     {
         if (!bGet)
             *(int*)((byte*)b + 20476) = nDevCount;
@@ -1134,17 +1134,17 @@ unsafe partial class Module1
     /// Caches the driver's device count only when it is nonzero. A library that is not loaded, or a
     /// count of 0, returns 0 and leaves the cache unchanged.
     /// </summary>
-    internal static int nbn(CSysDevMan* b)
+    internal static int CSysDevMan_UpdateDevCount(CSysDevMan* b)
     {
         int count;
         CLibInfo* lib;
 
-        lib = nnm(nnp());
-        if (!msy(lib))
+        lib = CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance());
+        if (!CLibInfo_IsLoaded(lib))
         {
             return 0;
         }
-        count = mtw(lib);
+        count = CLibInfo_TabletGetDeviceCount(lib);
         if (count != 0)
         {
             *(int*)((byte*)b + 20476) = count;
@@ -1158,22 +1158,22 @@ unsafe partial class Module1
     /// 259. Only when that flag is zero is the cached primary also compared with request 261. An
     /// unloaded library reads as 0 for both, so a nonzero cache counts as a change.
     /// </summary>
-    internal static int nbo(CSysDevMan* b)
+    internal static int CSysDevMan_IsEnabledPrimaryChanged(CSysDevMan* b)
     {
         ushort currentPrimary;
         CLibInfo* primaryLib;
         ushort currentEnabled;
         CLibInfo* enabledLib;
         int enabled = *(int*)((byte*)b + 20468);
-        enabledLib = nnm(nnp());
+        enabledLib = CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance());
 
-        if (!msy(enabledLib))
+        if (!CLibInfo_IsLoaded(enabledLib))
         {
             currentEnabled = 0;
         }
         else
         {
-            currentEnabled = muc(enabledLib, 259, null, null);
+            currentEnabled = CLibInfo_TabletSysRequest(enabledLib, 259, null, null);
         }
 
         if (enabled != currentEnabled)
@@ -1184,14 +1184,14 @@ unsafe partial class Module1
         if (enabled == 0)
         {
             int primary = *(int*)((byte*)b + 20472);
-            primaryLib = nnm(nnp());
-            if (!msy(primaryLib))
+            primaryLib = CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance());
+            if (!CLibInfo_IsLoaded(primaryLib))
             {
                 currentPrimary = 0;
             }
             else
             {
-                currentPrimary = muc(primaryLib, 261, null, null);
+                currentPrimary = CLibInfo_TabletSysRequest(primaryLib, 261, null, null);
             }
 
             if (primary != currentPrimary)
@@ -1202,24 +1202,24 @@ unsafe partial class Module1
         return 0;
     }
 
-    internal static int nbp(CSysDevMan* b)
+    internal static int CSysDevMan_IsDevCountChanged(CSysDevMan* b)
     {
         int count;
-        var lib = nnm(nnp());
-        if (!msy(lib))
+        var lib = CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance());
+        if (!CLibInfo_IsLoaded(lib))
         {
             return 0;
         }
-        count = mtw(lib);
+        count = CLibInfo_TabletGetDeviceCount(lib);
         if (count == 0)
         {
             return 0;
         }
         int changed;
-        // Compares against the count cached on the shared instance from nbc, not on b, so the
+        // Compares against the count cached on the shared instance from CSysDevMan_GetInstance, not on b, so the
         // result reflects that singleton even when b is another object. A zero count from the
         // library always reports "no change".
-        if (*(int*)((byte*)nbc() + 20476) == count)
+        if (*(int*)((byte*)CSysDevMan_GetInstance() + 20476) == count)
         {
             changed = 0;
         }
@@ -1230,41 +1230,41 @@ unsafe partial class Module1
         return changed;
     }
 
-    internal static ushort nbq(CSysDevMan* b, uint A_0, void* A_1, void* A_2)
+    internal static ushort CSysDevMan_TabletSysRequest(CSysDevMan* b, uint A_0, void* A_1, void* A_2)
     {
         CLibInfo* lib;
 
-        lib = nnm(nnp());
-        if (!msy(lib))
+        lib = CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance());
+        if (!CLibInfo_IsLoaded(lib))
         {
             return 0;
         }
-        return muc(lib, A_0, A_1, A_2);
+        return CLibInfo_TabletSysRequest(lib, A_0, A_1, A_2);
     }
 
     /// <summary>
     /// Refreshes the cached enabled flag (request 259) and primary (request 261) from the driver.
-    /// Each falls back to 0 when the library is not loaded, the same fallback nbo uses, so a call
-    /// to nbr followed by nbo reports no change.
+    /// Each falls back to 0 when the library is not loaded, the same fallback CSysDevMan_IsEnabledPrimaryChanged uses, so a call
+    /// to CSysDevMan_LoadEnabledPrimary followed by CSysDevMan_IsEnabledPrimaryChanged reports no change.
     /// </summary>
-    internal static void nbr(CSysDevMan* b)
+    internal static void CSysDevMan_LoadEnabledPrimary(CSysDevMan* b)
     {
         ushort primary;
         ushort enabled;
         CLibInfo* enabledLib;
         CLibInfo* primaryLib;
 
-        enabledLib = nnm(nnp());
-        if (!msy(enabledLib))
+        enabledLib = CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance());
+        if (!CLibInfo_IsLoaded(enabledLib))
             enabled = 0;
         else
-            enabled = muc(enabledLib, 259, null, null);
+            enabled = CLibInfo_TabletSysRequest(enabledLib, 259, null, null);
         *(int*)((byte*)b + 20468) = enabled;
-        primaryLib = nnm(nnp());
-        if (!msy(primaryLib))
+        primaryLib = CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance());
+        if (!CLibInfo_IsLoaded(primaryLib))
             primary = 0;
         else
-            primary = muc(primaryLib, 261, null, null);
+            primary = CLibInfo_TabletSysRequest(primaryLib, 261, null, null);
         *(int*)((byte*)b + 20472) = primary;
     }
 
@@ -1273,53 +1273,53 @@ unsafe partial class Module1
     /// only when the flag is zero and a handle is cached. If request 263 on the primary returns
     /// nonzero, request 262 is skipped.
     /// </summary>
-    internal static void nbs(CSysDevMan* b)
+    internal static void CSysDevMan_ApplyEnabledPrimary(CSysDevMan* b)
     {
         void* primary = (void*)(nint)(*(int*)((byte*)b + 20472));
         int enabled = *(int*)((byte*)b + 20468);
-        CLibInfo* lib = nnm(nnp());
-        if (msy(lib))
-            muc(lib, 260, (void*)enabled, null);
+        CLibInfo* lib = CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance());
+        if (CLibInfo_IsLoaded(lib))
+            CLibInfo_TabletSysRequest(lib, 260, (void*)enabled, null);
         if (enabled == 0 && primary != null)
         {
-            CLibInfo* checkLib = nnm(nnp());
-            if (msy(checkLib))
+            CLibInfo* checkLib = CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance());
+            if (CLibInfo_IsLoaded(checkLib))
             {
-                ushort state = muc(checkLib, 263, primary, null);
+                ushort state = CLibInfo_TabletSysRequest(checkLib, 263, primary, null);
                 if (state != 0)
                     return;
             }
-            CLibInfo* setLib = nnm(nnp());
-            if (msy(setLib))
-                muc(setLib, 262, primary, null);
+            CLibInfo* setLib = CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance());
+            if (CLibInfo_IsLoaded(setLib))
+                CLibInfo_TabletSysRequest(setLib, 262, primary, null);
         }
     }
 
-    internal static void nbt(CSysDevMan* b, CDevice* pDevice)
+    internal static void CSysDevMan_RemoveDevice(CSysDevMan* b, CDevice* pDevice)
     {
         __POSITION* position;
         var list = (CPtrList*)((nint)b + 20436);
 
         if (pDevice != null)
         {
-            position = rvx(list, pDevice, null);
+            position = CPtrList_Find(list, pDevice, null);
             if (position != null)
             {
-                rvw(list, position);
+                CPtrList_RemoveAt(list, position);
             }
         }
     }
 
-    internal static CDevice* nbu(CSysDevMan* b)
+    internal static CDevice* CSysDevMan_GetCurDevice(CSysDevMan* b)
     {
-        return nbg(b, 0);
+        return CSysDevMan_GetDeviceAt(b, 0);
     }
 
     /// <summary>
     /// Destroys and frees every device in the list but leaves the nodes in place, so the list then
-    /// holds dangling pointers until rvn empties it, as nbx does.
+    /// holds dangling pointers until CPtrList_RemoveAll empties it, as CSysDevMan_DeleteAllDevices does.
     /// </summary>
-    internal static void nbv(CSysDevMan* b)
+    internal static void CSysDevMan_DeleteDeviceObjects(CSysDevMan* b)
     {
         int index;
         CDevice* device;
@@ -1335,7 +1335,7 @@ unsafe partial class Module1
         {
             do
             {
-                node = (CPtrList.CNode*)rvo(list, index);
+                node = (CPtrList.CNode*)CPtrList_FindIndex(list, index);
                 if (node == null)
                 {
                     AfxThrowInvalidArgException();
@@ -1344,7 +1344,7 @@ unsafe partial class Module1
                 device = (CDevice*)node->data;
                 if (device != null)
                 {
-                    mdn(device);
+                    CDevice_Destruct(device);
                     delete(device);
                 }
                 index = index + 1;
@@ -1352,42 +1352,42 @@ unsafe partial class Module1
         }
     }
 
-    internal static void* nbw(CDevice* b, uint A_0)
+    internal static void* CDevice_Delete(CDevice* b, uint A_0)
     {
-        mdn(b);
+        CDevice_Destruct(b);
         if ((A_0 & 1) != 0)
             delete(b);
         return b;
     }
 
-    internal static void nbx(CSysDevMan* b)
+    internal static void CSysDevMan_DeleteAllDevices(CSysDevMan* b)
     {
-        nbv(b);
-        rvn((CPtrList*)((nint)b + 20436));
+        CSysDevMan_DeleteDeviceObjects(b);
+        CPtrList_RemoveAll((CPtrList*)((nint)b + 20436));
     }
 
-    internal static void nby(CSysDevMan* b)
+    internal static void CSysDevMan_RemoveAllDevices(CSysDevMan* b)
     {
-        rvn((CPtrList*)((nint)b + 20436));
+        CPtrList_RemoveAll((CPtrList*)((nint)b + 20436));
     }
 
-    internal static int ncb(CSysDevMan* b, void* hTablet, uint uType, void* pData, void* pData2)
+    internal static int CSysDevMan_TabletCommandEx(CSysDevMan* b, void* hTablet, uint uType, void* pData, void* pData2)
     {
         CLibInfo* lib;
 
-        lib = nnm(nnp());
-        if (!msy(lib))
+        lib = CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance());
+        if (!CLibInfo_IsLoaded(lib))
         {
             return 0;
         }
-        return mud(lib, hTablet, uType, pData, pData2);
+        return CLibInfo_TabletCommandEx(lib, hTablet, uType, pData, pData2);
     }
 
     /// <summary>
     /// The parameter b is not used. A failed allocation returns null, and a throwing constructor
     /// frees the memory before the exception propagates.
     /// </summary>
-    internal static CDevice* ncc(CSysDevMan* b, void* hTablet, uint nID)
+    internal static CDevice* CSysDevMan_CreateDevice(CSysDevMan* b, void* hTablet, uint nID)
     {
         CDevice* device;
         var memory = (CDevice*)@new(8032u);
@@ -1396,7 +1396,7 @@ unsafe partial class Module1
         {
             if (memory != null)
             {
-                device = mdm(memory, hTablet, nID);
+                device = CDevice_Construct(memory, hTablet, nID);
             }
             else
             {
@@ -1413,35 +1413,35 @@ unsafe partial class Module1
         return device;
     }
 
-    internal static CDevice* ncd(CSysDevMan* b, bool bGet, CDevice* pDev)
+    internal static CDevice* CSysDevMan_WorkDev(CSysDevMan* b, bool bGet, CDevice* pDev)
     {
         if (!bGet)
             s_pWorkDev = pDev;
         return s_pWorkDev;
     }
 
-    internal static CDevice* nce(CSysDevMan* b)
+    internal static CDevice* CSysDevMan_GetWorkDev(CSysDevMan* b)
     {
         return s_pWorkDev;
     }
 
-    internal static void ncf(CSysDevMan* b, CDevice* pDev)
+    internal static void CSysDevMan_SetWorkDev(CSysDevMan* b, CDevice* pDev)
     {
         s_pWorkDev = pDev;
     }
 
-    internal static MONITORLIST* ncg(CSysDevMan* b)
+    internal static MONITORLIST* CSysDevMan_GetMonitorList(CSysDevMan* b)
     {
-        return mwv((CMonitorMgr*)((nint)b + 880));
+        return CMonitorMgr_GetMonitorList((CMonitorMgr*)((nint)b + 880));
     }
 
     /// <summary>
-    /// Passes the whole manager to mlz as a display manager, so the display manager (its search
+    /// Passes the whole manager to CDisplayDevMgr_EnumDisplayDevices as a display manager, so the display manager (its search
     /// option at offset 64) is expected to sit at offset 0.
     /// </summary>
-    internal static void nci(CSysDevMan* b)
+    internal static void CSysDevMan_RefreshMonitorsAndDisplays(CSysDevMan* b)
     {
-        mww((CMonitorMgr*)((nint)b + 0x370));
-        mlz((CDisplayDevMgr*)b, 2);
+        CMonitorMgr_EnumMonitors((CMonitorMgr*)((nint)b + 0x370));
+        CDisplayDevMgr_EnumDisplayDevices((CDisplayDevMgr*)b, 2);
     }
 }

@@ -12,32 +12,32 @@ internal partial class Module1
         {
             return 1;
         }
-        mdo(nce(sysDevMan), pDev);
+        CDevice_CopyFrom(CSysDevMan_GetWorkDev(sysDevMan), pDev);
         return 0;
     }
 
     /// <summary>
     /// Monitors and display devices are refreshed before a device is looked up. With no device, the
     /// list at 20436 (the action-menu list) is reset. Otherwise the device is updated and copied into
-    /// the working device (nce).
+    /// the working device (CSysDevMan_GetWorkDev).
     /// </summary>
     internal static unsafe void UpdateActSettings(CSysDevMan* sysDevMan)
     {
-        mww((CMonitorMgr*)((nint)sysDevMan + 880));
-        mlz((CDisplayDevMgr*)sysDevMan, 2);
-        nbr(sysDevMan);
-        CDevice* device = nbz(sysDevMan, 0);
-        nbn(sysDevMan);
+        CMonitorMgr_EnumMonitors((CMonitorMgr*)((nint)sysDevMan + 880));
+        CDisplayDevMgr_EnumDisplayDevices((CDisplayDevMgr*)sysDevMan, 2);
+        CSysDevMan_LoadEnabledPrimary(sysDevMan);
+        CDevice* device = CSysDevMan_GetOrCreateDevice(sysDevMan, 0);
+        CSysDevMan_UpdateDevCount(sysDevMan);
         if (device == null)
         {
-            nbv(sysDevMan);
-            rvn((CPtrList*)((nint)sysDevMan + 20436));
+            CSysDevMan_DeleteDeviceObjects(sysDevMan);
+            CPtrList_RemoveAll((CPtrList*)((nint)sysDevMan + 20436));
         }
         else
         {
-            mfy(device, false, true);
-            mgb(device);
-            mdo(nce(sysDevMan), device);
+            CDevice_IsPass(device, false, true);
+            CDevice_Refresh(device);
+            CDevice_CopyFrom(CSysDevMan_GetWorkDev(sysDevMan), device);
         }
     }
 
@@ -45,7 +45,7 @@ internal partial class Module1
     {
         if (pActList != null)
         {
-            lws((CActListManager*)((nint)sysDevMan + 840), nFKey, pActList);
+            CActListManager_UpdateActList((CActListManager*)((nint)sysDevMan + 840), nFKey, pActList);
         }
     }
 
@@ -55,10 +55,10 @@ internal partial class Module1
     internal static unsafe int GetCountActList(CSysDevMan* sysDevMan, [MarshalAs(UnmanagedType.U1)] bool bAll)
     {
         CActListManager* manager = (CActListManager*)((nint)sysDevMan + 840);
-        int count = lwj(manager);
+        int count = CActListManager_GetTailCount(manager);
         if (bAll)
         {
-            count = lwb(manager);
+            count = CActListManager_GetCount(manager);
         }
         return count;
     }
@@ -74,58 +74,58 @@ internal partial class Module1
 
     internal static unsafe CActList* GetActList(CSysDevMan* sysDevMan, int nFKey)
     {
-        return lwm((CActListManager*)((nint)sysDevMan + 840), nFKey);
+        return CActListManager_FindTailByKey((CActListManager*)((nint)sysDevMan + 840), nFKey);
     }
 
     internal static unsafe void RemoveActList(CSysDevMan* sysDevMan)
     {
-        lwn((CActListManager*)((nint)sysDevMan + 840));
+        CActListManager_RemoveTail((CActListManager*)((nint)sysDevMan + 840));
     }
 
     internal static unsafe void RemoveAllActList(CSysDevMan* sysDevMan)
     {
-        lwo((CActListManager*)((nint)sysDevMan + 840));
+        CActListManager_RemoveOrdinary((CActListManager*)((nint)sysDevMan + 840));
     }
 
     internal static unsafe CActList* GetCursorActList(CSysDevMan* sysDevMan, [MarshalAs(UnmanagedType.U1)] bool bGet, CActList* pList)
     {
-        return lvy((CActListManager*)((nint)sysDevMan + 840), bGet, pList);
+        return CActListManager_CursorActList((CActListManager*)((nint)sysDevMan + 840), bGet, pList);
     }
 
     internal static unsafe void UpdateCursorActList(CSysDevMan* sysDevMan)
     {
-        lwc((CActListManager*)((nint)sysDevMan + 840), nce(sysDevMan));
+        CActListManager_Rebuild((CActListManager*)((nint)sysDevMan + 840), CSysDevMan_GetWorkDev(sysDevMan));
         CPenBtnFunMgr_Load((CPenBtnFunMgr*)((nint)sysDevMan + 780));
     }
 
     internal static unsafe void ResetCursorActList(CSysDevMan* sysDevMan)
     {
-        lwf((CActListManager*)((nint)sysDevMan + 840));
+        CActListManager_Reset((CActListManager*)((nint)sysDevMan + 840));
     }
 
     internal static unsafe CActList* GetActListCtrlID(CSysDevMan* sysDevMan, int nFKeyID)
     {
-        return lwl((CActListManager*)((nint)sysDevMan + 840), nFKeyID);
+        return CActListManager_FindOrdinaryByKey((CActListManager*)((nint)sysDevMan + 840), nFKeyID);
     }
 
     internal static unsafe int GetCntActListKeysUsed(CSysDevMan* sysDevMan)
     {
-        return lwp((CActListManager*)((nint)sysDevMan + 840));
+        return CActListManager_AnyTailKeyUsed((CActListManager*)((nint)sysDevMan + 840));
     }
 
     internal static unsafe CActList* GetActListAt(CSysDevMan* sysDevMan, int nIdx)
     {
-        return lwd((CActListManager*)((nint)sysDevMan + 840), nIdx);
+        return CActListManager_GetAt((CActListManager*)((nint)sysDevMan + 840), nIdx);
     }
 
     internal static unsafe void RestoreActList(CSysDevMan* sysDevMan)
     {
-        lwu((CActListManager*)((nint)sysDevMan + 840));
+        CActListManager_RestoreTail((CActListManager*)((nint)sysDevMan + 840));
     }
 
     internal static unsafe int GetNCountActList(CSysDevMan* sysDevMan)
     {
-        return lwk((CActListManager*)((nint)sysDevMan + 840));
+        return CActListManager_GetOrdinaryCount((CActListManager*)((nint)sysDevMan + 840));
     }
 
     internal static unsafe CLibInfo* GetWinTabLibraryInfo(CSysDevMan* sysDevMan)
@@ -143,16 +143,16 @@ internal partial class Module1
         if (!bGet)
         {
             CLibInfo* setInfo = GetLibInfo(WinTabLibraryManager());
-            if (msy(setInfo))
+            if (CLibInfo_IsLoaded(setInfo))
             {
-                muc(setInfo, 258u, bEnabled, 0);
+                CLibInfo_TabletSysRequest(setInfo, 258u, bEnabled, 0);
             }
         }
         bool enabled = false;
         CLibInfo* info = GetLibInfo(WinTabLibraryManager());
-        if (msy(info))
+        if (CLibInfo_IsLoaded(info))
         {
-            ushort state = muc(info, 257u, 0, 0);
+            ushort state = CLibInfo_TabletSysRequest(info, 257u, 0, 0);
             if (state >= 1u)
             {
                 enabled = true;
@@ -171,16 +171,16 @@ internal partial class Module1
         if (!bGet)
         {
             CLibInfo* setInfo = GetLibInfo(WinTabLibraryManager());
-            if (msy(setInfo))
+            if (CLibInfo_IsLoaded(setInfo))
             {
-                muc(setInfo, 266u, bOn, 0);
+                CLibInfo_TabletSysRequest(setInfo, 266u, bOn, 0);
             }
         }
         bool on = false;
         CLibInfo* info = GetLibInfo(WinTabLibraryManager());
-        if (msy(info))
+        if (CLibInfo_IsLoaded(info))
         {
-            ushort state = muc(info, 265u, 0, 0);
+            ushort state = CLibInfo_TabletSysRequest(info, 265u, 0, 0);
             if (state >= 1u)
             {
                 on = true;
@@ -194,7 +194,7 @@ internal partial class Module1
     {
         CLibInfo* info = GetLibInfo(WinTabLibraryManager());
         // False both when the library is not available and when the call returns 0.
-        return msy(info) && muc(info, 267u, 0, 0) != 0;
+        return CLibInfo_IsLoaded(info) && CLibInfo_TabletSysRequest(info, 267u, 0, 0) != 0;
     }
 
     /// <summary>
@@ -206,16 +206,16 @@ internal partial class Module1
         if (!bGet)
         {
             CLibInfo* setInfo = GetLibInfo(WinTabLibraryManager());
-            if (msy(setInfo))
+            if (CLibInfo_IsLoaded(setInfo))
             {
-                muc(setInfo, 269u, bShow, -1);
+                CLibInfo_TabletSysRequest(setInfo, 269u, bShow, -1);
             }
         }
         bool shown = false;
         CLibInfo* info = GetLibInfo(WinTabLibraryManager());
-        if (msy(info))
+        if (CLibInfo_IsLoaded(info))
         {
-            ushort state = muc(info, 268u, 0, 0);
+            ushort state = CLibInfo_TabletSysRequest(info, 268u, 0, 0);
             if (state >= 1u)
             {
                 shown = true;
@@ -262,7 +262,7 @@ internal partial class Module1
 
     internal static unsafe CXmlMgr* GetXmlMgr(CSysDevMan* sysDevMan, int nType)
     {
-        return qbc(qay(), nType);
+        return GetXmlMgrAt(GetGeneralXmlMgr(), nType);
     }
 
     internal static unsafe CVKeyMan* GetVKeyMan(CSysDevMan* sysDevMan)
@@ -273,12 +273,12 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool LoadGmFile(CSysDevMan* sysDevMan, int nType)
     {
-        return qbi(qay(), nType);
+        return SetCurXmlMgr(GetGeneralXmlMgr(), nType);
     }
 
     internal static unsafe CXmlMgr* GetXmlMgrAppearance(CSysDevMan* sysDevMan)
     {
-        return qbg(qay());
+        return GetCurXmlMgr(GetGeneralXmlMgr());
     }
 
     /// <summary>
@@ -287,10 +287,10 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void SetAdjustData(CSysDevMan* sysDevMan, DISTORTDATA* pobjData)
     {
-        CDevice* device = nbg(sysDevMan, 0);
-        if (device != null && pobjData != null && mdz(device, 0u, 1) != 0)
+        CDevice* device = CSysDevMan_GetDeviceAt(sysDevMan, 0);
+        if (device != null && pobjData != null && CDevice_TabletCommand(device, 0u, 1) != 0)
         {
-            mdz(device, 2u, (void*)pobjData);
+            CDevice_TabletCommand(device, 2u, (void*)pobjData);
         }
     }
 
@@ -305,19 +305,19 @@ internal partial class Module1
     /// </summary>
     internal static unsafe CPenBtnFunction* GetPenWinMenuByDeviceNIdx(CSysDevMan* sysDevMan, int nBtnIdx)
     {
-        CDevice* device = nbg(sysDevMan, 0);
+        CDevice* device = CSysDevMan_GetDeviceAt(sysDevMan, 0);
         byte itemData = *(byte*)(nBtnIdx + (nint)device + 85);
-        return qpl((CPenBtnFunMgr*)((nint)sysDevMan + 780), itemData);
+        return CPenBtnFunMgr_GetByItemData((CPenBtnFunMgr*)((nint)sysDevMan + 780), itemData);
     }
 
     internal static unsafe CPenBtnFunction* GetPenWinMenuByID(CSysDevMan* sysDevMan, int nMenuID)
     {
-        return qpm((CPenBtnFunMgr*)((nint)sysDevMan + 780), nMenuID);
+        return CPenBtnFunMgr_GetByMenuID((CPenBtnFunMgr*)((nint)sysDevMan + 780), nMenuID);
     }
 
     internal static unsafe CPenBtnFunction* GetPenWinMenuByBtnItemData(CSysDevMan* sysDevMan, int nItemData)
     {
-        return qpl((CPenBtnFunMgr*)((nint)sysDevMan + 780), nItemData);
+        return CPenBtnFunMgr_GetByItemData((CPenBtnFunMgr*)((nint)sysDevMan + 780), nItemData);
     }
 
     internal static unsafe CExpressKeyLoader* GetExpressKeysLoaded(CSysDevMan* sysDevMan)
@@ -336,7 +336,7 @@ internal partial class Module1
         {
             return false;
         }
-        rvm((CPtrList*)((nint)sysDevMan + 728), pData);
+        CPtrList_AddTail((CPtrList*)((nint)sysDevMan + 728), pData);
         return true;
     }
 
@@ -355,7 +355,7 @@ internal partial class Module1
         int count = *(int*)((nint)list + 12);
         for (int index = 0; index < count; index++)
         {
-            CPtrList.CNode* node = (CPtrList.CNode*)rvo(list, index);
+            CPtrList.CNode* node = (CPtrList.CNode*)CPtrList_FindIndex(list, index);
             if (node == null)
             {
                 AfxThrowInvalidArgException();
@@ -380,7 +380,7 @@ internal partial class Module1
 
     internal static unsafe char* GetSchedule(CSysDevMan* sysDevMan)
     {
-        char* text = (char*)rvk(22u);
+        char* text = (char*)NewArray(22u);
         int index = 1;
         text[0] = (char)84;
         int code = 65;
@@ -425,7 +425,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void PropagateApplyingScheduleChanged(CSysDevMan* sysDevMan)
     {
-        CDevice* device = nbg(sysDevMan, 0);
+        CDevice* device = CSysDevMan_GetDeviceAt(sysDevMan, 0);
         int* state = (int*)((nint)device + 964);
         if (*(byte*)((nint)device + 960) == 0 && *state == 0)
         {
@@ -442,7 +442,7 @@ internal partial class Module1
     {
         if (pDev != null)
         {
-            ndj(nbc(), pDev);
+            CSysDevMan_UpdateCoordMapping(CSysDevMan_GetInstance(), pDev);
         }
     }
 
@@ -458,13 +458,13 @@ internal partial class Module1
         {
             return false;
         }
-        CDevice* device = nbg(sysDevMan, 0);
-        if (mdz(device, 0u, 1) != 0)
+        CDevice* device = CSysDevMan_GetDeviceAt(sysDevMan, 0);
+        if (CDevice_TabletCommand(device, 0u, 1) != 0)
         {
-            mdz(device, 1u, (void*)pobjCalib);
-            if (mdz(device, 0u, 9) != 0)
+            CDevice_TabletCommand(device, 1u, (void*)pobjCalib);
+            if (CDevice_TabletCommand(device, 0u, 9) != 0)
             {
-                mdz(device, 9u, (void*)((nint)pobjCalib + 232));
+                CDevice_TabletCommand(device, 9u, (void*)((nint)pobjCalib + 232));
             }
         }
         return true;
@@ -473,32 +473,32 @@ internal partial class Module1
     internal static unsafe void EnableBtnMultiMonitor(CSysDevMan* sysDevMan, [MarshalAs(UnmanagedType.U1)] bool bEnabled)
     {
         CLibInfo* info = GetLibInfo(WinTabLibraryManager());
-        if (msy(info))
+        if (CLibInfo_IsLoaded(info))
         {
-            muc(info, 270u, bEnabled, -1);
+            CLibInfo_TabletSysRequest(info, 270u, bEnabled, -1);
         }
     }
 
     internal static unsafe int ConfigureScreenArea(CSysDevMan* sysDevMan)
     {
-        return mls((CDisplayDevMgr*)sysDevMan);
+        return CDisplayDevMgr_GetCount((CDisplayDevMgr*)sysDevMan);
     }
 
     internal static unsafe void SetAdjustDataNew(CSysDevMan* sysDevMan, DISTORTDATANew* pobjData)
     {
-        CDevice* device = nbg(sysDevMan, 0);
-        if (device != null && pobjData != null && mdz(device, 0u, 1) != 0)
+        CDevice* device = CSysDevMan_GetDeviceAt(sysDevMan, 0);
+        if (device != null && pobjData != null && CDevice_TabletCommand(device, 0u, 1) != 0)
         {
-            mdz(device, 16u, (void*)pobjData);
+            CDevice_TabletCommand(device, 16u, (void*)pobjData);
         }
     }
 
     internal static unsafe void SetAdjustDataNewUV(CSysDevMan* sysDevMan, DISTORTDATANew* pobjData)
     {
-        CDevice* device = nbg(sysDevMan, 0);
-        if (device != null && pobjData != null && mdz(device, 0u, 1) != 0)
+        CDevice* device = CSysDevMan_GetDeviceAt(sysDevMan, 0);
+        if (device != null && pobjData != null && CDevice_TabletCommand(device, 0u, 1) != 0)
         {
-            mdz(device, 15u, (void*)pobjData);
+            CDevice_TabletCommand(device, 15u, (void*)pobjData);
         }
     }
 
@@ -576,7 +576,7 @@ internal partial class Module1
     {
         int top = *(int*)((nint)lpRect + 4);
         int left = *(int*)lpRect;
-        njs(wnd, left, top, *(int*)((nint)lpRect + 8) - left, *(int*)((nint)lpRect + 12) - top, bRepaint);
+        CWnd_MoveWindow(wnd, left, top, *(int*)((nint)lpRect + 8) - left, *(int*)((nint)lpRect + 12) - top, bRepaint);
     }
 
     internal static unsafe void GetWndWindowRect(CWnd* wnd, tagRECT* lpRect)
@@ -745,7 +745,7 @@ internal partial class Module1
     {
         if (pwndParent != null && pRect != null)
         {
-            return nlf(rwn(pwndParent, nCtrlID), pwndParent, pRect);
+            return AlignCtrlVert(CWnd_GetDlgItem(pwndParent, nCtrlID), pwndParent, pRect);
         }
         return 0;
     }
@@ -755,20 +755,20 @@ internal partial class Module1
     /// strings return false even when they start with ch2.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool StartCharEqual(ATL.bv* str1, [MarshalAs(UnmanagedType.U2)] char ch2)
+    internal static unsafe bool StartCharEqual(ATL.CString* str1, [MarshalAs(UnmanagedType.U2)] char ch2)
     {
-        return rvf((ATL.ds*)str1) == 1 && rwm((ATL.ds*)str1, 0) == ch2;
+        return CSimpleString_GetLength((ATL.CSimpleString*)str1) == 1 && CSimpleString_GetAt((ATL.CSimpleString*)str1, 0) == ch2;
     }
 
     internal static unsafe CWinTabLibMan* ConstructWinTabLibMan(CWinTabLibMan* manager)
     {
-        msv((CLibInfo*)manager);
+        CLibInfo_Construct((CLibInfo*)manager);
         return manager;
     }
 
     internal static unsafe void DestroyWinTabLibMan(CWinTabLibMan* manager)
     {
-        msw((CLibInfo*)manager);
+        CLibInfo_Destruct((CLibInfo*)manager);
     }
 
     internal static unsafe CLibInfo* GetLibInfo(CWinTabLibMan* manager)
@@ -787,11 +787,11 @@ internal partial class Module1
 
     /// <summary>
     /// Creates the shared manager on first use. If the constructor throws, the finally
-    /// block frees the memory and fwk stays null, so the next call tries again.
+    /// block frees the memory and s_pWinTabLibMan stays null, so the next call tries again.
     /// </summary>
     internal static unsafe CWinTabLibMan* WinTabLibraryManager()
     {
-        if (fwk == null)
+        if (s_pWinTabLibMan == null)
         {
             CWinTabLibMan* memory = (CWinTabLibMan*)@new((uint)(28 * sizeof(void*)));
             bool constructed = false;
@@ -800,7 +800,7 @@ internal partial class Module1
             {
                 if (memory != null)
                 {
-                    msv((CLibInfo*)memory);
+                    CLibInfo_Construct((CLibInfo*)memory);
                 }
                 instance = memory;
                 constructed = true;
@@ -812,23 +812,23 @@ internal partial class Module1
                     delete((void*)memory);
                 }
             }
-            fwk = instance;
+            s_pWinTabLibMan = instance;
         }
-        return fwk;
+        return s_pWinTabLibMan;
     }
 
     /// <summary>
     /// The argument is not used. This always tears down and frees the shared instance and clears
-    /// fwk, so a later WinTabLibraryManager call builds a new one.
+    /// s_pWinTabLibMan, so a later WinTabLibraryManager call builds a new one.
     /// </summary>
     internal static unsafe void FreeWinTabLibMan(CWinTabLibMan* manager)
     {
-        if (fwk != null)
+        if (s_pWinTabLibMan != null)
         {
-            CWinTabLibMan* instance = fwk;
-            msw((CLibInfo*)fwk);
+            CWinTabLibMan* instance = s_pWinTabLibMan;
+            CLibInfo_Destruct((CLibInfo*)s_pWinTabLibMan);
             delete((void*)instance);
-            fwk = null;
+            s_pWinTabLibMan = null;
         }
     }
 
@@ -838,7 +838,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void* DeleteWinTabLibMan(CWinTabLibMan* manager, uint flags)
     {
-        msw((CLibInfo*)manager);
+        CLibInfo_Destruct((CLibInfo*)manager);
         if ((flags & 1u) != 0u)
         {
             delete((void*)manager);
@@ -849,17 +849,17 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool IsLibLoaded(CWinTabLibMan* manager)
     {
-        return mtj((CLibInfo*)manager);
+        return CLibInfo_IsLibLoaded((CLibInfo*)manager);
     }
 
     internal static unsafe void* GetFunctionPointer(CWinTabLibMan* manager, int nIdx)
     {
-        return mtd((CLibInfo*)manager, nIdx);
+        return CLibInfo_GetFunctionPointer((CLibInfo*)manager, nIdx);
     }
 
     internal static unsafe void EnableCursor(CWinTabLibMan* manager, [MarshalAs(UnmanagedType.U1)] bool bEnabled)
     {
-        muh((CLibInfo*)manager, bEnabled);
+        CLibInfo_TabletEnableCursor((CLibInfo*)manager, bEnabled);
     }
 
     internal static unsafe ATL.IAtlStringMgr* GetStringManager()
@@ -881,12 +881,12 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void ConstructPtrList(CPtrList* list)
     {
-        rvl(list, 10);
+        CPtrList_Construct(list, 10);
     }
 
     internal static unsafe void WndOnSize(CWnd* wnd, uint nType, int cx, int cy)
     {
-        rww(wnd);
+        CWnd_OnSize(wnd);
     }
 
     internal static unsafe void WndDoDataExchange(CWnd* wnd, CDataExchange* pDX)
@@ -905,12 +905,12 @@ internal partial class Module1
 
     internal static unsafe int CreateDialog(CDialog* dialog, uint nIDTemplate, CWnd* pParentWnd)
     {
-        return oeg(dialog, (ushort)nIDTemplate, pParentWnd);
+        return CDialog_Create(dialog, (ushort)nIDTemplate, pParentWnd);
     }
 
     internal static unsafe CRuntimeClass* GetRuntimeClassPropPageExt()
     {
-        return rwx();
+        return CPropertyPage_GetThisClass();
     }
 
     internal static unsafe void PropPageExtDoDataExchange(CPropPageExt* page, CDataExchange* pDX)
@@ -919,7 +919,7 @@ internal partial class Module1
 
     internal static unsafe AFX_MSGMAP* PropPageExtGetMessageMap(CPropPageExt* page)
     {
-        return ogt();
+        return CPropPageExt_GetThisMessageMap();
     }
 
     /// <summary>
@@ -939,7 +939,7 @@ internal partial class Module1
         // further up the chain.
         if (pwndTarget == null)
         {
-            target = rvv(GetParent(*(int*)((nint)pwndSource + 32)));
+            target = CWnd_FromHandle(GetParent(*(int*)((nint)pwndSource + 32)));
             if (target == null)
             {
                 return -2;
@@ -963,17 +963,17 @@ internal partial class Module1
 
     internal static unsafe CActList* PropPageGetActList(CPropPageExt* page)
     {
-        return GetCursorActList(nbc(), true, null);
+        return GetCursorActList(CSysDevMan_GetInstance(), true, null);
     }
 
     internal static unsafe int PropPageIsValid(CPropPageExt* page)
     {
-        return GetCursorActList(nbc(), true, null) == null ? 0 : 1;
+        return GetCursorActList(CSysDevMan_GetInstance(), true, null) == null ? 0 : 1;
     }
 
     internal static unsafe CDevice* PropPageGetDevice(CPropPageExt* page)
     {
-        return nce(nbc());
+        return CSysDevMan_GetWorkDev(CSysDevMan_GetInstance());
     }
 
     internal static unsafe void LoadScheduleMgr(CPropPageExt* page)
@@ -1002,7 +1002,7 @@ internal partial class Module1
             {
                 hwnd = (HWND__*)*(int*)((nint)page + 32);
             }
-            CWnd* parent = rvv(GetParent(*(int*)((nint)page + 32)));
+            CWnd* parent = CWnd_FromHandle(GetParent(*(int*)((nint)page + 32)));
             int parentHandle;
             if (parent == null)
             {
@@ -1025,7 +1025,7 @@ internal partial class Module1
             {
                 hwnd = (HWND__*)*(int*)((nint)page + 32);
             }
-            CWnd* parent = rvv(GetParent(*(int*)((nint)page + 32)));
+            CWnd* parent = CWnd_FromHandle(GetParent(*(int*)((nint)page + 32)));
             int parentHandle;
             if (parent == null)
             {
@@ -1068,7 +1068,7 @@ internal partial class Module1
     {
         if (bEnabled != 0)
         {
-            MonitorMappingWnd(nbc(), 0, (CWnd*)page);
+            MonitorMappingWnd(CSysDevMan_GetInstance(), 0, (CWnd*)page);
         }
     }
 
@@ -1077,16 +1077,16 @@ internal partial class Module1
     /// </summary>
     internal static unsafe int IsVisible(CPropPageExt* page)
     {
-        return (nint)page == (nint)MonitorMappingWnd(nbc(), 1, null) ? 1 : 0;
+        return (nint)page == (nint)MonitorMappingWnd(CSysDevMan_GetInstance(), 1, null) ? 1 : 0;
     }
 
     internal static unsafe void SetPropResource(CPropPageExt* page, int nLangID)
     {
     }
 
-    internal static unsafe void LoadText(CPropPageExt* page, int nCtrlID, ATL.bv* strText)
+    internal static unsafe void LoadText(CPropPageExt* page, int nCtrlID, ATL.CString* strText)
     {
-        ruv(strText);
+        CString_Empty(strText);
     }
 
     /// <summary>
@@ -1188,10 +1188,10 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void FreeBkGndBitmap(CBitmapMan* bitmapMan)
     {
-        rxb((CGdiObject*)((nint)bitmapMan + 36));
+        CGdiObject_DeleteObject((CGdiObject*)((nint)bitmapMan + 36));
         DeleteObject(*(int*)((nint)bitmapMan + 32));
         *(int*)((nint)bitmapMan + 32) = 0;
-        rxf((CImageList*)((nint)bitmapMan + 16));
+        CImageList_DeleteImageList((CImageList*)((nint)bitmapMan + 16));
     }
 
     internal static unsafe CImageList* PmyImageList(CBitmapMan* bitmapMan)

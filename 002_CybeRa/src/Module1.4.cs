@@ -1073,7 +1073,7 @@ internal unsafe partial class Module1 {
 
     internal static unsafe void CDirFileMgr_Update(CDirFileMgr* b)
     {
-        UpdateData((ATL.bv*)b);
+        UpdateData((ATL.CString*)b);
     }
 
 
@@ -1114,7 +1114,7 @@ internal unsafe partial class Module1 {
 
     internal static unsafe void CExpressKeyLoader_Update(CExpressKeyLoader* b)
     {
-        UpdateData((ATL.bv*)((byte*)b + 16));
+        UpdateData((ATL.CString*)((byte*)b + 16));
     }
 
 
@@ -1372,7 +1372,7 @@ internal unsafe partial class Module1 {
 
     internal static unsafe void CIniKeyData_Update(CIniKeyData* b)
     {
-        UpdateData((ATL.bv*)b);
+        UpdateData((ATL.CString*)b);
     }
 
     /// <summary>

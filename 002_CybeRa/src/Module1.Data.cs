@@ -14,17 +14,17 @@ internal unsafe partial class Module1 {
     [DllImport("kernel32.dll", ExactSpelling = true)]
     private static extern int WritePrivateProfileStringW(char* lpAppName, char* lpKeyName, char* lpString, char* lpFileName);
 
-    internal static int ndj(CSysDevMan* b, CDevice* pDev) => UpdateCoordMapping(b, pDev);
+    internal static int CSysDevMan_UpdateCoordMapping(CSysDevMan* b, CDevice* pDev) => UpdateCoordMapping(b, pDev);
 
-    internal static void nkq(int height, tagRECT* lprc) => ReverseRect(height, lprc);
+    internal static void FlipRectVertically(int height, tagRECT* lprc) => ReverseRect(height, lprc);
 
     /// <summary>
     /// The string names the object's INI file. Updating drops the system's cached copy of that file,
     /// so the next read sees what is on disk. An empty name has nothing to update.
     /// </summary>
-    internal static void UpdateData(ATL.bv* strFile)
+    internal static void UpdateData(ATL.CString* strFile)
     {
-        char* file = rvd((ATL.ds*)strFile);
+        char* file = CSimpleString_GetString((ATL.CSimpleString*)strFile);
         if (file != null && *file != '\0')
         {
             WritePrivateProfileStringW(null, null, null, file);
@@ -44,7 +44,7 @@ internal unsafe partial class Module1 {
             return false;
         }
 
-        char* file = rvd((ATL.ds*)((byte*)b + 16));
+        char* file = CSimpleString_GetString((ATL.CSimpleString*)((byte*)b + 16));
         if (file == null || *file == '\0')
         {
             return false;

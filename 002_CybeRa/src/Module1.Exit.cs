@@ -3,19 +3,19 @@
 // static with anything to release, the handler has nothing to do.
 internal unsafe partial class Module1 {
     /// <summary>
-    /// CSysDevMan destructor: releases what nax releases, then empties the embedded lists that own
+    /// CSysDevMan destructor: releases what CSysDevMan_ReleaseAll releases, then empties the embedded lists that own
     /// their items (virtual keys, pen-button functions) and the device-event list, and frees the
     /// file names of the directory manager and the express-key loader.
     /// </summary>
-    internal static void naw(CSysDevMan* b)
+    internal static void CSysDevMan_Destruct(CSysDevMan* b)
     {
-        nax(b);
+        CSysDevMan_ReleaseAll(b);
         CVKeyMan_RemoveAll(GetVKeyMan(b));
         CPenBtnFunMgr_RemoveAll(GetPenWinListMgrUsed(b));
-        CString_Destruct((ATL.CString*)nba(b));
+        CString_Destruct((ATL.CString*)CSysDevMan_GetDirFileMgr(b));
         CString_Destruct((ATL.CString*)((byte*)GetExpressKeysLoaded(b) + 16));
-        rvn(nay(b));
-        lzc(nav(b));
+        CPtrList_RemoveAll(CSysDevMan_GetListDeviceEvent(b));
+        CCalibrationObj_Destruct(CSysDevMan_GetCalibrationObj(b));
     }
 
     /// <summary>
@@ -23,24 +23,24 @@ internal unsafe partial class Module1 {
     /// devices and the working one, the display slots and the monitor list. The embedded objects stay
     /// constructed, so the next update fills them again.
     /// </summary>
-    internal static void nax(CSysDevMan* b)
+    internal static void CSysDevMan_ReleaseAll(CSysDevMan* b)
     {
         ResetCursorActList(b);
-        nbx(b);
-        ncf(b, null);
-        mlv((CDisplayDevMgr*)b);
-        *(int*)ncg(b) = 0;
+        CSysDevMan_DeleteAllDevices(b);
+        CSysDevMan_SetWorkDev(b, null);
+        CDisplayDevMgr_Reset((CDisplayDevMgr*)b);
+        *(int*)CSysDevMan_GetMonitorList(b) = 0;
     }
 
-    internal static void miv() { }
-    internal static void mlk() { }
-    internal static void mnj() { }
-    internal static void mqk() { }
-    internal static void msg() { }
-    internal static void mvs() { }
-    internal static void myh() { }
-    internal static void lyr() { }
-    internal static void map() { }
+    internal static void CleanupDevice() { }
+    internal static void CleanupDevDataObj() { }
+    internal static void CleanupDisplayDevMgr() { }
+    internal static void CleanupDisplayInfo() { }
+    internal static void CleanupTabletApiEx() { }
+    internal static void CleanupLibInfo() { }
+    internal static void CleanupMonitorMgr() { }
+    internal static void CleanupActListManager() { }
+    internal static void CleanupCalibrationObj() { }
     internal static void CleanupBKData() { }
     internal static void CleanupBufferImage() { }
     internal static void CleanupHoverButton() { }

@@ -2,13 +2,13 @@ using System;
 using System.Collections.Generic;
 using Microsoft.Win32;
 
-// The language manager: the shared CLangMgr (gobjLangMgr, qjs; 40 bytes: the loaded CLangInfo at +0, the created
+// The language manager: the shared CLangMgr (gobjLangMgr, CLangMgr_GetInstance; 40 bytes: the loaded CLangInfo at +0, the created
 // flag at +36), CLangInfo (+0 language index, +4 Windows language ID) and the language data it reads, LangData.txt,
 // embedded in the library. The chosen language is kept in the registry (HKCU\Software\CybeRa\Language, LangID).
 internal unsafe partial class Module1
 {
     /// <summary>
-    /// The shared language manager, created by qjs and freed by CLangMgr_Term.
+    /// The shared language manager, created by CLangMgr_GetInstance and freed by CLangMgr_Term.
     /// </summary>
     internal static CLangMgr* gobjLangMgr;
 
@@ -19,7 +19,7 @@ internal unsafe partial class Module1
     /// <summary>
     /// Creates the shared language manager on first use, with the saved language loaded.
     /// </summary>
-    internal static CLangMgr* qjs()
+    internal static CLangMgr* CLangMgr_GetInstance()
     {
         if (gobjLangMgr == null)
         {
@@ -192,11 +192,11 @@ internal unsafe partial class Module1
 
 internal partial struct CLangMgr
 {
-    public unsafe int qkd() { fixed (CLangMgr* p = &this) return Module1.CLangMgr_GetSupportLangCount(p); }
+    public unsafe int CLangMgr_GetSupportLangCount() { fixed (CLangMgr* p = &this) return Module1.CLangMgr_GetSupportLangCount(p); }
 
-    public unsafe void qkk(int nIdx) { fixed (CLangMgr* p = &this) Module1.CLangMgr_LoadLangInfo(p, nIdx); }
+    public unsafe void CLangMgr_LoadLangInfo(int nIdx) { fixed (CLangMgr* p = &this) Module1.CLangMgr_LoadLangInfo(p, nIdx); }
 
-    public unsafe int qkr() { fixed (CLangMgr* p = &this) return Module1.CLangMgr_SaveCurLang(p); }
+    public unsafe int CLangMgr_SaveCurLang() { fixed (CLangMgr* p = &this) return Module1.CLangMgr_SaveCurLang(p); }
 
-    public unsafe int qki() { fixed (CLangMgr* p = &this) return Module1.CLangMgr_GetCurLangIndex(p); }
+    public unsafe int CLangMgr_GetCurLangIndex() { fixed (CLangMgr* p = &this) return Module1.CLangMgr_GetCurLangIndex(p); }
 }

@@ -63,28 +63,28 @@ internal unsafe partial class Module1
         return CPenBtnFunMgr_GetCount(b);
     }
 
-    internal static CPenBtnFunction* qpl(CPenBtnFunMgr* b, int nItemData) => CPenBtnFunMgr_FindActive(b, nItemData);
+    internal static CPenBtnFunction* CPenBtnFunMgr_GetByItemData(CPenBtnFunMgr* b, int nItemData) => CPenBtnFunMgr_FindActive(b, nItemData);
 
-    internal static CPenBtnFunction* qpm(CPenBtnFunMgr* b, int nMenuID) => CPenBtnFunMgr_FindByMenuID(b, nMenuID);
+    internal static CPenBtnFunction* CPenBtnFunMgr_GetByMenuID(CPenBtnFunMgr* b, int nMenuID) => CPenBtnFunMgr_FindByMenuID(b, nMenuID);
 }
 
 public partial struct CSysDevMan
 {
-    internal unsafe CPenBtnFunMgr* ndv() { fixed (CSysDevMan* p = &this) return Module1.GetPenWinListMgrUsed(p); }
+    internal unsafe CPenBtnFunMgr* GetPenWinListMgrUsed() { fixed (CSysDevMan* p = &this) return Module1.GetPenWinListMgrUsed(p); }
 
-    internal unsafe CPenBtnFunction* ndw(int nBtnIdx) { fixed (CSysDevMan* p = &this) return Module1.GetPenWinMenuByDeviceNIdx(p, nBtnIdx); }
+    internal unsafe CPenBtnFunction* GetPenWinMenuByDeviceNIdx(int nBtnIdx) { fixed (CSysDevMan* p = &this) return Module1.GetPenWinMenuByDeviceNIdx(p, nBtnIdx); }
 
-    public unsafe CVKeyMan* ndp() { fixed (CSysDevMan* p = &this) return Module1.GetVKeyMan(p); }
+    public unsafe CVKeyMan* GetVKeyMan() { fixed (CSysDevMan* p = &this) return Module1.GetVKeyMan(p); }
 }
 
 internal partial struct CPenBtnFunMgr
 {
-    public unsafe CPenBtnFunction* qph(int nIdx) { fixed (CPenBtnFunMgr* p = &this) return Module1.CPenBtnFunMgr_GetAt(p, nIdx); }
+    public unsafe CPenBtnFunction* CPenBtnFunMgr_GetAt(int nIdx) { fixed (CPenBtnFunMgr* p = &this) return Module1.CPenBtnFunMgr_GetAt(p, nIdx); }
 
-    public unsafe int qpi() { fixed (CPenBtnFunMgr* p = &this) return Module1.CPenBtnFunMgr_GetCount(p); }
+    public unsafe int CPenBtnFunMgr_GetCount() { fixed (CPenBtnFunMgr* p = &this) return Module1.CPenBtnFunMgr_GetCount(p); }
 }
 
 internal partial struct CPenBtnFunction
 {
-    public unsafe int qmx() { fixed (CPenBtnFunction* p = &this) return Module1.CPenBtnFunction_GetActive(p); }
+    public unsafe int CPenBtnFunction_GetActive() { fixed (CPenBtnFunction* p = &this) return Module1.CPenBtnFunction_GetActive(p); }
 }

@@ -205,9 +205,9 @@ internal partial class Module1
 
 public partial struct CPropNode
 {
-    public unsafe int qzy() { fixed (CPropNode* p = &this) return Module1.CPropNode_GetChildCount(p); }
-    public unsafe CPropNode* qzx(int nIdx) { fixed (CPropNode* p = &this) return Module1.CPropNode_GetChild(p, nIdx); }
-    public unsafe CPropItem* ray(int nIdx) { fixed (CPropNode* p = &this) return Module1.CPropNode_GetItem(p, nIdx); }
+    public unsafe int CPropNode_GetChildCount() { fixed (CPropNode* p = &this) return Module1.CPropNode_GetChildCount(p); }
+    public unsafe CPropNode* CPropNode_GetChild(int nIdx) { fixed (CPropNode* p = &this) return Module1.CPropNode_GetChild(p, nIdx); }
+    public unsafe CPropItem* CPropNode_GetItem(int nIdx) { fixed (CPropNode* p = &this) return Module1.CPropNode_GetItem(p, nIdx); }
 }
 
 public partial class CMenuItemInfo

@@ -42,7 +42,7 @@ internal unsafe partial class Module1 {
         if (dc != null)
         {
             DeleteDC((HDC__*)(nint)(*(int*)((byte*)dc + 4)));
-            rxb((CGdiObject*)((byte*)dc + sizeof(CDC)));
+            CGdiObject_DeleteObject((CGdiObject*)((byte*)dc + sizeof(CDC)));
             delete((void*)dc);
             *(CDC**)((byte*)b + 4) = null;
         }
@@ -60,7 +60,7 @@ internal unsafe partial class Module1 {
         CDC* dc = (CDC*)@new((uint)(sizeof(CDC) + sizeof(CBitmap)));
         CBitmap* bitmap = (CBitmap*)((byte*)dc + sizeof(CDC));
         CDC_CreateCompatibleDC(dc, pDC);
-        CBitmap_CreateCompatibleBitmap(bitmap, pDC, mal(pRect), mam(pRect));
+        CBitmap_CreateCompatibleBitmap(bitmap, pDC, CRect_Width(pRect), CRect_Height(pRect));
         CDC_SelectBitmap(dc, bitmap);
         *(CDC**)((byte*)b + 4) = dc;
         CopyRect((tagRECT*)((byte*)b + 16), (tagRECT*)pRect);
@@ -165,7 +165,7 @@ internal unsafe partial class Module1 {
     /// <summary>
     /// CPropPageExt message map: the page handles no message itself.
     /// </summary>
-    internal static AFX_MSGMAP* ogt()
+    internal static AFX_MSGMAP* CPropPageExt_GetThisMessageMap()
     {
         if (s_propPageExtMsgMap == null)
         {
@@ -178,7 +178,7 @@ internal unsafe partial class Module1 {
     /// Centres the control vertically in pRect (parent client coordinates) and keeps its horizontal
     /// place and size. Returns 0 when there is no control.
     /// </summary>
-    internal static int nlf(CWnd* pwndCtrl, CWnd* pwndParent, CRect* pRect)
+    internal static int AlignCtrlVert(CWnd* pwndCtrl, CWnd* pwndParent, CRect* pRect)
     {
         if (pwndCtrl == null)
         {
@@ -197,10 +197,10 @@ internal unsafe partial class Module1 {
     /// Scale percentage the system sets for the display's first monitor (offset 844), for example
     /// 150. 100 when the display has no monitor or the scale cannot be read.
     /// </summary>
-    internal static int mol(CDisplayInfo* b)
+    internal static int CDisplayInfo_GetMonitorScaleFactor(CDisplayInfo* b)
     {
         int scale;
-        HMONITOR__* hMon = mod(b, 0, true, null);
+        HMONITOR__* hMon = CDisplayInfo_Monitor(b, 0, true, null);
         if (hMon != null && GetScaleFactorForMonitor(hMon, &scale) == 0 && scale > 0)
         {
             return scale;
@@ -212,7 +212,7 @@ internal unsafe partial class Module1 {
     /// Copies the device name (offset 4 of the DISPLAY_DEVICEW) into szName: at most cchMax - 1
     /// characters, always terminated.
     /// </summary>
-    internal static void moz(CDisplayInfo* b, _DISPLAY_DEVICEW* pDevice, char* szName, int cchMax)
+    internal static void CDisplayInfo_CopyDeviceName(CDisplayInfo* b, _DISPLAY_DEVICEW* pDevice, char* szName, int cchMax)
     {
         char* name = (char*)((byte*)pDevice + 4);
         int i = 0;

@@ -15,13 +15,13 @@ internal unsafe partial class Module1 {
         return b;
     }
 
-    internal static CGeneralXmlMgr* qay() => CGeneralXmlMgr_GetInstance();
+    internal static CGeneralXmlMgr* GetGeneralXmlMgr() => CGeneralXmlMgr_GetInstance();
 
-    internal static CXmlMgr* qbc(CGeneralXmlMgr* b, int nIdx) => CGeneralXmlMgr_GetXmlMgr(b, nIdx);
+    internal static CXmlMgr* GetXmlMgrAt(CGeneralXmlMgr* b, int nIdx) => CGeneralXmlMgr_GetXmlMgr(b, nIdx);
 
-    internal static CXmlMgr* qbg(CGeneralXmlMgr* b) => CGeneralXmlMgr_GetCurMgr(b);
+    internal static CXmlMgr* GetCurXmlMgr(CGeneralXmlMgr* b) => CGeneralXmlMgr_GetCurMgr(b);
 
-    internal static bool qbi(CGeneralXmlMgr* b, int nType) => CGeneralXmlMgr_SetCurMgr(b, nType);
+    internal static bool SetCurXmlMgr(CGeneralXmlMgr* b, int nType) => CGeneralXmlMgr_SetCurMgr(b, nType);
 
     /// <summary>
     /// CXmlMgr destructor. No code of this library loads a document into a manager (nothing adds one

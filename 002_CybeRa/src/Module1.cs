@@ -3,9 +3,9 @@ partial class Module1{
 	/// Builds one action list per function key in three passes: keys below 288, then the extra
 	/// entries at 4220/4240, then keys of 288 and above. The last pass must run last, because its
 	/// lists form the tail of the list, and their count, stored at b+32, marks where that tail
-	/// begins. lwk, lwm, lwp, lwu, lwv and lwx all depend on this layout.
+	/// begins. CActListManager_GetOrdinaryCount, CActListManager_FindTailByKey, CActListManager_AnyTailKeyUsed, CActListManager_RestoreTail, CActListManager_IsLastFoundExpressKey and CActListManager_GetIndexRange all depend on this layout.
 	/// </summary>
-	internal unsafe static int lwi(CActListManager* b, CDevice* pDev, CPtrList* pList)
+	internal unsafe static int CActListManager_BuildFromDevice(CActListManager* b, CDevice* pDev, CPtrList* pList)
 	{
 		int result = 0;
 		int keyIndex = 0;
@@ -22,9 +22,9 @@ partial class Module1{
 					CActList* actList = CreateActList(keyId);
 					if (actList != null)
 					{
-						rvm(pList, (void*)actList);
-						kuf(actList, keyId);
-						kui(actList, 0);
+						CPtrList_AddTail(pList, (void*)actList);
+						CActList_LoadFunction(actList, keyId);
+						CActList_SelectAct(actList, 0);
 						result++;
 					}
 				}
@@ -43,9 +43,9 @@ partial class Module1{
 				CActList* actList = CreateActList(extraId);
 				if (actList != null)
 				{
-					kuf(actList, extraId);
-					kui(actList, 0);
-					rvm(pList, (void*)actList);
+					CActList_LoadFunction(actList, extraId);
+					CActList_SelectAct(actList, 0);
+					CPtrList_AddTail(pList, (void*)actList);
 					result++;
 				}
 				extraIndex++;
@@ -68,10 +68,10 @@ partial class Module1{
 					CActList* actList = CreateActList(highId);
 					if (actList != null)
 					{
-						kuf(actList, highId);
-						kui(actList, 0);
+						CActList_LoadFunction(actList, highId);
+						CActList_SelectAct(actList, 0);
 						highKeyCount++;
-						rvm(pList, (void*)actList);
+						CPtrList_AddTail(pList, (void*)actList);
 						result++;
 					}
 				}
@@ -97,7 +97,7 @@ partial class Module1{
 		{
 			if (memory != null)
 			{
-				actList = ktv(memory, keyId);
+				actList = CActList_Construct(memory, keyId);
 			}
 			constructed = true;
 		}
@@ -111,25 +111,25 @@ partial class Module1{
 		return actList;
 	}
 
-	internal unsafe static int lwj(CActListManager* b)
+	internal unsafe static int CActListManager_GetTailCount(CActListManager* b)
 	{
 		return *(int*)((byte*)b + 32);
 	}
-	internal unsafe static int lwk(CActListManager* b)
+	internal unsafe static int CActListManager_GetOrdinaryCount(CActListManager* b)
 	{
 		// Number of lists in front of the high-key tail. For example, 12 lists with 4 in the tail
 		// gives 8.
 		return *(int*)((byte*)b + 12) - *(int*)((byte*)b + 32);
 	}
-	internal unsafe static CActList* lwl(CActListManager* b, int nFKeyID)
+	internal unsafe static CActList* CActListManager_FindOrdinaryByKey(CActListManager* b, int nFKeyID)
 	{
 		// Searches only the lists in front of the tail. A high key id is never found here.
 		CActList* result = null;
-		int count = lwk(b);
+		int count = CActListManager_GetOrdinaryCount(b);
 		int i = 0;
 		while (i < count)
 		{
-			CActList* objCActList = (CActList*)lwd(b, i);
+			CActList* objCActList = (CActList*)CActListManager_GetAt(b, i);
 			if (objCActList != null && *(int*)((byte*)objCActList + 8) == nFKeyID)
 			{
 				result = objCActList;
@@ -141,16 +141,16 @@ partial class Module1{
 	}
 	/// <summary>
 	/// Searches only the tail of high-key lists. A match is also stored as a 32-bit int at b+36,
-	/// and lwv compares against that value later.
+	/// and CActListManager_IsLastFoundExpressKey compares against that value later.
 	/// </summary>
-	internal unsafe static CActList* lwm(CActListManager* b, int nFKey)
+	internal unsafe static CActList* CActListManager_FindTailByKey(CActListManager* b, int nFKey)
 	{
 		int count = *(int*)((byte*)b + 12);
 		int i = count - *(int*)((byte*)b + 32);
 		CActList* result = null;
 		while (i < count)
 		{
-			CActList* objCActList = (CActList*)lwd(b, i);
+			CActList* objCActList = (CActList*)CActListManager_GetAt(b, i);
 			if (*(int*)((byte*)objCActList + 8) == nFKey)
 			{
 				*(int*)((byte*)b + 36) = (int)objCActList;
@@ -164,29 +164,29 @@ partial class Module1{
 
 
 
-	internal unsafe static void lwn(CActListManager* b)
+	internal unsafe static void CActListManager_RemoveTail(CActListManager* b)
 	{
-		lww(b, 2);
+		CActListManager_RemoveByKeyType(b, 2);
 	}
-	internal unsafe static void lwo(CActListManager* b)
+	internal unsafe static void CActListManager_RemoveOrdinary(CActListManager* b)
 	{
-		lww(b, 1);
+		CActListManager_RemoveByKeyType(b, 1);
 	}
 
 
 	/// <summary>
 	/// Returns 1 if any tail list's first action has low type byte 19 and subtype 6.
 	/// </summary>
-	internal unsafe static int lwp(CActListManager* b)
+	internal unsafe static int CActListManager_AnyTailKeyUsed(CActListManager* b)
 	{
 		int count = *(int*)((byte*)b + 12);
 		int i = count - *(int*)((byte*)b + 32);
 		while (i < count)
 		{
-			CActList* actList = (CActList*)lwd(b, i);
+			CActList* actList = (CActList*)CActListManager_GetAt(b, i);
 			if (actList != null)
 			{
-				CAction* action = kui(actList, 0);
+				CAction* action = CActList_SelectAct(actList, 0);
 				if (action != null && (*(ushort*)((byte*)action + 4) & 255) == 19 && *(ushort*)((byte*)action + 20) == 6)
 				{
 					return 1;
@@ -196,11 +196,11 @@ partial class Module1{
 		}
 		return 0;
 	}
-	internal unsafe static int lwq(CActListManager* b)
+	internal unsafe static int CActListManager_GetTailStart(CActListManager* b)
 	{
-		return lwk(b);
+		return CActListManager_GetOrdinaryCount(b);
 	}
-	internal unsafe static void lwu(CActListManager* b)
+	internal unsafe static void CActListManager_RestoreTail(CActListManager* b)
 	{
 		int count = *(int*)((byte*)b + 12);
 		int i = count - *(int*)((byte*)b + 32);
@@ -208,10 +208,10 @@ partial class Module1{
 		{
 			do
 			{
-				CActList* actList = (CActList*)lwd(b, i);
+				CActList* actList = (CActList*)CActListManager_GetAt(b, i);
 				if (actList != null)
 				{
-					lws(b, *(int*)((byte*)actList + 8), actList);
+					CActListManager_UpdateActList(b, *(int*)((byte*)actList + 8), actList);
 				}
 				i++;
 			}while (i < count);
@@ -219,9 +219,9 @@ partial class Module1{
 	}
 	/// <summary>
 	/// Starting at the tail, checks as many lists as the device byte at offset 30 gives for the
-	/// list last found by lwm.
+	/// list last found by CActListManager_FindTailByKey.
 	/// </summary>
-	internal unsafe static bool lwv(CActListManager* b, CDevice* pDev)
+	internal unsafe static bool CActListManager_IsLastFoundExpressKey(CActListManager* b, CDevice* pDev)
 	{
 		bool result = false;
 		int storedList = *(int*)((byte*)b + 36);
@@ -229,7 +229,7 @@ partial class Module1{
 		int checkedCount = 0;
 		while (checkedCount < *(byte*)((byte*)pDev + 30))
 		{
-			if (storedList == (int)lwd(b, i))
+			if (storedList == (int)CActListManager_GetAt(b, i))
 			{
 				result = true;
 				break;
@@ -245,7 +245,7 @@ partial class Module1{
     /// (the ordinary keys); type 2 sets the start to the tail start. Any other type leaves the
     /// start as the caller set it.
     /// </summary>
-    internal unsafe static void lwx(CActListManager* b, int nKeyType, CIndexRange* pobjRange)
+    internal unsafe static void CActListManager_GetIndexRange(CActListManager* b, int nKeyType, CIndexRange* pobjRange)
 	{
 		if (pobjRange != null)
 		{
@@ -263,36 +263,36 @@ partial class Module1{
 			}
 		}
 	}
-	internal unsafe static CActList* lwy(CActListManager* b, int nIdx)
+	internal unsafe static CActList* CActListManager_GetHotKeyAt(CActListManager* b, int nIdx)
 	{
 		// Index 0 maps to key id 289.
-		return lwm(b, nIdx + 289);
+		return CActListManager_FindTailByKey(b, nIdx + 289);
 	}
-	internal unsafe static CActList* lwz(CActListManager* b, int nIdx)
+	internal unsafe static CActList* CActListManager_GetSliderItemAt(CActListManager* b, int nIdx)
 	{
-		return lwm(b, nIdx + 321);
+		return CActListManager_FindTailByKey(b, nIdx + 321);
 	}
 	/// <summary>
 	/// Collects consecutive key ids from 289 upward. It stops at the first missing id or the first
-	/// list for which kva is false, so a gap hides every id after it. A null list returns 0.
+	/// list for which CActList_IsUsable is false, so a gap hides every id after it. A null list returns 0.
 	/// </summary>
-	internal unsafe static int lxc(CActListManager* b, CPtrList* pList)
+	internal unsafe static int CActListManager_CollectExpressKeyLists(CActListManager* b, CPtrList* pList)
 	{
 		int result = 0;
 		if (pList == null)
 		{
 			return 0;
 		}
-        CActList* actList = lwm(b, 289);
+        CActList* actList = CActListManager_FindTailByKey(b, 289);
 		if (actList != null)
 		{
 			int keyId = 289;
-			while (kva(actList))
+			while (CActList_IsUsable(actList))
 			{
-				rvm(pList, (void*)actList);
+				CPtrList_AddTail(pList, (void*)actList);
 				result++;
 				keyId++;
-				actList = lwm(b, keyId);
+				actList = CActListManager_FindTailByKey(b, keyId);
 				if (actList == null)
 				{
 					break;
@@ -302,25 +302,25 @@ partial class Module1{
 		return result;
 	}
 	/// <summary>
-	/// Same as lxc, but from key id 321.
+	/// Same as CActListManager_CollectExpressKeyLists, but from key id 321.
 	/// </summary>
-	internal unsafe static int lxd(CActListManager* b, CPtrList* pList)
+	internal unsafe static int CActListManager_CollectSliderLists(CActListManager* b, CPtrList* pList)
 	{
 		int result = 0;
 		if (pList == null)
 		{
 			return 0;
 		}
-        CActList* actList = lwm(b, 321);
+        CActList* actList = CActListManager_FindTailByKey(b, 321);
 		if (actList != null)
 		{
 			int keyId = 321;
-			while (kva(actList))
+			while (CActList_IsUsable(actList))
 			{
-				rvm(pList, (void*)actList);
+				CPtrList_AddTail(pList, (void*)actList);
 				result++;
 				keyId++;
-				actList = lwm(b, keyId);
+				actList = CActListManager_FindTailByKey(b, keyId);
 				if (actList == null)
 				{
 					break;
@@ -332,24 +332,24 @@ partial class Module1{
 	/// <summary>
 	/// Type 0 selects the lists from 289 and type 1 those from 321; any other type returns 0.
 	/// </summary>
-	internal unsafe static int lxe(CActListManager* b, int nType, CPtrList* pList)
+	internal unsafe static int CActListManager_CollectListsByType(CActListManager* b, int nType, CPtrList* pList)
 	{
 		int result = 0;
 		if (nType != 0)
 		{
 			if (nType == 1)
 			{
-				result = lxd(b, pList);
+				result = CActListManager_CollectSliderLists(b, pList);
 				return result;
 			}
 		}
 		else
 		{
-			result = lxc(b, pList);
+			result = CActListManager_CollectExpressKeyLists(b, pList);
 		}
 		return result;
 	}
-	internal unsafe static bool lxh(CActListManager* b, int nDir, CActList* pobjAct, CPropItem* pobjItem)
+	internal unsafe static bool CActListManager_CanApplyItem(CActListManager* b, int nDir, CActList* pobjAct, CPropItem* pobjItem)
 	{
 		bool result;
 		if (pobjAct != null && pobjItem != null)
@@ -363,18 +363,18 @@ partial class Module1{
 		return result;
 	}
 	/// <summary>
-	/// Scans every list, ordinary and tail, and returns the first one for which kvn matches the
+	/// Scans every list, ordinary and tail, and returns the first one for which CActList_IsFunID matches the
 	/// function id.
 	/// </summary>
-	internal unsafe static CActList* lxj(CActListManager* b, int nFunID)
+	internal unsafe static CActList* CActListManager_FindByFunID(CActListManager* b, int nFunID)
 	{
 		int count = *(int*)((byte*)b + 12);
 		int i = 0;
 		CActList* result = null;
 		while (i < count)
 		{
-			CActList* objCActList = (CActList*)lwd(b, i);
-			if (kvn(objCActList, nFunID))
+			CActList* objCActList = (CActList*)CActListManager_GetAt(b, i);
+			if (CActList_IsFunID(objCActList, nFunID))
 			{
 				result = objCActList;
 				break;
@@ -383,15 +383,15 @@ partial class Module1{
 		}
 		return result;
 	}
-	internal unsafe static void lyq()
+	internal unsafe static void RegisterActListManagerCleanup()
 	{
-		_atexit_m((delegate*<void>)(&lyr));
+		_atexit_m(&CleanupActListManager);
 	}
-	internal unsafe static CCalibrationObj* lzb(CCalibrationObj* b)
+	internal unsafe static CCalibrationObj* CCalibrationObj_Construct(CCalibrationObj* b)
 	{
 		return b;
 	}
-	internal unsafe static void lzc(CCalibrationObj* b)
+	internal unsafe static void CCalibrationObj_Destruct(CCalibrationObj* b)
 	{
 	}
 	internal unsafe static int DeleteFile(char* lpFileName)
@@ -399,7 +399,7 @@ partial class Module1{
 		return DeleteFileW(lpFileName);
 	}
 
-	internal unsafe static CRect* kkk(CRect* b, tagRECT* srcRect)
+	internal unsafe static CRect* CRect_ConstructFromRect(CRect* b, tagRECT* srcRect)
 	{
             CopyRect((tagRECT*)b, srcRect);
 		return b;
@@ -407,26 +407,26 @@ partial class Module1{
 	/// <summary>
 	/// Width: right minus left.
 	/// </summary>
-	internal unsafe static int mal(CRect* b)
+	internal unsafe static int CRect_Width(CRect* b)
 	{
 		return *(int*)((byte*)b + 8) - *(int*)b;
 	}
 	/// <summary>
 	/// Height: bottom minus top.
 	/// </summary>
-	internal unsafe static int mam(CRect* b)
+	internal unsafe static int CRect_Height(CRect* b)
 	{
 		return *(int*)((byte*)b + 12) - *(int*)((byte*)b + 4);
 	}
-	internal unsafe static int man(CRect* b)
+	internal unsafe static int CRect_IsRectEmpty(CRect* b)
 	{
 		return IsRectEmpty((tagRECT*)b);
 	}
-	internal unsafe static void mao()
+	internal unsafe static void RegisterCalibrationObjCleanup()
 	{
-		_atexit_m((delegate*<void>)(&map));
+		_atexit_m(&CleanupCalibrationObj);
 	}
-	internal unsafe static TCustomObj* mas(TCustomObj* b)
+	internal unsafe static TCustomObj* TCustomObj_Construct(TCustomObj* b)
 	{
 		*(int*)b = 0;
 		*(int*)((byte*)b + 4) = 0;
@@ -435,35 +435,35 @@ partial class Module1{
 	/// <summary>
 	/// nIdx is not range-checked; the byte goes to offset 84+nIdx.
 	/// </summary>
-	internal unsafe static void mbl(CDevice* b, int nIdx, byte bFunc)
+	internal unsafe static void CDevice_SetPenBtnFunction(CDevice* b, int nIdx, byte bFunc)
 	{
 		*(byte*)((byte*)b + nIdx + 84) = bFunc;
 	}
-	internal unsafe static int mbm(CDevice* b)
+	internal unsafe static int CDevice_GetResolution(CDevice* b)
 	{
 		return *(ushort*)((byte*)b + 22);
 	}
-	internal unsafe static int mbn(CDevice* b)
+	internal unsafe static int CDevice_GetRangeWidth(CDevice* b)
 	{
 		return *(int*)((byte*)b + 1008);
 	}
-	internal unsafe static int mbo(CDevice* b)
+	internal unsafe static int CDevice_GetRangeHeight(CDevice* b)
 	{
 		return *(int*)((byte*)b + 1012);
 	}
-	internal unsafe static void mbp(CDevice* b, tagRECT* lprc)
+	internal unsafe static void CDevice_GetOtherArea(CDevice* b, tagRECT* lprc)
 	{
 		CopyRect(lprc, (tagRECT*)((byte*)b + 6824));
 	}
-	internal unsafe static void mbq(CDevice* b, tagRECT* lprc)
+	internal unsafe static void CDevice_GetArea(CDevice* b, tagRECT* lprc)
 	{
 		CopyRect(lprc, (tagRECT*)((byte*)b + 6808));
 	}
 	/// <summary>
 	/// Returns 1 only when bit 30 (0x40000000) of the flags at 984 is set and the extra-entry count
-	/// at 4220 is non-zero. mej uses the inverse of this test.
+	/// at 4220 is non-zero. CDevice_ApplyFlags uses the inverse of this test.
 	/// </summary>
-	internal unsafe static int mbr(CDevice* b)
+	internal unsafe static int CDevice_UsesExtraKeys(CDevice* b)
 	{
 		int result;
 		if ((*(uint*)((byte*)b + 984) & 1073741824U) != 0u && *(short*)((byte*)b + 4220) != 0)
@@ -476,38 +476,38 @@ partial class Module1{
 		}
 		return result;
 	}
-	internal unsafe static int mbs(CDevice* b)
+	internal unsafe static int CDevice_GetPhysicalWidth(CDevice* b)
 	{
 
 		return *(int*)((byte*)b + 56);
 	}
-	internal unsafe static int mbt(CDevice* b)
+	internal unsafe static int CDevice_GetPhysicalHeight(CDevice* b)
 	{
 		return *(int*)((byte*)b + 60);
 	}
-	internal unsafe static int mbu(CTabletPmtInfo* b)
+	internal unsafe static int CTabletPmtInfo_HasDriverService(CTabletPmtInfo* b)
 	{
 		return *(int*)((byte*)b + 1564);
 	}
 
-    internal unsafe static CLibInfo* mdh(CDevice* b)
+    internal unsafe static CLibInfo* CDevice_GetLibInfo(CDevice* b)
     {
-        return nnm(nnp());
+        return CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance());
     }
-    internal unsafe static int mdi(CDevice* b)
+    internal unsafe static int CDevice_IsLibLoaded(CDevice* b)
     {
-        return (msy(nnm(nnp())) ? 1 : 0);
+        return (CLibInfo_IsLoaded(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance())) ? 1 : 0);
     }
     /// <summary>
     /// Returns 0 only when features 6, 8 and 9 are all supported and the device type byte at 32 is
     /// not 1; otherwise it returns 1.
     /// </summary>
-    internal unsafe static int mdj(CDevice* b)
+    internal unsafe static int CDevice_CheckFlagsNameValueSupport(CDevice* b)
     {
-        CLibInfo* libInfo = nnm(nnp());
-        bool isSupport0 = mtf(libInfo, 6);
-        bool isSupport1 = mtf(libInfo, 8);
-        bool isSupport2 = mtf(libInfo, 9);
+        CLibInfo* libInfo = CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance());
+        bool isSupport0 = CLibInfo_HasFunction(libInfo, 6);
+        bool isSupport1 = CLibInfo_HasFunction(libInfo, 8);
+        bool isSupport2 = CLibInfo_HasFunction(libInfo, 9);
 
         int result;
         if (isSupport0 && isSupport1 && isSupport2 && (int)(*(byte*)((byte*)b + 32u)) != 1)
@@ -524,10 +524,10 @@ partial class Module1{
     /// <summary>
     /// Returns 0 only for device type 1 with feature 10 supported.
     /// </summary>
-    internal unsafe static int mdk(CDevice* b)
+    internal unsafe static int CDevice_CheckCommandSupport(CDevice* b)
     {
         int result;
-        bool isSupport = mtf(nnm(nnp()), 10);
+        bool isSupport = CLibInfo_HasFunction(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance()), 10);
         bool isTypeOneSupported = (int)(*(byte*)((byte*)b + 32u)) == 1 && isSupport;
         if (isTypeOneSupported)
         {
@@ -542,7 +542,7 @@ partial class Module1{
     /// <summary>
     /// Returns 1 for device types 1, 3 and 5.
     /// </summary>
-    internal unsafe static int mdl(CDevice* b)
+    internal unsafe static int CDevice_IsTypeOneThreeFive(CDevice* b)
     {
         byte deviceType = *(byte*)((byte*)b + 32);
         bool isMatch;
@@ -560,245 +560,245 @@ partial class Module1{
         return isMatch ? 1 : 0;
     }
     /// <summary>
-    /// Like the forwarders below, this does nothing unless msy reports the library available. The
+    /// Like the forwarders below, this does nothing unless CLibInfo_IsLoaded reports the library available. The
     /// first int of the device record is passed as the device handle.
     /// </summary>
-    internal unsafe static void mdp(CDevice* b)
+    internal unsafe static void CDevice_TabletReset(CDevice* b)
     {
-        if (msy(nnm(nnp())))
+        if (CLibInfo_IsLoaded(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance())))
         {
-            mtl(nnm(nnp()), *(int*)b);
+            CLibInfo_TabletReset(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance()), *(int*)b);
         }
     }
     /// <summary>
-    /// Each forwarder returns 0 without calling the library when msy is false, so 0 can mean either
+    /// Each forwarder returns 0 without calling the library when CLibInfo_IsLoaded is false, so 0 can mean either
     /// that the library is unavailable or that the call failed.
     /// </summary>
-    internal unsafe static int mdq(CDevice* b, tagTABLETINFOEXV2* lpTabletInfoEx)
+    internal unsafe static int CDevice_TabletGetInfo(CDevice* b, tagTABLETINFOEXV2* lpTabletInfoEx)
     {
         int result;
-        if (!msy(nnm(nnp())))
+        if (!CLibInfo_IsLoaded(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance())))
         {
             result = 0;
         }
         else
         {
-            result = mtm(nnm(nnp()), *(int*)b, lpTabletInfoEx);
+            result = CLibInfo_TabletGetInfo(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance()), *(int*)b, lpTabletInfoEx);
         }
         return result;
     }
-    internal unsafe static int mdr(CDevice* b, tagTABLETINFOEXV2* lpTabletInfoEx)
+    internal unsafe static int CDevice_TabletSetInfo(CDevice* b, tagTABLETINFOEXV2* lpTabletInfoEx)
     {
         int result;
-        if (!msy(nnm(nnp())))
+        if (!CLibInfo_IsLoaded(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance())))
         {
             result = 0;
         }
         else
         {
-            result = mtn(nnm(nnp()), *(int*)b, lpTabletInfoEx);
+            result = CLibInfo_TabletSetInfo(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance()), *(int*)b, lpTabletInfoEx);
         }
         return result;
     }
-    internal unsafe static int mds(CDevice* b, tagHAREWAREINFOEXV3* lpHwInfoEx)
+    internal unsafe static int CDevice_TabletGetHwInfo(CDevice* b, tagHAREWAREINFOEXV3* lpHwInfoEx)
     {
         int result;
-        if (!msy(nnm(nnp())))
+        if (!CLibInfo_IsLoaded(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance())))
         {
             result = 0;
         }
         else
         {
-            result = mto(nnm(nnp()), *(int*)b, lpHwInfoEx);
+            result = CLibInfo_TabletGetHwInfo(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance()), *(int*)b, lpHwInfoEx);
         }
         return result;
     }
-    internal unsafe static int mdt(CDevice* b, tagHAREWAREINFOEXV3* lpHwInfoExV2)
+    internal unsafe static int CDevice_TabletGetHwInfoV2(CDevice* b, tagHAREWAREINFOEXV3* lpHwInfoExV2)
     {
         int result;
-        if (!msy(nnm(nnp())))
+        if (!CLibInfo_IsLoaded(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance())))
         {
             result = 0;
         }
         else
         {
-            result = mtp(nnm(nnp()), *(int*)b, lpHwInfoExV2);
+            result = CLibInfo_TabletGetHwInfoV2(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance()), *(int*)b, lpHwInfoExV2);
         }
         return result;
     }
-    internal unsafe static int mdu(CDevice* b, tagPROTECTDATA* lpProtectData)
+    internal unsafe static int CDevice_TabletGetProtectData(CDevice* b, tagPROTECTDATA* lpProtectData)
     {
         int result;
-        if (!msy(nnm(nnp())))
+        if (!CLibInfo_IsLoaded(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance())))
         {
             result = 0;
         }
         else
         {
-            result = mtq(nnm(nnp()), *(int*)b, lpProtectData);
+            result = CLibInfo_TabletGetProtectData(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance()), *(int*)b, lpProtectData);
         }
         return result;
     }
-    internal unsafe static int mdv(CDevice* b, uint dwFlag)
+    internal unsafe static int CDevice_TabletSetFlags(CDevice* b, uint dwFlag)
     {
         int result;
-        if (!msy(nnm(nnp())))
+        if (!CLibInfo_IsLoaded(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance())))
         {
             result = 0;
         }
         else
         {
-            result = mtr(nnm(nnp()), *(int*)b, dwFlag);
+            result = CLibInfo_TabletSetFlags(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance()), *(int*)b, dwFlag);
         }
         return result;
     }
-    internal unsafe static int mdw(CDevice* b, TBLFKEYSEXV2* pFKeys, uint dwFlag)
+    internal unsafe static int CDevice_TabletGetKeys(CDevice* b, TBLFKEYSEXV2* pFKeys, uint dwFlag)
     {
         int result;
-        if (!msy(nnm(nnp())))
+        if (!CLibInfo_IsLoaded(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance())))
         {
             result = 0;
         }
         else
         {
-            result = mts(nnm(nnp()), *(int*)b, pFKeys, dwFlag);
+            result = CLibInfo_TabletGetKeys(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance()), *(int*)b, pFKeys, dwFlag);
         }
         return result;
     }
-    internal unsafe static int mdx(CDevice* b, sbyte* lpName)
+    internal unsafe static int CDevice_TabletGetName(CDevice* b, sbyte* lpName)
     {
         int result;
-        if (!msy(nnm(nnp())))
+        if (!CLibInfo_IsLoaded(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance())))
         {
             result = 0;
         }
         else
         {
-            result = mtt(nnm(nnp()), *(int*)b, lpName);
+            result = CLibInfo_TabletGetName(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance()), *(int*)b, lpName);
         }
         return result;
     }
-    internal unsafe static uint mdy(CDevice* b, int nIdx, int bCreate)
+    internal unsafe static uint CDevice_TabletGetValue(CDevice* b, int nIdx, int bCreate)
     {
         uint result;
-        if (!msy(nnm(nnp())))
+        if (!CLibInfo_IsLoaded(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance())))
         {
             result = 0u;
         }
         else
         {
-            result = mtu(nnm(nnp()), *(int*)b, nIdx, bCreate);
+            result = CLibInfo_TabletGetValue(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance()), *(int*)b, nIdx, bCreate);
         }
         return result;
     }
-    internal unsafe static int mdz(CDevice* b, uint uType, void* pData)
+    internal unsafe static int CDevice_TabletCommand(CDevice* b, uint uType, void* pData)
     {
         int result;
-        if (!msy(nnm(nnp())))
+        if (!CLibInfo_IsLoaded(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance())))
         {
             result = 0;
         }
         else
         {
-            result = mtv(nnm(nnp()), *(int*)b, uType, pData);
+            result = CLibInfo_TabletCommand(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance()), *(int*)b, uType, pData);
         }
         return result;
     }
-    internal unsafe static int mea(CDevice* b)
+    internal unsafe static int CDevice_IsPresent(CDevice* b)
     {
         int result;
-        if (!msy(nnm(nnp())))
+        if (!CLibInfo_IsLoaded(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance())))
         {
             result = 0;
         }
         else
         {
-            result = muf(nnm(nnp()), *(int*)b);
+            result = CLibInfo_CheckTabletPresent(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance()), *(int*)b);
         }
         return result;
     }
-    internal unsafe static int meb(CDevice* b)
+    internal unsafe static int CDevice_TabletIsPresent(CDevice* b)
     {
         int result;
-        if (!msy(nnm(nnp())))
+        if (!CLibInfo_IsLoaded(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance())))
         {
             result = 0;
         }
         else
         {
-            result = mtx(nnm(nnp()), *(int*)b);
+            result = CLibInfo_TabletIsPresent(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance()), *(int*)b);
         }
         return result;
     }
-    internal unsafe static int mec(CDevice* b, uint* pdwState)
+    internal unsafe static int CDevice_TabletGetState(CDevice* b, uint* pdwState)
     {
         int result;
-        if (!msy(nnm(nnp())))
+        if (!CLibInfo_IsLoaded(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance())))
         {
             result = 0;
         }
         else
         {
             // This extra null check repeats the lookup; a null library info also gives 0.
-            if (nnm(nnp()) != null)
+            if (CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance()) != null)
             {
-                result = mty(nnm(nnp()), *(int*)b, pdwState);
+                result = CLibInfo_TabletGetState(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance()), *(int*)b, pdwState);
                 return result;
             }
             result = 0;
         }
         return result;
     }
-    internal unsafe static int med(CDevice* b, uint dwState)
+    internal unsafe static int CDevice_TabletSetState(CDevice* b, uint dwState)
     {
         int result;
-        if (!msy(nnm(nnp())))
+        if (!CLibInfo_IsLoaded(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance())))
         {
             result = 0;
         }
         else
         {
-            result = mtz(nnm(nnp()), *(int*)b, dwState);
+            result = CLibInfo_TabletSetState(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance()), *(int*)b, dwState);
         }
         return result;
     }
-    internal unsafe static int mee(CDevice* b, tagRECT* pRect)
+    internal unsafe static int CDevice_TabletGetArea(CDevice* b, tagRECT* pRect)
     {
         int result;
-        if (!msy(nnm(nnp())))
+        if (!CLibInfo_IsLoaded(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance())))
         {
             result = 0;
         }
         else
         {
-            result = mua(nnm(nnp()), *(int*)b, pRect);
+            result = CLibInfo_TabletGetArea(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance()), *(int*)b, pRect);
         }
         return result;
     }
 
-    internal unsafe static int mef(CDevice* b, tagRECT Rect)
+    internal unsafe static int CDevice_TabletSetArea(CDevice* b, tagRECT Rect)
     {
         int result;
-        if (!msy(nnm(nnp())))
+        if (!CLibInfo_IsLoaded(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance())))
         {
             result = 0;
         }
         else
         {
-            result = mub(nnm(nnp()), *(int*)b, Rect);
+            result = CLibInfo_TabletSetArea(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance()), *(int*)b, Rect);
         }
         return result;
     }
-    internal unsafe static int meg(CDevice* b, uint A_0, void* A_1, void* A_2)
+    internal unsafe static int CDevice_TabletCommandEx(CDevice* b, uint A_0, void* A_1, void* A_2)
     {
         int result;
-        if (!msy(nnm(nnp())))
+        if (!CLibInfo_IsLoaded(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance())))
         {
             result = 0;
         }
         else
         {
-            result = mud(nnm(nnp()), *(int*)b, A_0, A_1, A_2);
+            result = CLibInfo_TabletCommandEx(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance()), *(int*)b, A_0, A_1, A_2);
         }
         return result;
     }
@@ -807,7 +807,7 @@ partial class Module1{
     /// results exactly with the given size. For example, MulDiv(40000, 1000, 2540) rounds 15748.03
     /// to 15748. A zero resolution makes MulDiv return -1, which gives no match.
     /// </summary>
-    internal unsafe static int meh(CDevice* b, uint dwWidth, uint dwHeight)
+    internal unsafe static int CDevice_IsSizeEqual(CDevice* b, uint dwWidth, uint dwHeight)
     {
         int result;
         int width = MulDiv(*(int*)((byte*)b + 56), 1000, (ushort)(*(ushort*)((byte*)b + 22)));
@@ -823,36 +823,36 @@ partial class Module1{
         return result;
     }
     /// <summary>
-    /// Sends the flags to the driver only when the mbr condition is false.
+    /// Sends the flags to the driver only when the CDevice_UsesExtraKeys condition is false.
     /// </summary>
-    internal unsafe static void mej(CDevice* b)
+    internal unsafe static void CDevice_ApplyFlags(CDevice* b)
     {
         int flags = *(int*)((byte*)b + 984);
         if (((uint)flags & 1073741824U) == 0u || (int)(*(short*)((byte*)b + 4220)) == 0)
         {
-            mdv(b, (uint)flags);
+            CDevice_TabletSetFlags(b, (uint)flags);
         }
     }
     /// <summary>
     /// Record nIdx holds its rectangle in the ints at 1020, 1024, 1028 and 1032 plus 20*nIdx;
-    /// b+20*(nIdx+51) is the 1020 field. The result is then adjusted by nkq using the value at
+    /// b+20*(nIdx+51) is the 1020 field. The result is then adjusted by FlipRectVertically using the value at
     /// 1012.
     /// </summary>
-    internal unsafe static void mek(CDevice* b, int nIdx, tagRECT* lprc)
+    internal unsafe static void CDevice_GetKeyRect(CDevice* b, int nIdx, tagRECT* lprc)
     {
         int slot = (nIdx + 51);
         CDevice* entry = (CDevice*)((byte*)b + 20 * nIdx);
         SetRect(lprc, *(int*)((byte*)b + 20 * (slot)), *(int*)((byte*)entry + 1024), *(int*)((byte*)entry + 1028), *(int*)((byte*)entry + 1032));
-        nkq(*(int*)((byte*)b + 1012), lprc);
+        FlipRectVertically(*(int*)((byte*)b + 1012), lprc);
     }
     /// <summary>
     /// The extra record's rectangle is at 4224+20*nIdx, just before its id at 4240.
     /// </summary>
-    internal unsafe static void mel(CDevice* b, int nIdx, tagRECT* lprc)
+    internal unsafe static void CDevice_GetExtraKeyRect(CDevice* b, int nIdx, tagRECT* lprc)
     {
         CDevice* entry = (CDevice*)((byte*)b + 20 * nIdx);
         SetRect(lprc, *(int*)((byte*)entry + 4224), *(int*)((byte*)entry + 4228), *(int*)((byte*)entry + 4232), *(int*)((byte*)entry + 4236));
-        nkq(*(int*)((byte*)b + 1012), lprc);
+        FlipRectVertically(*(int*)((byte*)b + 1012), lprc);
     }
     /// <summary>
     /// Copies the rectangle into 6808 and fits it inside the bounds at 6792. On each axis, an
@@ -860,7 +860,7 @@ partial class Module1{
     /// example, with bounds 0..100, the span 90..120 shifts to 70..100, and the span -10..150
     /// becomes 0..100.
     /// </summary>
-    internal unsafe static void men(CDevice* b, tagRECT* lprc)
+    internal unsafe static void CDevice_SetArea(CDevice* b, tagRECT* lprc)
     {
 
         tagRECT* rect = (tagRECT*)((byte*)b + 6808);
@@ -913,9 +913,9 @@ partial class Module1{
             }
         }
     }
-    internal unsafe static void mep(CDevice* b, uint dwMonitor, tagRECT* lprc)
+    internal unsafe static void CDevice_SetClientMonitor(CDevice* b, uint dwMonitor, tagRECT* lprc)
     {
-        MONITORLIST* monitors = ncg(nbc());
+        MONITORLIST* monitors = CSysDevMan_GetMonitorList(CSysDevMan_GetInstance());
         if (dwMonitor != 0u)
         {
             if (dwMonitor != 4294967295u)
@@ -942,13 +942,13 @@ partial class Module1{
         }
     }
     /// <summary>
-    /// Returns 0 when mea reports no device. The custom rectangle at 176 is used when the monitor
+    /// Returns 0 when CDevice_IsPresent reports no device. The custom rectangle at 176 is used when the monitor
     /// index at 7880 is -1, and otherwise the rectangle at 160 is used.
     /// </summary>
-    internal unsafe static int mer(CDevice* b)
+    internal unsafe static int CDevice_GetClientLeft(CDevice* b)
     {
         int result;
-        if (mea(b) == 0)
+        if (CDevice_IsPresent(b) == 0)
         {
             result = 0;
         }
@@ -963,10 +963,10 @@ partial class Module1{
         }
         return result;
     }
-    internal unsafe static int mes(CDevice* b)
+    internal unsafe static int CDevice_GetClientTop(CDevice* b)
     {
         int result;
-        if (mea(b) == 0)
+        if (CDevice_IsPresent(b) == 0)
         {
             result = 0;
         }
@@ -982,13 +982,13 @@ partial class Module1{
         return result;
     }
     /// <summary>
-    /// With no device, falls back to the screen width (metric index 0); meu uses the height (index
+    /// With no device, falls back to the screen width (metric index 0); CDevice_GetClientHeight uses the height (index
     /// 1).
     /// </summary>
-    internal unsafe static int met(CDevice* b)
+    internal unsafe static int CDevice_GetClientWidth(CDevice* b)
     {
         int result;
-        if (mea(b) == 0)
+        if (CDevice_IsPresent(b) == 0)
         {
             result = GetSystemMetricsUC(0);
         }
@@ -1003,10 +1003,10 @@ partial class Module1{
         }
         return result;
     }
-    internal unsafe static int meu(CDevice* b)
+    internal unsafe static int CDevice_GetClientHeight(CDevice* b)
     {
         int result;
-        if (mea(b) == 0)
+        if (CDevice_IsPresent(b) == 0)
         {
             result = GetSystemMetricsUC(1);
         }
@@ -1024,7 +1024,7 @@ partial class Module1{
     /// <summary>
     /// Type 1 reads the byte at 6784 and type 2 reads the byte at 6785; other types return 0.
     /// </summary>
-    internal unsafe static int mfb(CDevice* b, int iType)
+    internal unsafe static int CDevice_GetCalibMethodFlag(CDevice* b, int iType)
     {
         int result;
         if (iType != 1)
@@ -1059,7 +1059,7 @@ partial class Module1{
     /// Writes one byte of the pair and keeps the other byte intact; any other type returns 0 and
     /// writes nothing.
     /// </summary>
-    internal unsafe static int mfc(CDevice* b, int iType, int bSet)
+    internal unsafe static int CDevice_SetCalibMethodFlag(CDevice* b, int iType, int bSet)
     {
         int result;
         if (iType != 1)
@@ -1086,7 +1086,7 @@ partial class Module1{
     /// means the default, which is the slot's own index 0..7. For example, 0x21 gives 1, 2, and
     /// then defaults 2..7.
     /// </summary>
-    internal unsafe static void mfd(CDevice* b, uint dwMapping)
+    internal unsafe static void CDevice_SetButtonMapping(CDevice* b, uint dwMapping)
     {
         uint nibble1 = dwMapping & 15u;
         if (nibble1 == 0u)
@@ -1169,9 +1169,9 @@ partial class Module1{
         }
     }
     /// <summary>
-    /// Same unpacking as mfd, into the slots at 6840..6868.
+    /// Same unpacking as CDevice_SetButtonMapping, into the slots at 6840..6868.
     /// </summary>
-    internal unsafe static void mfe(CDevice* b, uint dwMapping)
+    internal unsafe static void CDevice_SetButtonMapping2(CDevice* b, uint dwMapping)
     {
         uint nibble1 = dwMapping & 15u;
         if (nibble1 == 0u)
@@ -1253,43 +1253,43 @@ partial class Module1{
             *(int*)((byte*)b + 6868) = (int)nibble8;
         }
     }
-    internal unsafe static uint mff(CDevice* b)
+    internal unsafe static uint CDevice_GetClientMonitor(CDevice* b)
     {
         return *(uint*)((byte*)b + 6908 + 972);
     }
-    internal unsafe static int mfg(CDevice* b)
+    internal unsafe static int CDevice_GetSupport(CDevice* b)
     {
         return *(int*)((byte*)b + 7876);
     }
-    internal unsafe static void mfh(CDevice* b, int bSupport)
+    internal unsafe static void CDevice_SetSupport(CDevice* b, int bSupport)
     {
         *(int*)((byte*)b + 7876) = bSupport;
     }
-    internal unsafe static int mfi(CDevice* b)
+    internal unsafe static int CDevice_GetClipSize(CDevice* b)
     {
         return *(int*)((byte*)b + 7872);
     }
-    internal unsafe static void mfj(CDevice* b, int nClipSize)
+    internal unsafe static void CDevice_SetClipSize(CDevice* b, int nClipSize)
     {
         *(int*)((byte*)b + 7872) = nClipSize;
     }
-    internal unsafe static int mfk(CDevice* b)
+    internal unsafe static int CDevice_GetInflate(CDevice* b)
     {
         return *(int*)((byte*)b + 7868);
     }
-    internal unsafe static void mfl(CDevice* b, int nInflate)
+    internal unsafe static void CDevice_SetInflate(CDevice* b, int nInflate)
     {
         *(int*)((byte*)b + 7868) = nInflate;
     }
-    internal unsafe static CDevDataObj* mfm(CDevice* b)
+    internal unsafe static CDevDataObj* CDevice_GetDevDataObj(CDevice* b)
     {
         return (CDevDataObj*)((byte*)b + 6908);
     }
     /// <summary>
     /// With bGet false, writes the value first; both paths return the stored value. The field is
-    /// the same 7880 monitor index that mep sets.
+    /// the same 7880 monitor index that CDevice_SetClientMonitor sets.
     /// </summary>
-    internal unsafe static uint mfn(CDevice* b, bool bGet, uint dwMonitorCount)
+    internal unsafe static uint CDevice_ClientMonitor(CDevice* b, bool bGet, uint dwMonitorCount)
     {
         if (!bGet)
         {
@@ -1297,19 +1297,19 @@ partial class Module1{
         }
         return *(uint*)((byte*)b + 6908 + 972);
     }
-    internal unsafe static uint mfo(CDevice* b)
+    internal unsafe static uint CDevice_GetDataField976(CDevice* b)
     {
         return *(uint*)((byte*)b + 7884);
     }
-    internal unsafe static uint mfp(CDevice* b)
+    internal unsafe static uint CDevice_GetDataField980(CDevice* b)
     {
         return *(uint*)((byte*)b + 7888);
     }
-    internal unsafe static uint mfq(CDevice* b)
+    internal unsafe static uint CDevice_GetDataField984(CDevice* b)
     {
         return *(uint*)((byte*)b + 7892);
     }
-    internal unsafe static uint mfr(CDevice* b, bool bGet, uint dwMonitorInch)
+    internal unsafe static uint CDevice_MonitorInch(CDevice* b, bool bGet, uint dwMonitorInch)
     {
         if (!bGet)
         {
@@ -1317,11 +1317,11 @@ partial class Module1{
         }
         return *(uint*)((byte*)b + 6908 + 992);
     }
-    internal unsafe static uint mfs(CDevice* b)
+    internal unsafe static uint CDevice_GetDataField996(CDevice* b)
     {
         return *(uint*)((byte*)b + 7904);
     }
-    internal unsafe static uint mft(CDevice* b, bool bGet, uint dwCloseHotKeyPage)
+    internal unsafe static uint CDevice_CloseHotKeyPage(CDevice* b, bool bGet, uint dwCloseHotKeyPage)
     {
         if (!bGet)
         {
@@ -1329,7 +1329,7 @@ partial class Module1{
         }
         return *(uint*)((byte*)b + 6908 + 1000);
     }
-    internal unsafe static uint mfu(CDevice* b, bool bGet, uint dwShowAddressMode)
+    internal unsafe static uint CDevice_ShowAddressMode(CDevice* b, bool bGet, uint dwShowAddressMode)
     {
         if (!bGet)
         {
@@ -1337,7 +1337,7 @@ partial class Module1{
         }
         return *(uint*)((byte*)b + 6908 + 1004);
     }
-    internal unsafe static uint mfv(CDevice* b, bool bGet, uint bTemplateMode)
+    internal unsafe static uint CDevice_TemplateMode(CDevice* b, bool bGet, uint bTemplateMode)
     {
         if (!bGet)
         {
@@ -1345,7 +1345,7 @@ partial class Module1{
         }
         return *(uint*)((byte*)b + 6908 + 1012);
     }
-    internal unsafe static uint mfw(CDevice* b, bool bGet, uint dwOrgUseHotCell)
+    internal unsafe static uint CDevice_OrgUseHotCell(CDevice* b, bool bGet, uint dwOrgUseHotCell)
     {
         if (!bGet)
         {
@@ -1353,7 +1353,7 @@ partial class Module1{
         }
         return *(uint*)((byte*)b + 6908 + 1016);
     }
-    internal unsafe static uint mfx(CDevice* b, bool bGet, uint NewUseHotCell)
+    internal unsafe static uint CDevice_NewUseHotCell(CDevice* b, bool bGet, uint NewUseHotCell)
     {
         if (!bGet)
         {
@@ -1364,7 +1364,7 @@ partial class Module1{
     /// <summary>
     /// Writes a one-byte bool and reads it back as non-zero.
     /// </summary>
-    internal unsafe static bool mfy(CDevice* b, bool bGet, bool IsPass)
+    internal unsafe static bool CDevice_IsPass(CDevice* b, bool bGet, bool IsPass)
     {
         if (!bGet)
         {

@@ -66,7 +66,7 @@ unsafe partial class Module1
 	/// <summary>The slot's text as a managed string ("" when empty).</summary>
 	internal static string CString_GetText(ATL.CString* s)
 	{
-		return new string(rvd((ATL.ds*)s));
+		return new string(CSimpleString_GetString((ATL.CSimpleString*)s));
 	}
 
 	/// <summary>~CString (also Empty): frees the text and leaves the slot empty.</summary>
@@ -87,13 +87,13 @@ unsafe partial class Module1
 	}
 
 	/// <summary>CSimpleStringT::Empty.</summary>
-	internal static void ruv(ATL.bv* str)
+	internal static void CString_Empty(ATL.CString* str)
 	{
-		CString_Destruct((ATL.CString*)str);
+		CString_Destruct(str);
 	}
 
 	/// <summary>CSimpleStringT::GetString: the null-terminated text, valid until the string changes.</summary>
-	internal static char* rvd(ATL.ds* str)
+	internal static char* CSimpleString_GetString(ATL.CSimpleString* str)
 	{
 		lock (s_cstrText)
 		{
@@ -103,45 +103,35 @@ unsafe partial class Module1
 	}
 
 	/// <summary>CSimpleStringT::GetLength in characters.</summary>
-	internal static int rvf(ATL.ds* str)
+	internal static int CSimpleString_GetLength(ATL.CSimpleString* str)
 	{
 		lock (s_cstrText)
 			return s_cstrLength[CStringHandle(str)];
 	}
 
-	internal static int CSimpleString_GetLength(ATL.CSimpleString* str)
-	{
-		return rvf((ATL.ds*)str);
-	}
-
 	/// <summary>CSimpleStringT::GetAt; index == length gives the terminator, outside that it throws.</summary>
-	internal static char rwm(ATL.ds* str, int iChar)
+	internal static char CSimpleString_GetAt(ATL.CSimpleString* str, int iChar)
 	{
 		lock (s_cstrText)
 		{
-			if (iChar < 0 || iChar > rvf(str))
+			if (iChar < 0 || iChar > CSimpleString_GetLength(str))
 				AfxThrowInvalidArgException();
-			return rvd(str)[iChar];
+			return CSimpleString_GetString(str)[iChar];
 		}
 	}
 
 	/// <summary>CStringT::Compare: ordinal by UTF-16 unit, -1, 0 or 1 (a null psz compares as "").</summary>
-	internal static int rvr(ATL.bv* str, char* psz)
-	{
-		string other = psz == null ? "" : new string(psz);
-		return Math.Sign(string.CompareOrdinal(CString_GetText((ATL.CString*)str), other));
-	}
-
 	internal static int CString_Compare(ATL.CString* str, char* psz)
 	{
-		return rvr((ATL.bv*)str, psz);
+		string other = psz == null ? "" : new string(psz);
+		return Math.Sign(string.CompareOrdinal(CString_GetText(str), other));
 	}
 
 	/// <summary>CStringT::operator=(const CStringT&amp;): dest takes a copy of src's text.</summary>
 	internal static ATL.CString* CString_operatorEqual(ATL.CString* dest, ATL.CString* src)
 	{
 		if (dest != src)
-			CString_SetString(dest, rvd((ATL.ds*)src));
+			CString_SetString(dest, CSimpleString_GetString((ATL.CSimpleString*)src));
 		return dest;
 	}
 }

@@ -23,7 +23,7 @@ unsafe partial class Module1
 	}
 
 	/// <summary>operator new[] (paired with delete).</summary>
-	internal static void* rvk(uint size)
+	internal static void* NewArray(uint size)
 	{
 		return @new(size);
 	}

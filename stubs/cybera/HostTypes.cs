@@ -102,11 +102,7 @@ namespace ATL
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
 	internal struct CString { }
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
-	internal struct bv { }
-	[StructLayout(LayoutKind.Sequential, Size = 8)]
 	internal struct CSimpleString { }
-	[StructLayout(LayoutKind.Sequential, Size = 8)]
-	internal struct ds { }
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
 	internal struct IAtlStringMgr { }
 }

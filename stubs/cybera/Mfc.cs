@@ -10,7 +10,7 @@ unsafe partial class Module1
 	// ---- CPtrList ----
 
 	/// <summary>CPtrList::CPtrList(nBlockSize): an empty list.</summary>
-	internal static CPtrList* rvl(CPtrList* list, int nBlockSize)
+	internal static CPtrList* CPtrList_Construct(CPtrList* list, int nBlockSize)
 	{
 		list->m_pNodeHead = null;
 		list->m_pNodeTail = null;
@@ -20,7 +20,7 @@ unsafe partial class Module1
 	}
 
 	/// <summary>CPtrList::AddTail: links a new node holding newElement after the tail and returns it (the POSITION).</summary>
-	internal static CPtrList.CNode* rvm(CPtrList* list, void* newElement)
+	internal static CPtrList.CNode* CPtrList_AddTail(CPtrList* list, void* newElement)
 	{
 		CPtrList.CNode* node = (CPtrList.CNode*)@new((uint)sizeof(CPtrList.CNode));
 		node->data = newElement;
@@ -34,13 +34,8 @@ unsafe partial class Module1
 		return node;
 	}
 
-	internal static CPtrList.CNode* CPtrList_AddTail(CPtrList* list, void* newElement)
-	{
-		return rvm(list, newElement);
-	}
-
 	/// <summary>CPtrList::RemoveAll: frees every node (not the elements) and leaves the list empty.</summary>
-	internal static void rvn(CPtrList* list)
+	internal static void CPtrList_RemoveAll(CPtrList* list)
 	{
 		CPtrList.CNode* node = list->m_pNodeHead;
 		while (node != null)
@@ -54,13 +49,8 @@ unsafe partial class Module1
 		list->m_nCount = 0;
 	}
 
-	internal static void CPtrList_RemoveAll(CPtrList* list)
-	{
-		rvn(list);
-	}
-
 	/// <summary>CPtrList::FindIndex: the node at nIndex, or null when nIndex is outside 0..count-1.</summary>
-	internal static CPtrList.CNode* rvo(CPtrList* list, int nIndex)
+	internal static CPtrList.CNode* CPtrList_FindIndex(CPtrList* list, int nIndex)
 	{
 		if (nIndex < 0 || nIndex >= list->m_nCount)
 			return null;
@@ -70,18 +60,13 @@ unsafe partial class Module1
 		return node;
 	}
 
-	internal static CPtrList.CNode* CPtrList_FindIndex(CPtrList* list, int nIndex)
-	{
-		return rvo(list, nIndex);
-	}
-
 	internal static CPtrList.CNode* CPtrList_GetAt(CPtrList* list, int nIndex)
 	{
-		return rvo(list, nIndex);
+		return CPtrList_FindIndex(list, nIndex);
 	}
 
 	/// <summary>CPtrList::RemoveAt: unlinks and frees the node (not its element); a null position throws.</summary>
-	internal static void rvw(CPtrList* list, CPtrList.CNode* node)
+	internal static void CPtrList_RemoveAt(CPtrList* list, CPtrList.CNode* node)
 	{
 		if (node == null)
 			AfxThrowInvalidArgException();
@@ -97,13 +82,13 @@ unsafe partial class Module1
 		delete(node);
 	}
 
-	internal static void rvw(CPtrList* list, __POSITION* position)
+	internal static void CPtrList_RemoveAt(CPtrList* list, __POSITION* position)
 	{
-		rvw(list, (CPtrList.CNode*)position);
+		CPtrList_RemoveAt(list, (CPtrList.CNode*)position);
 	}
 
 	/// <summary>CPtrList::Find: the first node after startAfter (or from the head) whose element is searchValue, else null.</summary>
-	internal static __POSITION* rvx(CPtrList* list, void* searchValue, __POSITION* startAfter)
+	internal static __POSITION* CPtrList_Find(CPtrList* list, void* searchValue, __POSITION* startAfter)
 	{
 		CPtrList.CNode* node = startAfter == null ? list->m_pNodeHead : ((CPtrList.CNode*)startAfter)->pNext;
 		while (node != null && node->data != searchValue)
@@ -175,7 +160,7 @@ unsafe partial class Module1
 	}
 
 	/// <summary>CPropertyPage::GetThisClass.</summary>
-	internal static CRuntimeClass* rwx()
+	internal static CRuntimeClass* CPropertyPage_GetThisClass()
 	{
 		return RuntimeClassOf("CPropertyPage");
 	}
@@ -187,7 +172,7 @@ unsafe partial class Module1
 	static readonly Dictionary<IntPtr, IntPtr> s_gdiMap = new Dictionary<IntPtr, IntPtr>();
 	static readonly Dictionary<IntPtr, IntPtr> s_menuMap = new Dictionary<IntPtr, IntPtr>();
 
-	/// <summary>The wrapper object of handle h in map (made once, of size bytes, the handle in its 32-bit slot at offset); null for a null handle.</summary>
+	/// <summary>The wrapper object of handle h in CleanupCalibrationObj (made once, of size bytes, the handle in its 32-bit slot at offset); null for a null handle.</summary>
 	static void* FromHandle(Dictionary<IntPtr, IntPtr> map, void* h, int size, int offset)
 	{
 		if (h == null)
@@ -205,19 +190,19 @@ unsafe partial class Module1
 	}
 
 	/// <summary>CWnd::FromHandle (m_hWnd at +32).</summary>
-	internal static CWnd* rvv(HWND__* hWnd)
+	internal static CWnd* CWnd_FromHandle(HWND__* hWnd)
 	{
 		return (CWnd*)FromHandle(s_wndMap, hWnd, sizeof(CWnd), 32);
 	}
 
 	/// <summary>CWnd::GetDlgItem.</summary>
-	internal static CWnd* rwn(CWnd* wnd, int nID)
+	internal static CWnd* CWnd_GetDlgItem(CWnd* wnd, int nID)
 	{
-		return rvv(GetDlgItem(*(int*)((byte*)wnd + 32), nID));
+		return CWnd_FromHandle(GetDlgItem(*(int*)((byte*)wnd + 32), nID));
 	}
 
 	/// <summary>CWnd::MoveWindow(x, y, cx, cy, bRepaint).</summary>
-	internal static void njs(CWnd* wnd, int x, int y, int nWidth, int nHeight, int bRepaint)
+	internal static void CWnd_MoveWindow(CWnd* wnd, int x, int y, int nWidth, int nHeight, int bRepaint)
 	{
 		MoveWindow(*(int*)((byte*)wnd + 32), x, y, nWidth, nHeight, bRepaint);
 	}
@@ -231,7 +216,7 @@ unsafe partial class Module1
 		return 0;
 	}
 
-	internal static int rww(CWnd* wnd)
+	internal static int CWnd_OnSize(CWnd* wnd)
 	{
 		return CWnd_Default(wnd);
 	}
@@ -243,7 +228,7 @@ unsafe partial class Module1
 	}
 
 	/// <summary>CDialog::Create(template, parent): a modeless dialog from the module's resources; m_hWnd at +32; 1 when created.</summary>
-	internal static int oeg(CDialog* dialog, ushort nIDTemplate, CWnd* pParentWnd)
+	internal static int CDialog_Create(CDialog* dialog, ushort nIDTemplate, CWnd* pParentWnd)
 	{
 		nint parent = pParentWnd == null ? 0 : *(int*)((byte*)pParentWnd + 32);
 		HWND__* hWnd = CreateDialogParamW(AfxGetResourceHandle(), (char*)nIDTemplate, parent, null, 0);
@@ -286,7 +271,7 @@ unsafe partial class Module1
 	}
 
 	/// <summary>CGdiObject::DeleteObject: deletes the attached object and detaches it; 0 when none is attached.</summary>
-	internal static int rxb(CGdiObject* obj)
+	internal static int CGdiObject_DeleteObject(CGdiObject* obj)
 	{
 		int h = *(int*)((byte*)obj + 4);
 		if (h == 0)
@@ -296,7 +281,7 @@ unsafe partial class Module1
 	}
 
 	/// <summary>CImageList::DeleteImageList: destroys the attached image list (+4) and detaches it.</summary>
-	internal static int rxf(CImageList* imageList)
+	internal static int CImageList_DeleteImageList(CImageList* imageList)
 	{
 		int h = *(int*)((byte*)imageList + 4);
 		if (h == 0)

@@ -5,7 +5,7 @@ using CybeRa;
 using Xunit;
 
 /// <summary>
-/// Starting the library and the device queries (issue 4) on the stand-in tablet, each run against its own device
+/// Starting the library and the device queries on the stand-in tablet, each run against its own device
 /// description (TABLET_DEVICE), and CTabletInfo's calibration layout.
 /// </summary>
 [Collection("device")]

@@ -6,7 +6,7 @@ using Microsoft.Win32;
 using Xunit;
 
 /// <summary>
-/// Express keys, slider items, the function menu and saving a key's function (issue 5), on the stand-in
+/// Express keys, slider items, the function menu and saving a key's function, on the stand-in
 /// device (8 express keys from 289, 2 slider items from 321) and the menu data in the library.
 /// </summary>
 [Collection("device")]
@@ -141,7 +141,7 @@ public unsafe class KeysTests : IDisposable
 		again.GetSliderItemInfoByIndex(1, key);
 		Assert.Equal(104, key.m_dwFunctionID);
 		// The other form saves the lists that already hold the node's functions.
-		key.m_pobjData->kuy(false, 105);
+		key.m_pobjData->CActList_FunID(false, 105);
 		Assert.True(again.WriteSliderDataToRegistry(slider.GetItem(3)));
 		again.Dispose();
 		Assert.Equal(0, lib.InitLib());

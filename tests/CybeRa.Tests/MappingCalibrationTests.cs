@@ -6,7 +6,7 @@ using Microsoft.Win32;
 using Xunit;
 
 /// <summary>
-/// Screen mapping, calibration and pressure (issue 7) on the stand-in tablet with its own description
+/// Screen mapping, calibration and pressure on the stand-in tablet with its own description
 /// (TABLET_DEVICE), and the rules of CCalibData and CMappingInfo.
 /// </summary>
 [Collection("device")]
@@ -27,9 +27,9 @@ public unsafe class MappingCalibrationTests : IDisposable
 
 	public void Dispose()
 	{
-		CDevice* device = Module1.fpy == null ? null : Module1.nbu(Module1.fpy);
+		CDevice* device = Module1.s_pSysDevMan == null ? null : Module1.CSysDevMan_GetCurDevice(Module1.s_pSysDevMan);
 		if (device != null && lib.IsLibInitiated() == 0)
-			Module1.mdp(device);
+			Module1.CDevice_TabletReset(device);
 		lib.Dispose();
 		foreach (string name in new[] { "TABLET_DEVICE", "TABLET_NONE" })
 			Environment.SetEnvironmentVariable(name, null);
@@ -106,7 +106,7 @@ public unsafe class MappingCalibrationTests : IDisposable
 		Assert.Equal(0, lib.InitLib());
 		lib.SetPressureOrg(70000);
 		Assert.True(lib.ReloadData());
-		Assert.Equal(4464, Module1.CDevice_GetOrg(Module1.nbu(Module1.fpy)));
+		Assert.Equal(4464, Module1.CDevice_GetOrg(Module1.CSysDevMan_GetCurDevice(Module1.s_pSysDevMan)));
 	}
 
 	[Fact]

@@ -5,7 +5,7 @@ using Microsoft.Win32;
 using Xunit;
 
 /// <summary>
-/// Pen buttons, languages and virtual keys (issue 6) on the stand-in tablet with its own description
+/// Pen buttons, languages and virtual keys on the stand-in tablet with its own description
 /// (TABLET_DEVICE).
 /// </summary>
 [Collection("device")]
@@ -34,7 +34,7 @@ public unsafe class PenLanguageTests : IDisposable
 		lib.Dispose();
 		Environment.SetEnvironmentVariable("TABLET_DEVICE", null);
 		File.Delete(description);
-		Module1.CLangMgr_LoadLangInfo(Module1.qjs(), savedLang);
+		Module1.CLangMgr_LoadLangInfo(Module1.CLangMgr_GetInstance(), savedLang);
 		if (savedLangID == null)
 			Registry.CurrentUser.DeleteSubKeyTree(hadRoot ? Module1.LangRegistryKey : @"Software\CybeRa", false);
 		else

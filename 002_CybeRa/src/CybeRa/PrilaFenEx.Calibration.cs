@@ -14,11 +14,11 @@ namespace CybeRa
         private unsafe void SetCalibDataNew(CCalibData objItem)
         {
             CSysDevMan* sysDevMan = pobjSys;
-            if (sysDevMan == null || sysDevMan->nbu() == null)
+            if (sysDevMan == null || sysDevMan->CSysDevMan_GetCurDevice() == null)
             {
                 return;
             }
-            CCalibrationObj* calibration = sysDevMan->nav();
+            CCalibrationObj* calibration = sysDevMan->CSysDevMan_GetCalibrationObj();
             byte* block = (byte*)calibration;
             int count = objItem.GetPointCount();
             if (count > 39)

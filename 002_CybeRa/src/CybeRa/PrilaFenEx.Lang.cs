@@ -16,7 +16,7 @@ namespace CybeRa
         /// </summary>
         private unsafe string GetCurLangString(string strKey)
         {
-            return Module1.GetLangText(qjs(), strKey);
+            return Module1.GetLangText(CLangMgr_GetInstance(), strKey);
         }
     }
 }

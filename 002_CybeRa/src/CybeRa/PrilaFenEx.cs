@@ -32,7 +32,7 @@ namespace CybeRa
                 return null;
             }
 
-            return sysDevMan->nbu();
+            return sysDevMan->CSysDevMan_GetCurDevice();
         }
         /// <summary>
         /// Reports only whether the device manager pointer is set, not whether a device is actually
@@ -59,12 +59,12 @@ namespace CybeRa
             pobjSys = null;
         }
         /// <summary>
-        /// Calls release on whatever nnp returns, not on the stored pointer, so it does not depend
+        /// Calls release on whatever CWinTabLibMan_GetInstance returns, not on the stored pointer, so it does not depend
         /// on m_pobjLib still being set.
         /// </summary>
         private unsafe void ReleaseLibrary()
         {
-            _ = nnp()->nnq();
+            _ = CWinTabLibMan_GetInstance()->CWinTabLibMan_ReleaseInstance();
             m_pobjLib = null;
         }
         /// <summary>
@@ -76,7 +76,7 @@ namespace CybeRa
             CWinTabLibMan* lib = m_pobjLib;
             if (lib != null)
             {
-                _ = lib->nnq();
+                _ = lib->CWinTabLibMan_ReleaseInstance();
                 m_pobjLib = null;
             }
         }
@@ -86,7 +86,7 @@ namespace CybeRa
         /// </summary>
         public unsafe int InitLib()
         {
-            CWinTabLibMan* lib = nnp();
+            CWinTabLibMan* lib = CWinTabLibMan_GetInstance();
             // The pointer is stored before the null check, so IsLibInitiated reports 2 after a
             // failed load; a library that loads but does not start is released again.
             m_pobjLib = lib;
@@ -94,15 +94,15 @@ namespace CybeRa
             {
                 return 2;
             }
-            if (lib->nnn() != 0)
+            if (lib->CWinTabLibMan_LoadLibrary() != 0)
             {
                 ReleaseLoadedLibrary();
                 return 2;
             }
             // A failure after this point leaves pobjSys set, so HaveDevice returns true even
             // though initialisation did not finish.
-            pobjSys = nbc();
-            // Raw native allocation of 8032 bytes that mdm then constructs in place.
+            pobjSys = CSysDevMan_GetInstance();
+            // Raw native allocation of 8032 bytes that CDevice_Construct then constructs in place.
             CDevice* newDevice = (CDevice*)@new(8032);
             // The flag frees the raw block only when construction throws; once it is set the
             // constructed device belongs to the device manager.
@@ -112,7 +112,7 @@ namespace CybeRa
             {
                 if (newDevice != null)
                 {
-                    device = newDevice->mdm(null, 0u);
+                    device = newDevice->CDevice_Construct(null, 0u);
                 }
                 else
                 {
@@ -129,45 +129,45 @@ namespace CybeRa
             }
             // The constructed device is handed to the manager before enumeration, so it takes part
             // in the device scan.
-            pobjSys->ncf(device);
-            pobjSys->nci();
-            pobjSys->nbr();
+            pobjSys->CSysDevMan_SetWorkDev(device);
+            pobjSys->CSysDevMan_RefreshMonitorsAndDisplays();
+            pobjSys->CSysDevMan_LoadEnabledPrimary();
             bool found = false;
-            int deviceCount = pobjSys->nbn();
-            // Every listed device gets mgb called on it; the result is ignored and any non-null
+            int deviceCount = pobjSys->CSysDevMan_UpdateDevCount();
+            // Every listed device gets CDevice_Refresh called on it; the result is ignored and any non-null
             // entry counts as found.
             for (int index = 0; index < deviceCount; index++)
             {
-                CDevice* item = pobjSys->nbz(index);
+                CDevice* item = pobjSys->CSysDevMan_GetOrCreateDevice(index);
                 if (item != null)
                 {
-                    _ = item->mgb();
+                    _ = item->CDevice_Refresh();
                     found = true;
                 }
             }
             // When no listed entry is non-null, the first slot is checked on its own, and both a
-            // null entry and a zero from mgb end in 3.
+            // null entry and a zero from CDevice_Refresh end in 3.
             if (!found)
             {
-                CDevice* first = pobjSys->nbz(0);
-                if (first == null || first->mgb() == 0)
+                CDevice* first = pobjSys->CSysDevMan_GetOrCreateDevice(0);
+                if (first == null || first->CDevice_Refresh() == 0)
                 {
                     return 3;
                 }
             }
-            CDevice* current = pobjSys->nbu();
+            CDevice* current = pobjSys->CSysDevMan_GetCurDevice();
             if (current == null)
             {
                 return 4;
             }
             // This order matters: the current device is selected first, then the data is loaded,
             // then the device is applied.
-            pobjSys->ncj(current);
-            pobjSys->ncv();
-            pobjSys->ndl(current);
-            // Calls nbu again rather than reusing current, so it acts on whatever device is
-            // current after ndl.
-            _ = pobjSys->nbu()->mgn(0);
+            pobjSys->UpdateSysDevMan(current);
+            pobjSys->UpdateCursorActList();
+            pobjSys->CSysDevMan_ApplyDevice(current);
+            // Calls CSysDevMan_GetCurDevice again rather than reusing current, so it acts on whatever device is
+            // current after CSysDevMan_ApplyDevice.
+            _ = pobjSys->CSysDevMan_GetCurDevice()->CDevice_MapToMonitor(0);
             return 0;
         }
         /// <summary>
@@ -189,7 +189,7 @@ namespace CybeRa
         }
         /// <summary>
         /// Writes the low 16 bits of nVal straight into the device data at offset 126 and then
-        /// calls mgo; values over 65535 are truncated, for example 70000 becomes 4464.
+        /// calls CDevice_SetPressureOrg; values over 65535 are truncated, for example 70000 becomes 4464.
         /// </summary>
         public unsafe void SetPressureOrg(int nVal)
         {
@@ -197,11 +197,11 @@ namespace CybeRa
             CSysDevMan* sysDevMan = pobjSys;
             if (sysDevMan != null)
             {
-                device = sysDevMan->nbu();
+                device = sysDevMan->CSysDevMan_GetCurDevice();
                 if (device != null)
                 {
                     *(ushort*)((nint)device + 126) = (ushort)nVal;
-                    _ = device->mgo();
+                    _ = device->CDevice_SetPressureOrg();
                 }
             }
         }
@@ -213,10 +213,10 @@ namespace CybeRa
         {
             // Returns -1 when the button index has no function object.
             int data = -1;
-            CPenBtnFunction* function = pobjSys->ndw(nIdx);
+            CPenBtnFunction* function = pobjSys->GetPenWinMenuByDeviceNIdx(nIdx);
             if (function != null)
             {
-                data = function->qmx();
+                data = function->CPenBtnFunction_GetActive();
             }
 
             return data;
@@ -225,18 +225,18 @@ namespace CybeRa
         {
             // An index outside 0 to count-1 returns 0, which callers cannot tell apart from a real
             // item value of 0.
-            CPenBtnFunMgr* funMgr = pobjSys->ndv();
-            int count = funMgr->qpi();
+            CPenBtnFunMgr* funMgr = pobjSys->GetPenWinListMgrUsed();
+            int count = funMgr->CPenBtnFunMgr_GetCount();
             if (nFunIdx >= 0 && nFunIdx < count)
             {
-                return funMgr->qph(nFunIdx)->qmx();
+                return funMgr->CPenBtnFunMgr_GetAt(nFunIdx)->CPenBtnFunction_GetActive();
             }
 
             return 0;
         }
         public unsafe int GetHotKeyCount()
         {
-            return pobjSys->ncq()->lxa();
+            return pobjSys->GetActListManager()->CActListManager_GetHotKeyCount();
         }
         /// <summary>
         /// Fills objItem from the hot key action list and sets its alias and short name from the
@@ -245,7 +245,7 @@ namespace CybeRa
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool GetHotKeyInfoByIndex(int nIdx, CHotKeyObj objItem)
         {
-            CActList* actList = pobjSys->ncq()->lwy(nIdx);
+            CActList* actList = pobjSys->GetActListManager()->CActListManager_GetHotKeyAt(nIdx);
             if (actList == null)
             {
                 return false;
@@ -253,7 +253,7 @@ namespace CybeRa
 
             CopyDataToHotKeyObj(actList, objItem);
             string name, langText;
-            int funId = (int)actList->kux();
+            int funId = (int)actList->CActList_GetFunID();
             langText = GetLangTextByFunID(funId);
             name = GetCurLangString(langText);
             objItem.m_strAlias = name;
@@ -264,13 +264,13 @@ namespace CybeRa
             return true;
         }
         /// <summary>
-        /// Same as GetHotKeyInfoByIndex, but reads from the slider list (lwz) instead of the hot
+        /// Same as GetHotKeyInfoByIndex, but reads from the slider list (CActListManager_GetSliderItemAt) instead of the hot
         /// key list.
         /// </summary>
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool GetSliderItemInfoByIndex(int nIdx, CHotKeyObj objItem)
         {
-            CActList* actList = pobjSys->ncq()->lwz(nIdx);
+            CActList* actList = pobjSys->GetActListManager()->CActListManager_GetSliderItemAt(nIdx);
             if (actList == null)
             {
                 return false;
@@ -278,7 +278,7 @@ namespace CybeRa
 
             CopyDataToHotKeyObj(actList, objItem);
             string name, langText;
-            int funId = (int)actList->kux();
+            int funId = (int)actList->CActList_GetFunID();
             langText = GetLangTextByFunID(funId);
             name = GetCurLangString(langText);
             objItem.m_strAlias = name;
@@ -293,7 +293,7 @@ namespace CybeRa
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool UpdateHotKeyObjByFunID(int nFunID, CHotKeyObj objItem)
         {
-            CActList* actList = pobjSys->ncq()->lxj(nFunID);
+            CActList* actList = pobjSys->GetActListManager()->CActListManager_FindByFunID(nFunID);
             if (actList == null)
             {
                 return false;
@@ -305,7 +305,7 @@ namespace CybeRa
         }
         public unsafe int GetSliderItemCount()
         {
-            return pobjSys->ncq()->lxb();
+            return pobjSys->GetActListManager()->CActListManager_GetSliderItemCount();
         }
         public unsafe CMenuItemNode CreateMenuItemNode(CPropNode* pobjNode)
         {
@@ -316,13 +316,13 @@ namespace CybeRa
             int index, count;
 
             CMenuItemNode node = new CMenuItemNode();
-            count = pobjNode->qzy();
+            count = pobjNode->CPropNode_GetChildCount();
             index = 0;
             if (0 < count)
             {
                 do
                 {
-                    _ = pobjNode->qzx(index);
+                    _ = pobjNode->CPropNode_GetChild(index);
                     index++;
                 } while (index < count);
             }
@@ -330,7 +330,7 @@ namespace CybeRa
             return node;
         }
         /// <summary>
-        /// Sets the function ID on the action list before writing it, and calls kua only when ner
+        /// Sets the function ID on the action list before writing it, and calls CActList_Save only when CSysDevMan_TakeNodeFunction
         /// reports success.
         /// </summary>
         [return: MarshalAs(UnmanagedType.U1)]
@@ -342,11 +342,11 @@ namespace CybeRa
             int funId = objItem.GetFunctionID();
             actList = objHotKey.m_pobjData;
             propNode = objItem.m_pobjNode;
-            actList->kuy(false, (uint)funId);
-            written = pobjSys->ner(actList, propNode);
+            actList->CActList_FunID(false, (uint)funId);
+            written = pobjSys->CSysDevMan_TakeNodeFunction(actList, propNode);
             if (written)
             {
-                _ = actList->kua();
+                _ = actList->CActList_Save();
             }
 
             return written;
@@ -371,18 +371,18 @@ namespace CybeRa
                     propItem = null;
                     if (propNode != null)
                     {
-                        propItem = propNode->ray(index);
+                        propItem = propNode->CPropNode_GetItem(index);
                     }
 
                     CHotKeyObj hotKey = lstData[index];
-                    _ = pobjSys->nes(hotKey.m_pobjData, propItem);
+                    _ = pobjSys->CSysDevMan_SaveItemFunction(hotKey.m_pobjData, propItem);
                     index++;
                 } while (index < count);
             }
             return true;
         }
         /// <summary>
-        /// Looks up each property's function ID (property 3) and calls kua on the matching action
+        /// Looks up each property's function ID (property 3) and calls CActList_Save on the matching action
         /// list; IDs without a list are skipped.
         /// </summary>
         [return: MarshalAs(UnmanagedType.U1)]
@@ -397,10 +397,10 @@ namespace CybeRa
                 do
                 {
                     int funId = objItem.GetMenuProp(index).GetPropAsInt(3);
-                    actList = pobjSys->ncq()->lxj(funId);
+                    actList = pobjSys->GetActListManager()->CActListManager_FindByFunID(funId);
                     if (actList != null)
                     {
-                        actList->kua();
+                        actList->CActList_Save();
                     }
 
                     index++;
@@ -410,7 +410,7 @@ namespace CybeRa
         }
         public unsafe int GetMonitorCount()
         {
-            return pobjSys->nfj();
+            return pobjSys->CSysDevMan_GetMonitorCount();
         }
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool GetDevIsTrue()
@@ -418,7 +418,7 @@ namespace CybeRa
             CSysDevMan* sysDevMan = pobjSys;
             if (sysDevMan != null)
             {
-                CDevice* device = sysDevMan->nbu();
+                CDevice* device = sysDevMan->CSysDevMan_GetCurDevice();
                 if (device != null)
                 {
                     // A nonzero byte at device offset 960 counts as true.
@@ -435,7 +435,7 @@ namespace CybeRa
             CSysDevMan* sysDevMan = pobjSys;
             if (sysDevMan != null)
             {
-                CDevice* device = sysDevMan->nbu();
+                CDevice* device = sysDevMan->CSysDevMan_GetCurDevice();
                 if (device != null)
                 {
                     // Reads the maximum pressure as an unsigned 16-bit value at offset 20, and
@@ -449,12 +449,12 @@ namespace CybeRa
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool GetCalibrateCapability()
         {
-            CCalibrationObj* calibration = pobjSys->nav();
-            return pobjSys->nfb(calibration);
+            CCalibrationObj* calibration = pobjSys->CSysDevMan_GetCalibrationObj();
+            return pobjSys->CSysDevMan_GetCalibrateCapability(calibration);
         }
         public unsafe CCalibrationObj* GetCalibrateObj()
         {
-            return pobjSys->nav();
+            return pobjSys->CSysDevMan_GetCalibrationObj();
         }
         /// <summary>
         /// Returns an empty Size when there is no device; otherwise the width is read from offset
@@ -470,7 +470,7 @@ namespace CybeRa
             }
             else
             {
-                device = sysDevMan->nbu();
+                device = sysDevMan->CSysDevMan_GetCurDevice();
             }
 
             Size range;
@@ -489,25 +489,25 @@ namespace CybeRa
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool IsCalibrated()
         {
-            return pobjSys->nfg();
+            return pobjSys->CSysDevMan_IsCalibrated();
         }
         public unsafe int GetLanguageCount()
         {
-            return qjs()->qkd();
+            return CLangMgr_GetInstance()->CLangMgr_GetSupportLangCount();
         }
         /// <summary>
-        /// When bGet is false the index is set and saved through qkr first; either way the current
+        /// When bGet is false the index is set and saved through CLangMgr_SaveCurLang first; either way the current
         /// index is returned.
         /// </summary>
         public unsafe int ConfigCurLangIndex([MarshalAs(UnmanagedType.U1)] bool bGet, int nCurIdx)
         {
-            CLangMgr* langMgr = qjs();
+            CLangMgr* langMgr = CLangMgr_GetInstance();
             if (!bGet)
             {
-                langMgr->qkk(nCurIdx);
-                _ = langMgr->qkr();
+                langMgr->CLangMgr_LoadLangInfo(nCurIdx);
+                _ = langMgr->CLangMgr_SaveCurLang();
             }
-            return langMgr->qki();
+            return langMgr->CLangMgr_GetCurLangIndex();
         }
         public string GetCurLangTextByFunID(int nFunID)
         {
@@ -520,7 +520,7 @@ namespace CybeRa
             CSysDevMan* sysDevMan = pobjSys;
             if (sysDevMan != null)
             {
-                CDevice* device = sysDevMan->nbu();
+                CDevice* device = sysDevMan->CSysDevMan_GetCurDevice();
                 if (device != null)
                 {
                     // A nonzero byte at offset 66 marks that a slider is present.
@@ -536,12 +536,12 @@ namespace CybeRa
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool CanSupportTabletFeature()
         {
-            return nbc()->ndf();
+            return CSysDevMan_GetInstance()->RestoreRemap();
         }
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool ConfigTabletPC([MarshalAs(UnmanagedType.U1)] bool bGet, [MarshalAs(UnmanagedType.U1)] bool bOn)
         {
-            return nbc()->nde(bGet, bOn);
+            return CSysDevMan_GetInstance()->AutoScroll(bGet, bOn);
         }
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool GetVKeyMgrObj(CVKeyMgrObj objInfo)
@@ -550,18 +550,18 @@ namespace CybeRa
             {
                 return false;
             }
-            objInfo.m_pobjVKMan = pobjSys->ndp();
+            objInfo.m_pobjVKMan = pobjSys->GetVKeyMan();
             return true;
         }
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool ReloadDriverData()
         {
-            _ = pobjSys->ncv();
+            _ = pobjSys->UpdateCursorActList();
             return true;
         }
         public unsafe int GetDeviceStatusEx()
         {
-            return m_pobjLib->nnm()->mui();
+            return m_pobjLib->CWinTabLibMan_GetLibInfo()->CLibInfo_TabletGetStatus();
         }
         public void SetCalibData(CCalibData objItem)
         {
@@ -593,7 +593,7 @@ namespace CybeRa
         [return: MarshalAs(UnmanagedType.U1)]
         public bool IsDialSupportedOnOS()
         {
-            return req();
+            return IsDialApiAvailable();
         }
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool IsProDevice()
@@ -601,10 +601,10 @@ namespace CybeRa
             CSysDevMan* sysDevMan = pobjSys;
             if (sysDevMan != null)
             {
-                CDevice* device = sysDevMan->nbu();
+                CDevice* device = sysDevMan->CSysDevMan_GetCurDevice();
                 if (device != null)
                 {
-                    return device->mhg();
+                    return device->CDevice_IsProDevice();
                 }
             }
             return false;
@@ -615,12 +615,12 @@ namespace CybeRa
             CSysDevMan* sysDevMan = pobjSys;
             if (sysDevMan != null)
             {
-                CDevice* device = sysDevMan->nbu();
+                CDevice* device = sysDevMan->CSysDevMan_GetCurDevice();
                 if (device != null)
                 {
                     // Property 23 is written with the persist flag set; the call's own result is
                     // ignored, so true only means that a device existed.
-                    _ = device->mhi(23, dwVal, true);
+                    _ = device->CDevice_SetProp(23, dwVal, true);
                     return true;
                 }
             }
@@ -631,10 +631,10 @@ namespace CybeRa
             CSysDevMan* sysDevMan = pobjSys;
             if (sysDevMan != null)
             {
-                CDevice* device = sysDevMan->nbu();
+                CDevice* device = sysDevMan->CSysDevMan_GetCurDevice();
                 if (device != null)
                 {
-                    return (int)device->mhj();
+                    return (int)device->CDevice_GetPressureInfo();
                 }
             }
 
@@ -646,13 +646,13 @@ namespace CybeRa
             CSysDevMan* sysDevMan = pobjSys;
             if (sysDevMan != null)
             {
-                CDevice* device = sysDevMan->nbu();
+                CDevice* device = sysDevMan->CSysDevMan_GetCurDevice();
                 if (device != null)
                 {
-                    // The device manager from nbc is refreshed before the current device reloads
+                    // The device manager from CSysDevMan_GetInstance is refreshed before the current device reloads
                     // its data.
-                    _ = nbc()->nbr();
-                    _ = device->mgb();
+                    _ = CSysDevMan_GetInstance()->CSysDevMan_LoadEnabledPrimary();
+                    _ = device->CDevice_Refresh();
                     return true;
                 }
             }
@@ -663,7 +663,7 @@ namespace CybeRa
         {
             bool result;
             CSysDevMan* sysDevMan = pobjSys;
-            if (sysDevMan != null && sysDevMan->nbu() != null)
+            if (sysDevMan != null && sysDevMan->CSysDevMan_GetCurDevice() != null)
             {
                 result = true;
             }
@@ -680,10 +680,10 @@ namespace CybeRa
             CSysDevMan* sysDevMan = pobjSys;
             if (sysDevMan != null)
             {
-                device = sysDevMan->nbu();
+                device = sysDevMan->CSysDevMan_GetCurDevice();
                 if (device != null)
                 {
-                    _ = device->mhl();
+                    _ = device->CDevice_UpdateHardwareInfo();
                 }
             }
         }
@@ -692,11 +692,11 @@ namespace CybeRa
             CSysDevMan* sysDevMan = pobjSys;
             if (sysDevMan != null)
             {
-                CDevice* device = sysDevMan->nbu();
+                CDevice* device = sysDevMan->CSysDevMan_GetCurDevice();
                 if (device != null)
                 {
                     // Property 30's value is stored at offset 16; a missing property returns 0.
-                    CDevPropInfo* propInfo = device->mfm()->mka(30);
+                    CDevPropInfo* propInfo = device->CDevice_GetDevDataObj()->CDevDataObj_GetAt(30);
                     if (propInfo == null)
                     {
                         return 0;
@@ -719,7 +719,7 @@ namespace CybeRa
             {
                 return false;
             }
-            CDevice* device = sysDevMan->nbu();
+            CDevice* device = sysDevMan->CSysDevMan_GetCurDevice();
             if (device == null)
             {
                 return false;
@@ -736,7 +736,7 @@ namespace CybeRa
             // index maps in turn to edge 0, 1 and so on.
             for (int propIndex = firstIndex; propIndex <= lastIndex; propIndex++)
             {
-                CDevPropInfo* propInfo = device->mfm()->mka(propIndex);
+                CDevPropInfo* propInfo = device->CDevice_GetDevDataObj()->CDevDataObj_GetAt(propIndex);
                 // The value is read as unsigned, so a negative raw value becomes a very large
                 // ratio.
                 float ratio = (float)((float)(uint)*(int*)((nint)propInfo + 16) / 1000d);
@@ -745,7 +745,7 @@ namespace CybeRa
             }
             if (nType == 0)
             {
-                CDevPropInfo* monitorType = device->mfm()->mka((int)CMAPPING_INFO_INDEX.CMAPPING_INFO_INDEX_MAPPING_MONITOR_TYPE_EX);
+                CDevPropInfo* monitorType = device->CDevice_GetDevDataObj()->CDevDataObj_GetAt((int)CMAPPING_INFO_INDEX.CMAPPING_INFO_INDEX_MAPPING_MONITOR_TYPE_EX);
                 objTarget.m_nMapMonitorTypeEx = *(int*)((nint)monitorType + 16);
             }
             return true;
