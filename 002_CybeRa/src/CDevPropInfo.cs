@@ -9,8 +9,8 @@ using System.Runtime.InteropServices;
 internal struct CDevPropInfo
 {
 	[SpecialName]
-	public unsafe static void _Vswap(CDevPropInfo* A_0, CDevPropInfo* A_1)
+	public unsafe static void _Vswap(CDevPropInfo* left, CDevPropInfo* right)
 	{
-		Module1._Vswap(A_0, A_1);
+		Module1._Vswap(left, right);
 	}
 }

@@ -10,14 +10,14 @@ using System.Runtime.InteropServices;
 internal struct CMFCRestoredTabInfo
 {
 	[SpecialName]
-	public unsafe static void _Vswap(CMFCRestoredTabInfo* A_0, CMFCRestoredTabInfo* A_1)
+	public unsafe static void _Vswap(CMFCRestoredTabInfo* left, CMFCRestoredTabInfo* right)
 	{
-		Module1._Vswap(A_0, A_1);
+		Module1._Vswap(left, right);
 	}
 
 	[SpecialName]
-	public unsafe static void _Destroy(CMFCRestoredTabInfo* A_0)
+	public unsafe static void _Destroy(CMFCRestoredTabInfo* item)
 	{
-		Module1._Destroy(A_0);
+		Module1._Destroy(item);
 	}
 }

@@ -84,7 +84,7 @@ unsafe partial class Module1
     /// <summary>
     /// Copies at most 0x1E (30) wide characters, including the terminator, into the destination.
     /// </summary>
-    internal static int CopyString30(a.aha* _Dest, char* _Source)
+    internal static int CopyString30(WideChars30* _Dest, char* _Source)
     {
         return wcscpy_s((char*)_Dest, 0x1Eu, _Source);
     }
@@ -184,10 +184,10 @@ unsafe partial class Module1
         return null;
     }
 
-    internal static void* CDisplayInfo_Delete(CDisplayInfo* b, uint A_0)
+    internal static void* CDisplayInfo_Delete(CDisplayInfo* b, uint flags)
     {
         CDisplayInfo_Destruct(b);
-        if ((A_0 & 1) != 0)
+        if ((flags & 1) != 0)
             delete(b);
         return b;
     }
@@ -1038,10 +1038,10 @@ unsafe partial class Module1
         }
     }
 
-    internal static void* CSysDevMan_Delete(CSysDevMan* b, uint A_0)
+    internal static void* CSysDevMan_Delete(CSysDevMan* b, uint flags)
     {
         CSysDevMan_Destruct(b);
-        if ((A_0 & 1) != 0)
+        if ((flags & 1) != 0)
             delete(b);
         return b;
     }
@@ -1230,7 +1230,7 @@ unsafe partial class Module1
         return changed;
     }
 
-    internal static ushort CSysDevMan_TabletSysRequest(CSysDevMan* b, uint A_0, void* A_1, void* A_2)
+    internal static ushort CSysDevMan_TabletSysRequest(CSysDevMan* b, uint uReq, void* pData, void* pData2)
     {
         CLibInfo* lib;
 
@@ -1239,7 +1239,7 @@ unsafe partial class Module1
         {
             return 0;
         }
-        return CLibInfo_TabletSysRequest(lib, A_0, A_1, A_2);
+        return CLibInfo_TabletSysRequest(lib, uReq, pData, pData2);
     }
 
     /// <summary>
@@ -1352,10 +1352,10 @@ unsafe partial class Module1
         }
     }
 
-    internal static void* CDevice_Delete(CDevice* b, uint A_0)
+    internal static void* CDevice_Delete(CDevice* b, uint flags)
     {
         CDevice_Destruct(b);
-        if ((A_0 & 1) != 0)
+        if ((flags & 1) != 0)
             delete(b);
         return b;
     }

@@ -541,7 +541,7 @@ internal partial class Module1
     /// <summary>
     /// 260 is MAX_PATH. If the source does not fit, wcscpy_s fails and does not truncate.
     /// </summary>
-    internal static unsafe int CopyPathString(a.oi* _Dest, char* _Source)
+    internal static unsafe int CopyPathString(WideChars260* _Dest, char* _Source)
     {
         return wcscpy_s((char*)_Dest, 260u, _Source);
     }
@@ -549,7 +549,7 @@ internal partial class Module1
     /// <summary>
     /// The destination holds 255 wide characters, including the terminator.
     /// </summary>
-    internal static unsafe int CopyNameString(a.ahv* _Dest, char* _Source)
+    internal static unsafe int CopyNameString(WideChars255* _Dest, char* _Source)
     {
         return wcscpy_s((char*)_Dest, 255u, _Source);
     }

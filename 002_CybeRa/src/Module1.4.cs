@@ -1297,10 +1297,10 @@ internal unsafe partial class Module1 {
     /// Destroy always runs. Bit 0 of the flag decides whether the memory is also freed, so with 0
     /// the object is only torn down (in-place destruction).
     /// </summary>
-    internal static unsafe void* CXmlMgr_DeleteThis(CXmlMgr* b, uint A_0)
+    internal static unsafe void* CXmlMgr_DeleteThis(CXmlMgr* b, uint flags)
     {
         CXmlMgr_Destroy(b);
-        if ((A_0 & 1U) != 0U)
+        if ((flags & 1U) != 0U)
         {
             delete((void*)b);
         }
@@ -1446,10 +1446,10 @@ internal unsafe partial class Module1 {
     /// This follows the same rule as the XML manager: destroy always runs, and memory is freed only
     /// when bit 0 of the flag is set.
     /// </summary>
-    internal static unsafe void* CLangMgr_DeleteThis(CLangMgr* b, uint A_0)
+    internal static unsafe void* CLangMgr_DeleteThis(CLangMgr* b, uint flags)
     {
         CLangMgr_Destroy(b);
-        if ((A_0 & 1U) != 0U)
+        if ((flags & 1U) != 0U)
         {
             delete((void*)b);
         }

@@ -789,7 +789,7 @@ partial class Module1{
         }
         return result;
     }
-    internal unsafe static int CDevice_TabletCommandEx(CDevice* b, uint A_0, void* A_1, void* A_2)
+    internal unsafe static int CDevice_TabletCommandEx(CDevice* b, uint uType, void* pData, void* pData2)
     {
         int result;
         if (!CLibInfo_IsLoaded(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance())))
@@ -798,7 +798,7 @@ partial class Module1{
         }
         else
         {
-            result = CLibInfo_TabletCommandEx(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance()), *(int*)b, A_0, A_1, A_2);
+            result = CLibInfo_TabletCommandEx(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance()), *(int*)b, uType, pData, pData2);
         }
         return result;
     }

@@ -273,12 +273,12 @@ internal partial class Module1
     // *****************************************************************************
     //  FUNCTION : safe delete operation
     // *****************************************************************************
-    internal static unsafe void* CPenBtnFunction_Delete(global::CPenBtnFunction* b, uint A_0)
+    internal static unsafe void* CPenBtnFunction_Delete(global::CPenBtnFunction* b, uint flags)
     {
         CPenBtnFunction__CPenBtnFunction((global::CPenBtnFunction*)b);
-        // Bit 0 of A_0 decides whether the memory is released after destruction. Without it only
+        // Bit 0 of flags decides whether the memory is released after destruction. Without it only
         // the destructor runs, and the storage stays with the caller.
-        if ((A_0 & 1U) != 0U) {
+        if ((flags & 1U) != 0U) {
             delete((global::CPenBtnFunction*)b);
         }
         return (void*)b;
@@ -789,10 +789,10 @@ internal partial class Module1
     // *****************************************************************************
     //  FUNCTION : Safe deletion processing
     // *****************************************************************************
-    internal static unsafe void* CPropNode_Delete(global::CPropNode* b, uint A_0)
+    internal static unsafe void* CPropNode_Delete(global::CPropNode* b, uint flags)
     {
         CPropNode__CPropNode(b);
-        if ((A_0 & 1U) != 0U) {
+        if ((flags & 1U) != 0U) {
             delete((global::CPropNode*)b);
         }
         return (void*)b;
@@ -828,10 +828,10 @@ internal partial class Module1
     // *****************************************************************************
     //  FUNCTION : Safe deletion processing
     // *****************************************************************************
-    internal static unsafe void* CPropItem_Delete(global::CPropItem* b, uint A_0)
+    internal static unsafe void* CPropItem_Delete(global::CPropItem* b, uint flags)
     {
         CPropItem__CPropItem(b);
-        if ((A_0 & 1U) != 0U) {
+        if ((flags & 1U) != 0U) {
             delete((global::CPropItem*)b);
         }
         return (void*)b;
@@ -1092,7 +1092,7 @@ internal partial class Module1
     //  RETURN   : Return Always 0
     //  FUNCTION : Prohibit Operation
     // ******************************************************************************
-    internal static unsafe int UnlockResource(void* A_0)
+    internal static unsafe int UnlockResource(void* hResData)
     {
         // Always returns 0, so nothing is ever released through this path.
         return 0;
@@ -1448,10 +1448,10 @@ internal partial class Module1
     // *****************************************************************************
     //  FUNCTION : safe delete operation
     // *****************************************************************************
-    internal static unsafe void* CVKeyItem_Delete(global::CVKeyItem* b, uint A_0)
+    internal static unsafe void* CVKeyItem_Delete(global::CVKeyItem* b, uint flags)
     {
         CVKeyItem__CVKeyItem((global::CVKeyItem*)b);
-        if ((A_0 & 1U) != 0U) {
+        if ((flags & 1U) != 0U) {
             delete((global::CVKeyItem*)b);
         }
         return (void*)b;

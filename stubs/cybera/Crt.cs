@@ -106,19 +106,19 @@ unsafe partial class Module1
 	}
 
 	/// <summary>std::swap of two 24-byte records.</summary>
-	internal static void _Vswap(CDevPropInfo* A_0, CDevPropInfo* A_1)
+	internal static void _Vswap(CDevPropInfo* left, CDevPropInfo* right)
 	{
-		Swap24((byte*)A_0, (byte*)A_1);
+		Swap24((byte*)left, (byte*)right);
 	}
 
-	internal static void _Vswap(CMFCRestoredTabInfo* A_0, CMFCRestoredTabInfo* A_1)
+	internal static void _Vswap(CMFCRestoredTabInfo* left, CMFCRestoredTabInfo* right)
 	{
-		Swap24((byte*)A_0, (byte*)A_1);
+		Swap24((byte*)left, (byte*)right);
 	}
 
 	/// <summary>Runs ~CMFCRestoredTabInfo: releases the tab text, the CString at offset 0.</summary>
-	internal static void _Destroy(CMFCRestoredTabInfo* A_0)
+	internal static void _Destroy(CMFCRestoredTabInfo* item)
 	{
-		CString_Destruct((ATL.CString*)A_0);
+		CString_Destruct((ATL.CString*)item);
 	}
 }

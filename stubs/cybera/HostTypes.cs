@@ -107,15 +107,13 @@ namespace ATL
 	internal struct IAtlStringMgr { }
 }
 
-namespace a
-{
-	[StructLayout(LayoutKind.Sequential, Size = 520)]
-	internal struct oi { }
-	[StructLayout(LayoutKind.Sequential, Size = 510)]
-	internal struct ahv { }
-	[StructLayout(LayoutKind.Sequential, Size = 60)]
-	internal struct aha { }
-}
+// Fixed wide-character arrays (wchar_t[260], [255], [30]) that the wcscpy_s wrappers copy into.
+[StructLayout(LayoutKind.Sequential, Size = 520)]
+internal struct WideChars260 { }
+[StructLayout(LayoutKind.Sequential, Size = 510)]
+internal struct WideChars255 { }
+[StructLayout(LayoutKind.Sequential, Size = 60)]
+internal struct WideChars30 { }
 
 namespace Gdiplus
 {
