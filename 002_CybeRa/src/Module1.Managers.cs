@@ -1,3 +1,5 @@
+// The managers' native members: CDevice's settings, CDevDataObj, CDisplayDevMgr and CDisplayInfo, the tablet
+// library (CLibInfo), CMonitorMgr, the MFC window calls they use, and CSysDevMan's device list.
 unsafe partial class Module1
 {
     internal static uint CDevice_ModuleCPB(CDevice* b, bool bGet, uint ModuleCPB)

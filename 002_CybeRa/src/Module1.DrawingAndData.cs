@@ -1,3 +1,5 @@
+// Drawing (CBKData, CDC, CBufferImage, the hover and bit buttons, GDI+, CMenu) and the data managers (CDirFileMgr,
+// CExpressKeyLoader, CGeneralXmlMgr, CIniKeyData, CLangInfo, CLangMgr).
 using System.Runtime.InteropServices;
 
 using Gdiplus;

@@ -1,3 +1,5 @@
+// CSysDevMan's entry points, and the helpers the pages and managers share: rectangles, paths, the library
+// manager CWinTabLibMan, CPropPageExt and the bitmap managers.
 using System.Runtime.InteropServices;
 using System;
 

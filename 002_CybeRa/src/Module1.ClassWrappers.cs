@@ -1,3 +1,5 @@
+// Class members of CLangMgr, CPenBtnFunction and CPenBtnFunMgr, the menu's CPropAttrb, CPropInf, CPropItem and
+// CPropNode, CTUtilObj, CVKeyItem and CVKeyMan, and CWinVerInfo.
 internal partial class Module1
 {
     // *****************************************************************************
