@@ -98,13 +98,13 @@ public class CMappingInfo
 	public void UpdateRatio()
 	{
 		// A base width or height of 0 gives infinity or NaN, with no exception for float division.
-		float val = (float)(m_rcMapping.Left - m_rcBase.Left) / (float)m_rcBase.Width;
+		float val = (m_rcMapping.Left - m_rcBase.Left) / (float)m_rcBase.Width;
 		ConfigEdgeRatio(false, EdgeRatioMapping.EdgeRatio_Left, val);
-		val = (float)(m_rcMapping.Right - m_rcBase.Left) / (float)m_rcBase.Width;
+		val = (m_rcMapping.Right - m_rcBase.Left) / (float)m_rcBase.Width;
 		ConfigEdgeRatio(false, EdgeRatioMapping.EdgeRatio_Right, val);
-		val = (float)(m_rcMapping.Top - m_rcBase.Top) / (float)m_rcBase.Height;
+		val = (m_rcMapping.Top - m_rcBase.Top) / (float)m_rcBase.Height;
 		ConfigEdgeRatio(false, EdgeRatioMapping.EdgeRatio_Top, val);
-		val = (float)(m_rcMapping.Bottom - m_rcBase.Top) / (float)m_rcBase.Height;
+		val = (m_rcMapping.Bottom - m_rcBase.Top) / (float)m_rcBase.Height;
 		ConfigEdgeRatio(false, EdgeRatioMapping.EdgeRatio_Bot, val);
 	}
 

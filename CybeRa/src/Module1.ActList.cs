@@ -15,7 +15,7 @@ partial class Module1{
 		{
 			return null;
 		}
-		CPtrList.CNode* node = (CPtrList.CNode*)CPtrList_FindIndex((CPtrList*)b, nIdx);
+		CPtrList.CNode* node = CPtrList_FindIndex((CPtrList*)b, nIdx);
 		if (node == null)
 		{
 			AfxThrowInvalidArgException();
@@ -42,7 +42,7 @@ partial class Module1{
 		int tailStart = CActListManager_GetOrdinaryCount(b);
 		for (int i = *(int*)((byte*)&range + 4) - 1; i >= *(int*)&range; i--)
 		{
-			CPtrList.CNode* node = (CPtrList.CNode*)CPtrList_FindIndex((CPtrList*)b, i);
+			CPtrList.CNode* node = CPtrList_FindIndex((CPtrList*)b, i);
 			if (node == null)
 			{
 				AfxThrowInvalidArgException();

@@ -73,7 +73,7 @@ internal partial class Module1
         }
         // Loads language nIdx into the CLangInfo at offset 0, replacing what the default import
         // query would return afterwards.
-        CLangMgr_GetLangInfo((global::CLangMgr*)b, nIdx, ((global::CLangInfo*)b));
+        CLangMgr_GetLangInfo(b, nIdx, ((global::CLangInfo*)b));
         return true;
     }
 
@@ -122,7 +122,7 @@ internal partial class Module1
     // *****************************************************************************
     internal static unsafe void CPenBtnFunction_SetDefaultDescription(global::CPenBtnFunction* b)
     {
-        CPenBtnFunction_SaveDescriptionToResource((global::CPenBtnFunction*)b);
+        CPenBtnFunction_SaveDescriptionToResource(b);
         return;
     }
 
@@ -133,11 +133,11 @@ internal partial class Module1
     internal static unsafe int CPenBtnFunction_GetActive(global::CPenBtnFunction* b)
     {
         // When IsEqual(0) holds, 0 is reported in place of property 0.
-        if (CPenBtnFunction_IsEqual((global::CPenBtnFunction*)b, 0)) // Check other exceptional data
+        if (CPenBtnFunction_IsEqual(b, 0)) // Check other exceptional data
         {
             return 0;
         }
-        return CPenBtnFunction_GetProperty((global::CPenBtnFunction*)b, 0);
+        return CPenBtnFunction_GetProperty(b, 0);
     }
 
     // *****************************************************************************
@@ -147,11 +147,11 @@ internal partial class Module1
     internal static unsafe int CPenBtnFunction_GetSelectedActive(global::CPenBtnFunction* b)
     {
         // Same as GetActive but for property 2: IsEqual(2) maps the result to 0.
-        if (CPenBtnFunction_IsEqual((global::CPenBtnFunction*)b, 2)) // Other exception processing applies
+        if (CPenBtnFunction_IsEqual(b, 2)) // Other exception processing applies
         {
             return 0;
         }
-        return CPenBtnFunction_GetProperty((global::CPenBtnFunction*)b, 2);
+        return CPenBtnFunction_GetProperty(b, 2);
     }
 
     // *****************************************************************************
@@ -164,12 +164,12 @@ internal partial class Module1
         int local;
         // Must match GetActive's rule, so an item reported as 0 by GetActive also compares equal
         // to 0 here.
-        if (CPenBtnFunction_IsEqual((global::CPenBtnFunction*)b, 0)) // Other exception processing applies
+        if (CPenBtnFunction_IsEqual(b, 0)) // Other exception processing applies
         {
             local = 0;
         }
         else {
-            local = CPenBtnFunction_GetProperty((global::CPenBtnFunction*)b, 0);
+            local = CPenBtnFunction_GetProperty(b, 0);
         }
         return (local == nItemData);
     }
@@ -194,7 +194,7 @@ internal partial class Module1
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool CPenBtnFunction_IsMenuID(global::CPenBtnFunction* b, int nMenuID)
     {
-        return (nMenuID == CPenBtnFunction_GetProperty((global::CPenBtnFunction*)b, 3));
+        return (nMenuID == CPenBtnFunction_GetProperty(b, 3));
     }
 
     // *****************************************************************************
@@ -226,7 +226,7 @@ internal partial class Module1
     // *****************************************************************************
     internal static unsafe global::CPenBtnFunction* CPenBtnFunMgr_GetAt(global::CPenBtnFunMgr* b, int nIdx)
     {
-        CPtrList.CNode* os = (CPtrList.CNode*)CPtrList_GetAt(((global::CPtrList*)b), nIdx);
+        CPtrList.CNode* os = CPtrList_GetAt(((global::CPtrList*)b), nIdx);
         if (os == null) {
             AfxThrowInvalidArgException();
         }
@@ -253,7 +253,7 @@ internal partial class Module1
         // while items are destroyed.
         int nCnt = *(int*)((byte*)b + 12);
         for (int nIdx = 0; nIdx < nCnt; nIdx++) {
-            CPtrList.CNode* pstruNode = (CPtrList.CNode*)CPtrList_GetAt(((global::CPtrList*)b), nIdx);
+            CPtrList.CNode* pstruNode = CPtrList_GetAt(((global::CPtrList*)b), nIdx);
             if (pstruNode == null) {
                 AfxThrowInvalidArgException();
             }
@@ -277,13 +277,13 @@ internal partial class Module1
     // *****************************************************************************
     internal static unsafe void* CPenBtnFunction_Delete(global::CPenBtnFunction* b, uint flags)
     {
-        CPenBtnFunction__CPenBtnFunction((global::CPenBtnFunction*)b);
+        CPenBtnFunction__CPenBtnFunction(b);
         // Bit 0 of flags decides whether the memory is released after destruction. Without it only
         // the destructor runs, and the storage stays with the caller.
         if ((flags & 1U) != 0U) {
-            delete((global::CPenBtnFunction*)b);
+            delete(b);
         }
-        return (void*)b;
+        return b;
     }
 
     // *****************************************************************************
@@ -295,7 +295,7 @@ internal partial class Module1
         global::CPenBtnFunction* pobjRet = null;
         int nCnt = *(int*)((byte*)b + 12);
         for (int nIdx = 0; nIdx < nCnt; nIdx++) {
-            CPtrList.CNode* pstruNode = (CPtrList.CNode*)CPtrList_GetAt(((global::CPtrList*)b), nIdx);
+            CPtrList.CNode* pstruNode = CPtrList_GetAt(((global::CPtrList*)b), nIdx);
             if (pstruNode == null) {
                 AfxThrowInvalidArgException();
             }
@@ -318,7 +318,7 @@ internal partial class Module1
         global::CPenBtnFunction* pobjRet = null;
         int nCnt = *(int*)((byte*)b + 12);
         for (int nIdx = 0; nIdx < nCnt; nIdx++) {
-            CPtrList.CNode* pstruNode = (CPtrList.CNode*)CPtrList_GetAt(((global::CPtrList*)b), nIdx);
+            CPtrList.CNode* pstruNode = CPtrList_GetAt(((global::CPtrList*)b), nIdx);
             if (pstruNode == null) {
                 AfxThrowInvalidArgException();
             }
@@ -345,7 +345,7 @@ internal partial class Module1
         }
         int nCnt = *(int*)((byte*)b + 12);
         for (int nIdx = 0; nIdx < nCnt; nIdx++) {
-            CPtrList.CNode* pstruNode = (CPtrList.CNode*)CPtrList_GetAt(((global::CPtrList*)b), nIdx);
+            CPtrList.CNode* pstruNode = CPtrList_GetAt(((global::CPtrList*)b), nIdx);
             if (pstruNode == null) {
                 AfxThrowInvalidArgException();
             }
@@ -378,7 +378,7 @@ internal partial class Module1
     // *****************************************************************************
     internal static unsafe void CPropAttrb_Init(global::CPropAttrb* b)
     {
-        CPropAttrb_Clear((global::CPropAttrb*)b);
+        CPropAttrb_Clear(b);
         return;
     }
 
@@ -547,7 +547,7 @@ internal partial class Module1
     // *****************************************************************************
     internal static unsafe void CPropItem_Init(global::CPropItem* b)
     {
-        CPropItem_Clear((global::CPropItem*)b);
+        CPropItem_Clear(b);
         return;
     }
 
@@ -559,7 +559,7 @@ internal partial class Module1
     {
         // Value info 2 must be exactly 1 for validity; any other value, including other nonzero
         // ones, counts as invalid.
-        return (CPropItem_GetValueInfFun((global::CPropItem*)b, 2) == 1U) ? 1 : 0;
+        return (CPropItem_GetValueInfFun(b, 2) == 1U) ? 1 : 0;
     }
 
     // *****************************************************************************
@@ -574,15 +574,15 @@ internal partial class Module1
             return false;
         }
         *(int*)pobjSet = 0;
-        *(int*)((byte*)pobjSet + 4) = (int)CPropItem_GetValueInfFun((global::CPropItem*)b, 8);
-        *(int*)((byte*)pobjSet + 8) = (int)CPropItem_GetValueInfFun((global::CPropItem*)b, 4);
-        *(int*)((byte*)pobjSet + 12) = (int)CPropItem_GetValueInfFun((global::CPropItem*)b, 7);
-        *(int*)((byte*)pobjSet + 16) = (int)CPropItem_GetValueInfFun((global::CPropItem*)b, 6);
-        *(int*)((byte*)pobjSet + 20) = (int)CPropItem_GetValueInfFun((global::CPropItem*)b, 5);
-        *(int*)((byte*)pobjSet + 24) = (int)CPropItem_GetValueInfFun((global::CPropItem*)b, 9);
-        *(int*)((byte*)pobjSet + 28) = (int)CPropItem_GetValueInfFun((global::CPropItem*)b, 10);
-        *(int*)((byte*)pobjSet + 32) = (int)CPropItem_GetValueInfFun((global::CPropItem*)b, 12);
-        *(int*)((byte*)pobjSet + 36) = (int)CPropItem_GetValueInfFun((global::CPropItem*)b, 11);
+        *(int*)((byte*)pobjSet + 4) = (int)CPropItem_GetValueInfFun(b, 8);
+        *(int*)((byte*)pobjSet + 8) = (int)CPropItem_GetValueInfFun(b, 4);
+        *(int*)((byte*)pobjSet + 12) = (int)CPropItem_GetValueInfFun(b, 7);
+        *(int*)((byte*)pobjSet + 16) = (int)CPropItem_GetValueInfFun(b, 6);
+        *(int*)((byte*)pobjSet + 20) = (int)CPropItem_GetValueInfFun(b, 5);
+        *(int*)((byte*)pobjSet + 24) = (int)CPropItem_GetValueInfFun(b, 9);
+        *(int*)((byte*)pobjSet + 28) = (int)CPropItem_GetValueInfFun(b, 10);
+        *(int*)((byte*)pobjSet + 32) = (int)CPropItem_GetValueInfFun(b, 12);
+        *(int*)((byte*)pobjSet + 36) = (int)CPropItem_GetValueInfFun(b, 11);
         return true;
     }
 
@@ -592,7 +592,7 @@ internal partial class Module1
     // *****************************************************************************
     internal static unsafe int CPropItem_GetItemData(global::CPropItem* b)
     {
-        return (int)CPropItem_GetValueInfFun((global::CPropItem*)b, 3);
+        return (int)CPropItem_GetValueInfFun(b, 3);
     }
 
     // *****************************************************************************
@@ -649,7 +649,7 @@ internal partial class Module1
         if (!(nIdx >= 0 && nIdx < *(int*)((byte*)b + 16))) {
             return null;
         }
-        CPtrList.CNode* os = (CPtrList.CNode*)CPtrList_GetAt(((global::CPtrList*)((byte*)b + 4)), nIdx);
+        CPtrList.CNode* os = CPtrList_GetAt(((global::CPtrList*)((byte*)b + 4)), nIdx);
         if (os == null) {
             AfxThrowInvalidArgException();
         }
@@ -795,9 +795,9 @@ internal partial class Module1
     {
         CPropNode__CPropNode(b);
         if ((flags & 1U) != 0U) {
-            delete((global::CPropNode*)b);
+            delete(b);
         }
-        return (void*)b;
+        return b;
     }
 
     // *****************************************************************************
@@ -812,7 +812,7 @@ internal partial class Module1
         // dropped.
         int nCnt = *(int*)((byte*)pList + 12);
         for (int nIdx = 0; nIdx < nCnt; nIdx++) {
-            CPtrList.CNode* pstruNode = (CPtrList.CNode*)CPtrList_GetAt(pList, nIdx);
+            CPtrList.CNode* pstruNode = CPtrList_GetAt(pList, nIdx);
             if (pstruNode == null) {
                 AfxThrowInvalidArgException();
             }
@@ -834,9 +834,9 @@ internal partial class Module1
     {
         CPropItem__CPropItem(b);
         if ((flags & 1U) != 0U) {
-            delete((global::CPropItem*)b);
+            delete(b);
         }
-        return (void*)b;
+        return b;
     }
 
     // *****************************************************************************
@@ -1023,7 +1023,7 @@ internal partial class Module1
         if (!(nIdx >= 0 && nIdx < *(int*)((byte*)b + 44))) {
             return null;
         }
-        CPtrList.CNode* os = (CPtrList.CNode*)CPtrList_GetAt(((global::CPtrList*)((byte*)b + 32)), nIdx);
+        CPtrList.CNode* os = CPtrList_GetAt(((global::CPtrList*)((byte*)b + 32)), nIdx);
         if (os == null) {
             AfxThrowInvalidArgException();
         }
@@ -1131,7 +1131,7 @@ internal partial class Module1
     // #############################################################################
     internal static unsafe global::CTUtilObj* CTUtilObj_operatorEqual(global::CTUtilObj* b)
     {
-        return ((global::CTUtilObj*)b);
+        return b;
     }
 
     // #############################################################################
@@ -1395,7 +1395,7 @@ internal partial class Module1
         if (!(nIdx >= 0 && nIdx < *(int*)((byte*)b + 16))) {
             return null; // Index Error
         }
-        CPtrList.CNode* os = (CPtrList.CNode*)CPtrList_GetAt(((global::CPtrList*)((byte*)b + 4)), nIdx);
+        CPtrList.CNode* os = CPtrList_GetAt(((global::CPtrList*)((byte*)b + 4)), nIdx);
         if (os == null) {
             AfxThrowInvalidArgException();
         }
@@ -1452,11 +1452,11 @@ internal partial class Module1
     // *****************************************************************************
     internal static unsafe void* CVKeyItem_Delete(global::CVKeyItem* b, uint flags)
     {
-        CVKeyItem__CVKeyItem((global::CVKeyItem*)b);
+        CVKeyItem__CVKeyItem(b);
         if ((flags & 1U) != 0U) {
-            delete((global::CVKeyItem*)b);
+            delete(b);
         }
-        return (void*)b;
+        return b;
     }
 
     // *****************************************************************************
@@ -1568,14 +1568,14 @@ internal partial class Module1
     // *****************************************************************************
     internal static unsafe global::CWinVerInfo* CWinVerInfo_CWinVerInfo(global::CWinVerInfo* b)
     {
-        void* m = (void*)b;
+        void* m = b;
         // Clears all 12 WinVerKeyProp slots, from index 0 to 11, 1096 bytes apart, before Reset
         // runs, so Reset always sees cleared slots.
         for (int nIdx = 11; nIdx >= 0; nIdx--) {
             WinVerKeyProp_Clear((global::WinVerKeyProp*)m);
-            m = (void*)((byte*)m + 1096);
+            m = (byte*)m + 1096;
         }
-        CWinVerInfo_Reset((global::CWinVerInfo*)b);
+        CWinVerInfo_Reset(b);
         return b;
     }
 

@@ -99,7 +99,7 @@ internal unsafe partial class Module1 {
 
     internal static unsafe int CBitmap_CreateCompatibleBitmap(CBitmap* b, CDC* pDC, int nWidth, int nHeight)
     {
-        return CGdiObject_Attach((CGdiObject*)b, (void*)CreateCompatibleBitmap(*(HDC__**)((byte*)pDC + 4), nWidth, nHeight));
+        return CGdiObject_Attach((CGdiObject*)b, CreateCompatibleBitmap(*(HDC__**)((byte*)pDC + 4), nWidth, nHeight));
     }
 
 
@@ -398,7 +398,7 @@ internal unsafe partial class Module1 {
             *(bool*)((byte*)b + 460) = bPressed;
         }
 
-        return *(byte*)((byte*)b + 460) != 0;
+        return *((byte*)b + 460) != 0;
     }
 
 
@@ -415,7 +415,7 @@ internal unsafe partial class Module1 {
     internal static unsafe int CHoverButton_GetBtnStatus(CHoverButton* b, tagDRAWITEMSTRUCT* lpDrawItemStruct)
     {
         int retval;
-        if (*(byte*)((byte*)b + 460) != 0)
+        if (*((byte*)b + 460) != 0)
         {
             retval = 1;
         }
@@ -450,7 +450,7 @@ internal unsafe partial class Module1 {
     internal static unsafe int CHoverButton_GetBtnStatus(CHoverButton* b)
     {
         int retval;
-        if (*(byte*)((byte*)b + 460) != 0)
+        if (*((byte*)b + 460) != 0)
         {
             retval = 1;
         }
@@ -480,7 +480,7 @@ internal unsafe partial class Module1 {
 
     [return: MarshalAs(UnmanagedType.U1)] internal static unsafe bool CHoverButton_IsPressed(CHoverButton* b)
     {
-        return *(byte*)((byte*)b + 460) != 0;
+        return *((byte*)b + 460) != 0;
     }
 
 
@@ -600,7 +600,7 @@ internal unsafe partial class Module1 {
     /// </summary>
     internal static unsafe Status Image_SetStatus(Image* b, Status status)
     {
-        if ((int)status != 0)
+        if (status != 0)
         {
             *(int*)((byte*)b + 8) = (int)status;
             return status;
@@ -638,7 +638,7 @@ internal unsafe partial class Module1 {
         // Following the GDI+ wrapper rule, a failure is recorded in the graphics object's
         // last-status field at offset 4. A success leaves that field unchanged.
         Status status2 = GdipDrawImageRectI(*(GpGraphics**)b, c, x, y, w, z);
-        if ((int)status2 != 0)
+        if (status2 != 0)
         {
             *(int*)((byte*)b + 4) = (int)status2;
             status = status2;
@@ -666,7 +666,7 @@ internal unsafe partial class Module1 {
 
         Status status;
         Status status2 = GdipDrawImageRectI(*(GpGraphics**)b, c, x, y, width, height);
-        if ((int)status2 != 0)
+        if (status2 != 0)
         {
             *(int*)((byte*)b + 4) = (int)status2;
             status = status2;
@@ -688,7 +688,7 @@ internal unsafe partial class Module1 {
 
     internal static unsafe Status Graphics_SetStatus(Graphics* b, Status status)
     {
-        if ((int)status != 0)
+        if (status != 0)
         {
             *(int*)((byte*)b + 4) = (int)status;
             return status;
@@ -702,7 +702,7 @@ internal unsafe partial class Module1 {
     {
         Status retval;
         Status status = GdipSaveImageToFile(*(GpImage**)((byte*)b + 4), filename, clsidEncoder, encoderParams);
-        if ((int)status != 0)
+        if (status != 0)
         {
             *(int*)((byte*)b + 8) = (int)status;
             retval = status;
@@ -720,7 +720,7 @@ internal unsafe partial class Module1 {
     {
         Status retval;
         Status status = GdipImageRotateFlip(*(GpImage**)((byte*)b + 4), rotateFlipType);
-        if ((int)status != 0)
+        if (status != 0)
         {
             *(int*)((byte*)b + 8) = (int)status;
             retval = status;
@@ -749,7 +749,7 @@ internal unsafe partial class Module1 {
         Status retval;
         uint c = (uint)(*(int*)colorBackground);
         Status status = GdipCreateHBITMAPFromBitmap(*(GpBitmap**)((byte*)b + 4), hbmReturn, c);
-        if ((int)status != 0)
+        if (status != 0)
         {
             *(int*)((byte*)b + 8) = (int)status;
             retval = status;
@@ -1225,7 +1225,7 @@ internal unsafe partial class Module1 {
             {
                 if (!flag2)
                 {
-                    delete((void*)ptr);
+                    delete(ptr);
                 }
             }
 
@@ -1254,7 +1254,7 @@ internal unsafe partial class Module1 {
 
         // The index was range-checked against the stored count, so a null node means the list and
         // that count disagree; that case throws.
-        CPtrList.CNode* pNode = (CPtrList.CNode*)CPtrList_FindIndex((CPtrList*)b, nIdx);
+        CPtrList.CNode* pNode = CPtrList_FindIndex((CPtrList*)b, nIdx);
         if (pNode == null)
         {
             AfxThrowInvalidArgException();
@@ -1284,7 +1284,7 @@ internal unsafe partial class Module1 {
             if (pxmlMgr != null)
             {
                 CXmlMgr_Destroy(pxmlMgr);
-                delete((void*)pxmlMgr);
+                delete(pxmlMgr);
             }
         }
 
@@ -1304,10 +1304,10 @@ internal unsafe partial class Module1 {
         CXmlMgr_Destroy(b);
         if ((flags & 1U) != 0U)
         {
-            delete((void*)b);
+            delete(b);
         }
 
-        return (void*)b;
+        return b;
     }
 
 
@@ -1438,7 +1438,7 @@ internal unsafe partial class Module1 {
             // the delete.
             CLangMgr* ptr = gobjLangMgr;
             CLangMgr_Destroy(gobjLangMgr);
-            delete((void*)ptr);
+            delete(ptr);
             gobjLangMgr = null;
         }
     }
@@ -1453,10 +1453,10 @@ internal unsafe partial class Module1 {
         CLangMgr_Destroy(b);
         if ((flags & 1U) != 0U)
         {
-            delete((void*)b);
+            delete(b);
         }
 
-        return (void*)b;
+        return b;
     }
 
 
@@ -1472,6 +1472,6 @@ internal unsafe partial class Module1 {
             *(bool*)((byte*)b + 36) = bCreated;
         }
 
-        return *(byte*)((byte*)b + 36) != 0;
+        return *((byte*)b + 36) != 0;
     }
 }

@@ -77,7 +77,7 @@ internal unsafe partial class Module1 {
         {
             CGeneralXmlMgr* instance = gobjGeneralXmlMgr;
             CGeneralXmlMgr_DestroyAll(instance);
-            delete((void*)instance);
+            delete(instance);
             gobjGeneralXmlMgr = null;
         }
     }

@@ -454,7 +454,7 @@ unsafe partial class Module1
         {
             case 0:
                 {
-                    isSet = (*(byte*)((byte*)b + 324) & 1) != 0;
+                    isSet = (*((byte*)b + 324) & 1) != 0;
                 }
                 break;
 
@@ -512,7 +512,7 @@ unsafe partial class Module1
         remaining = 0x20u;
         do
         {
-            *(int*)handle = 0;
+            *handle = 0;
             handle = (int*)&((byte*)handle)[8];
 
             --remaining;
@@ -1076,7 +1076,7 @@ unsafe partial class Module1
             return null;
         }
         // 0x4FD4 is 20436, the device list used by the other list helpers.
-        node = (CPtrList.CNode*)CPtrList_FindIndex((CPtrList*)((nint)b + 0x4FD4), nIdx);
+        node = CPtrList_FindIndex((CPtrList*)((nint)b + 0x4FD4), nIdx);
         if (node == null)
             AfxThrowInvalidArgException();
         return (CDevice*)node->data;
@@ -1337,7 +1337,7 @@ unsafe partial class Module1
         {
             do
             {
-                node = (CPtrList.CNode*)CPtrList_FindIndex(list, index);
+                node = CPtrList_FindIndex(list, index);
                 if (node == null)
                 {
                     AfxThrowInvalidArgException();

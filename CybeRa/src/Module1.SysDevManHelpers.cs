@@ -292,7 +292,7 @@ internal partial class Module1
         CDevice* device = CSysDevMan_GetDeviceAt(sysDevMan, 0);
         if (device != null && pobjData != null && CDevice_TabletCommand(device, 0u, 1) != 0)
         {
-            CDevice_TabletCommand(device, 2u, (void*)pobjData);
+            CDevice_TabletCommand(device, 2u, pobjData);
         }
     }
 
@@ -357,7 +357,7 @@ internal partial class Module1
         int count = *(int*)((nint)list + 12);
         for (int index = 0; index < count; index++)
         {
-            CPtrList.CNode* node = (CPtrList.CNode*)CPtrList_FindIndex(list, index);
+            CPtrList.CNode* node = CPtrList_FindIndex(list, index);
             if (node == null)
             {
                 AfxThrowInvalidArgException();
@@ -463,7 +463,7 @@ internal partial class Module1
         CDevice* device = CSysDevMan_GetDeviceAt(sysDevMan, 0);
         if (CDevice_TabletCommand(device, 0u, 1) != 0)
         {
-            CDevice_TabletCommand(device, 1u, (void*)pobjCalib);
+            CDevice_TabletCommand(device, 1u, pobjCalib);
             if (CDevice_TabletCommand(device, 0u, 9) != 0)
             {
                 CDevice_TabletCommand(device, 9u, (void*)((nint)pobjCalib + 232));
@@ -491,7 +491,7 @@ internal partial class Module1
         CDevice* device = CSysDevMan_GetDeviceAt(sysDevMan, 0);
         if (device != null && pobjData != null && CDevice_TabletCommand(device, 0u, 1) != 0)
         {
-            CDevice_TabletCommand(device, 16u, (void*)pobjData);
+            CDevice_TabletCommand(device, 16u, pobjData);
         }
     }
 
@@ -500,7 +500,7 @@ internal partial class Module1
         CDevice* device = CSysDevMan_GetDeviceAt(sysDevMan, 0);
         if (device != null && pobjData != null && CDevice_TabletCommand(device, 0u, 1) != 0)
         {
-            CDevice_TabletCommand(device, 15u, (void*)pobjData);
+            CDevice_TabletCommand(device, 15u, pobjData);
         }
     }
 
@@ -811,7 +811,7 @@ internal partial class Module1
             {
                 if (!constructed)
                 {
-                    delete((void*)memory);
+                    delete(memory);
                 }
             }
             s_pWinTabLibMan = instance;
@@ -829,7 +829,7 @@ internal partial class Module1
         {
             CWinTabLibMan* instance = s_pWinTabLibMan;
             CLibInfo_Destruct((CLibInfo*)s_pWinTabLibMan);
-            delete((void*)instance);
+            delete(instance);
             s_pWinTabLibMan = null;
         }
     }
@@ -843,9 +843,9 @@ internal partial class Module1
         CLibInfo_Destruct((CLibInfo*)manager);
         if ((flags & 1u) != 0u)
         {
-            delete((void*)manager);
+            delete(manager);
         }
-        return (void*)manager;
+        return manager;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -1123,7 +1123,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe int GetBitmapObject(CBitmap* bitmap, tagBITMAP* pBitMap)
     {
-        return GetObjectW(*(int*)((nint)bitmap + 4), 24, (void*)pBitMap);
+        return GetObjectW(*(int*)((nint)bitmap + 4), 24, pBitMap);
     }
 
     internal static unsafe int GetImageCount(CImageList* imageList)

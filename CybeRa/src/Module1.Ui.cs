@@ -43,7 +43,7 @@ internal unsafe partial class Module1 {
         {
             DeleteDC((HDC__*)(nint)(*(int*)((byte*)dc + 4)));
             CGdiObject_DeleteObject((CGdiObject*)((byte*)dc + sizeof(CDC)));
-            delete((void*)dc);
+            delete(dc);
             *(CDC**)((byte*)b + 4) = null;
         }
         LeaveCriticalSection((_RTL_CRITICAL_SECTION*)((byte*)b + 32));
@@ -140,9 +140,9 @@ internal unsafe partial class Module1 {
         if (s_hoverButtonMsgMap == null)
         {
             s_hoverButtonMsgMap = BuildMessageMap(new uint[] { 0x0014u, 0x02A1u, 0x02A3u }, new void*[] {
-                (void*)(delegate*<CHoverButton*, CDC*, int>)&CHoverButton_OnEraseBkgnd,
-                (void*)(delegate*<CHoverButton*, uint, int, int>)&CHoverButton_OnMouseHover,
-                (void*)(delegate*<CHoverButton*, uint, int, int>)&CHoverButton_OnMouseLeave });
+                (delegate*<CHoverButton*, CDC*, int>)&CHoverButton_OnEraseBkgnd,
+                (delegate*<CHoverButton*, uint, int, int>)&CHoverButton_OnMouseHover,
+                (delegate*<CHoverButton*, uint, int, int>)&CHoverButton_OnMouseLeave });
         }
         return s_hoverButtonMsgMap;
     }
@@ -155,9 +155,9 @@ internal unsafe partial class Module1 {
         if (s_bitButtonMsgMap == null)
         {
             s_bitButtonMsgMap = BuildMessageMap(new uint[] { 0x0201u, 0x0202u, 0x0014u }, new void*[] {
-                (void*)(delegate*<CBitButton*, uint, CPoint, void>)&CBitButton_OnLButtonDown,
-                (void*)(delegate*<CBitButton*, uint, CPoint, void>)&CBitButton_OnLButtonUp,
-                (void*)(delegate*<CBitButton*, CDC*, int>)&CBitButton_OnEraseBkgnd });
+                (delegate*<CBitButton*, uint, CPoint, void>)&CBitButton_OnLButtonDown,
+                (delegate*<CBitButton*, uint, CPoint, void>)&CBitButton_OnLButtonUp,
+                (delegate*<CBitButton*, CDC*, int>)&CBitButton_OnEraseBkgnd });
         }
         return s_bitButtonMsgMap;
     }

@@ -22,7 +22,7 @@ partial class Module1{
 					CActList* actList = CreateActList(keyId);
 					if (actList != null)
 					{
-						CPtrList_AddTail(pList, (void*)actList);
+						CPtrList_AddTail(pList, actList);
 						CActList_LoadFunction(actList, keyId);
 						CActList_SelectAct(actList, 0);
 						result++;
@@ -45,7 +45,7 @@ partial class Module1{
 				{
 					CActList_LoadFunction(actList, extraId);
 					CActList_SelectAct(actList, 0);
-					CPtrList_AddTail(pList, (void*)actList);
+					CPtrList_AddTail(pList, actList);
 					result++;
 				}
 				extraIndex++;
@@ -71,7 +71,7 @@ partial class Module1{
 						CActList_LoadFunction(actList, highId);
 						CActList_SelectAct(actList, 0);
 						highKeyCount++;
-						CPtrList_AddTail(pList, (void*)actList);
+						CPtrList_AddTail(pList, actList);
 						result++;
 					}
 				}
@@ -105,7 +105,7 @@ partial class Module1{
 		{
 			if (!constructed)
 			{
-				delete((void*)memory);
+				delete(memory);
 			}
 		}
 		return actList;
@@ -129,7 +129,7 @@ partial class Module1{
 		int i = 0;
 		while (i < count)
 		{
-			CActList* objCActList = (CActList*)CActListManager_GetAt(b, i);
+			CActList* objCActList = CActListManager_GetAt(b, i);
 			if (objCActList != null && *(int*)((byte*)objCActList + 8) == nFKeyID)
 			{
 				result = objCActList;
@@ -150,7 +150,7 @@ partial class Module1{
 		CActList* result = null;
 		while (i < count)
 		{
-			CActList* objCActList = (CActList*)CActListManager_GetAt(b, i);
+			CActList* objCActList = CActListManager_GetAt(b, i);
 			if (*(int*)((byte*)objCActList + 8) == nFKey)
 			{
 				*(int*)((byte*)b + 36) = (int)objCActList;
@@ -183,7 +183,7 @@ partial class Module1{
 		int i = count - *(int*)((byte*)b + 32);
 		while (i < count)
 		{
-			CActList* actList = (CActList*)CActListManager_GetAt(b, i);
+			CActList* actList = CActListManager_GetAt(b, i);
 			if (actList != null)
 			{
 				CAction* action = CActList_SelectAct(actList, 0);
@@ -208,7 +208,7 @@ partial class Module1{
 		{
 			do
 			{
-				CActList* actList = (CActList*)CActListManager_GetAt(b, i);
+				CActList* actList = CActListManager_GetAt(b, i);
 				if (actList != null)
 				{
 					CActListManager_UpdateActList(b, *(int*)((byte*)actList + 8), actList);
@@ -227,7 +227,7 @@ partial class Module1{
 		int storedList = *(int*)((byte*)b + 36);
 		int i = *(int*)((byte*)b + 12) - *(int*)((byte*)b + 32);
 		int checkedCount = 0;
-		while (checkedCount < *(byte*)((byte*)pDev + 30))
+		while (checkedCount < *((byte*)pDev + 30))
 		{
 			if (storedList == (int)CActListManager_GetAt(b, i))
 			{
@@ -289,7 +289,7 @@ partial class Module1{
 			int keyId = 289;
 			while (CActList_IsUsable(actList))
 			{
-				CPtrList_AddTail(pList, (void*)actList);
+				CPtrList_AddTail(pList, actList);
 				result++;
 				keyId++;
 				actList = CActListManager_FindTailByKey(b, keyId);
@@ -317,7 +317,7 @@ partial class Module1{
 			int keyId = 321;
 			while (CActList_IsUsable(actList))
 			{
-				CPtrList_AddTail(pList, (void*)actList);
+				CPtrList_AddTail(pList, actList);
 				result++;
 				keyId++;
 				actList = CActListManager_FindTailByKey(b, keyId);
@@ -373,7 +373,7 @@ partial class Module1{
 		CActList* result = null;
 		while (i < count)
 		{
-			CActList* objCActList = (CActList*)CActListManager_GetAt(b, i);
+			CActList* objCActList = CActListManager_GetAt(b, i);
 			if (CActList_IsFunID(objCActList, nFunID))
 			{
 				result = objCActList;
@@ -437,7 +437,7 @@ partial class Module1{
 	/// </summary>
 	internal unsafe static void CDevice_SetPenBtnFunction(CDevice* b, int nIdx, byte bFunc)
 	{
-		*(byte*)((byte*)b + nIdx + 84) = bFunc;
+		*((byte*)b + nIdx + 84) = bFunc;
 	}
 	internal unsafe static int CDevice_GetResolution(CDevice* b)
 	{
@@ -510,7 +510,7 @@ partial class Module1{
         bool isSupport2 = CLibInfo_HasFunction(libInfo, 9);
 
         int result;
-        if (isSupport0 && isSupport1 && isSupport2 && (int)(*(byte*)((byte*)b + 32u)) != 1)
+        if (isSupport0 && isSupport1 && isSupport2 && *((byte*)b + 32u) != 1)
         {
             result = 0;
         }
@@ -528,7 +528,7 @@ partial class Module1{
     {
         int result;
         bool isSupport = CLibInfo_HasFunction(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance()), 10);
-        bool isTypeOneSupported = (int)(*(byte*)((byte*)b + 32u)) == 1 && isSupport;
+        bool isTypeOneSupported = *((byte*)b + 32u) == 1 && isSupport;
         if (isTypeOneSupported)
         {
             result = 0;
@@ -544,7 +544,7 @@ partial class Module1{
     /// </summary>
     internal unsafe static int CDevice_IsTypeOneThreeFive(CDevice* b)
     {
-        byte deviceType = *(byte*)((byte*)b + 32);
+        byte deviceType = *((byte*)b + 32);
         bool isMatch;
         switch (deviceType)
         {
@@ -810,8 +810,8 @@ partial class Module1{
     internal unsafe static int CDevice_IsSizeEqual(CDevice* b, uint dwWidth, uint dwHeight)
     {
         int result;
-        int width = MulDiv(*(int*)((byte*)b + 56), 1000, (ushort)(*(ushort*)((byte*)b + 22)));
-        int height = MulDiv(*(int*)((byte*)b + 60), 1000, (ushort)(*(ushort*)((byte*)b + 22)));
+        int width = MulDiv(*(int*)((byte*)b + 56), 1000, *(ushort*)((byte*)b + 22));
+        int height = MulDiv(*(int*)((byte*)b + 60), 1000, *(ushort*)((byte*)b + 22));
         if (width == (int)dwWidth && height == (int)dwHeight)
         {
             result = 1;
@@ -828,7 +828,7 @@ partial class Module1{
     internal unsafe static void CDevice_ApplyFlags(CDevice* b)
     {
         int flags = *(int*)((byte*)b + 984);
-        if (((uint)flags & 1073741824U) == 0u || (int)(*(short*)((byte*)b + 4220)) == 0)
+        if (((uint)flags & 1073741824U) == 0u || *(short*)((byte*)b + 4220) == 0)
         {
             CDevice_TabletSetFlags(b, (uint)flags);
         }
@@ -1035,7 +1035,7 @@ partial class Module1{
             }
             else
             {
-                if (*(byte*)((byte*)b + 6785) == 0)
+                if (*((byte*)b + 6785) == 0)
                 {
                     result = 0;
                 }
@@ -1047,7 +1047,7 @@ partial class Module1{
         }
         else
         {
-            if ((int)(*(byte*)((byte*)b + 6784)) == 0)
+            if (*((byte*)b + 6784) == 0)
             {
                 return 0;
             }
@@ -1070,13 +1070,13 @@ partial class Module1{
             }
             else
             {
-                *(short*)((byte*)b + 6784) = (short)(((ushort)(*(ushort*)((byte*)b + 6784))) & 255 | (ushort)((byte)bSet) << 8);
+                *(short*)((byte*)b + 6784) = (short)(*(ushort*)((byte*)b + 6784) & 255 | (byte)bSet << 8);
                 result = 1;
             }
         }
         else
         {
-            *(short*)((byte*)b + 6784) = (short)((ushort)(*(byte*)((byte*)b + 6784 + 1) << 8) | (byte)bSet);
+            *(short*)((byte*)b + 6784) = (short)((ushort)(*((byte*)b + 6784 + 1) << 8) | (byte)bSet);
             result = 1;
         }
         return result;
@@ -1370,6 +1370,6 @@ partial class Module1{
         {
             *(bool*)((byte*)b + 6908 + 1040) = IsPass;
         }
-        return *(byte*)((byte*)b + 6908 + 1040) != 0;
+        return *((byte*)b + 6908 + 1040) != 0;
     }
 }
