@@ -54,8 +54,7 @@ public class CCalibData
 		m_nScreenOrientation = 0;
 		for (int i = 0; i < nPointCount; i++)
 		{
-			CCalibPoint item = new CCalibPoint();
-			m_lstPoint.Add(item);
+			m_lstPoint.Add(new CCalibPoint());
 		}
 		// m_nCalibPoint follows the count passed in, not the list; Copy loops on it, so both must
 		// stay equal.
@@ -88,8 +87,7 @@ public class CCalibData
 		m_lstPoint.Clear();
 		for (int i = 0; i < count; i++)
 		{
-			CCalibPoint item = new CCalibPoint();
-			m_lstPoint.Add(item);
+			m_lstPoint.Add(new CCalibPoint());
 		}
 	}
 
@@ -142,8 +140,7 @@ public class CCalibData
 		// null and that slot keeps its blank point.
 		for (int i = 0; i < objSource.m_nCalibPoint; i++)
 		{
-			CCalibPoint item = new CCalibPoint();
-			m_lstPoint.Add(item);
+			m_lstPoint.Add(new CCalibPoint());
 		}
 		for (int i = 0; i < objSource.m_nCalibPoint; i++)
 		{

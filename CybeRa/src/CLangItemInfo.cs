@@ -33,11 +33,10 @@ public class CLangItemInfo
 
 	public string ConfigProp(int nIdx, [MarshalAs(UnmanagedType.U1)] bool bGet, string strData)
 	{
-		string result = "";
 		int itemCount = GetItemCount();
 		if (nIdx < 0 || nIdx >= itemCount)
 		{
-			return result;
+			return "";
 		}
 		// An index out of range is ignored and returns "" in both modes.
 		if (!bGet)

@@ -98,14 +98,10 @@ public class CMappingInfo
 	public void UpdateRatio()
 	{
 		// A base width or height of 0 gives infinity or NaN, with no exception for float division.
-		float val = (m_rcMapping.Left - m_rcBase.Left) / (float)m_rcBase.Width;
-		ConfigEdgeRatio(false, EdgeRatioMapping.EdgeRatio_Left, val);
-		val = (m_rcMapping.Right - m_rcBase.Left) / (float)m_rcBase.Width;
-		ConfigEdgeRatio(false, EdgeRatioMapping.EdgeRatio_Right, val);
-		val = (m_rcMapping.Top - m_rcBase.Top) / (float)m_rcBase.Height;
-		ConfigEdgeRatio(false, EdgeRatioMapping.EdgeRatio_Top, val);
-		val = (m_rcMapping.Bottom - m_rcBase.Top) / (float)m_rcBase.Height;
-		ConfigEdgeRatio(false, EdgeRatioMapping.EdgeRatio_Bot, val);
+		ConfigEdgeRatio(false, EdgeRatioMapping.EdgeRatio_Left, (m_rcMapping.Left - m_rcBase.Left) / (float)m_rcBase.Width);
+		ConfigEdgeRatio(false, EdgeRatioMapping.EdgeRatio_Right, (m_rcMapping.Right - m_rcBase.Left) / (float)m_rcBase.Width);
+		ConfigEdgeRatio(false, EdgeRatioMapping.EdgeRatio_Top, (m_rcMapping.Top - m_rcBase.Top) / (float)m_rcBase.Height);
+		ConfigEdgeRatio(false, EdgeRatioMapping.EdgeRatio_Bot, (m_rcMapping.Bottom - m_rcBase.Top) / (float)m_rcBase.Height);
 	}
 
 	public float GetEdgeRatio(int nIdx)

@@ -37,12 +37,11 @@ public partial class CMenuItemInfo
 
 	public string ConfigPropString(int nIdx, [MarshalAs(UnmanagedType.U1)] bool bGet, string strText)
 	{
-		string result = "";
 		int itemCount = GetItemCount();
 		// An index out of range returns "" whether getting or setting, and nothing is stored.
 		if (nIdx < 0 || nIdx >= itemCount)
 		{
-			return result;
+			return "";
 		}
 		if (!bGet)
 		{

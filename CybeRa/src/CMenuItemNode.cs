@@ -143,8 +143,7 @@ public class CMenuItemNode
 				{
 					text += "/";
 				}
-				string itemText = menuProp.ConfigPropString(0, true, null);
-				text += itemText;
+				text += menuProp.ConfigPropString(0, true, null);
 			}
 		}
 		return text;
@@ -215,11 +214,10 @@ public class CMenuItemNode
 
 	public string GetStringKey()
 	{
-		string result = "";
 		CMenuItemInfo menuProp = GetMenuProp(0);
 		if (menuProp == null)
 		{
-			return result;
+			return "";
 		}
 		// Property 4 holds the key string.
 		return menuProp.ConfigPropString(4, true, null);

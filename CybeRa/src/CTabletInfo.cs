@@ -46,13 +46,7 @@ public partial class CTabletInfo
 	[return: MarshalAs(UnmanagedType.U1)]
 	public bool IsDynamicProfile()
 	{
-		bool result = false;
-		int num = m_nDevType;
-		if (num == 12)
-		{
-			return true;
-		}
-		return result;
+		return m_nDevType == 12;
 	}
 
 	public int GetCalibLayoutStyle()

@@ -25,11 +25,10 @@ public class LANRENOVersionInfo
 
 	public string ConfigPropString(int nIdx, [MarshalAs(UnmanagedType.U1)] bool bGet, string strText)
 	{
-		string result = "";
 		// The size 3 is written out here and in IsValidIndex; change both along with GetItemCount.
 		if (nIdx < 0 || nIdx >= 3)
 		{
-			return result;
+			return "";
 		}
 		// Out-of-range sets are dropped, and the call returns "".
 		if (!bGet)

@@ -161,17 +161,9 @@ internal partial class Module1
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool CPenBtnFunction_IsActiveIdx(global::CPenBtnFunction* b, int nItemData)
     {
-        int local;
         // Must match GetActive's rule, so an item reported as 0 by GetActive also compares equal
         // to 0 here.
-        if (CPenBtnFunction_IsEqual(b, 0)) // Other exception processing applies
-        {
-            local = 0;
-        }
-        else {
-            local = CPenBtnFunction_GetProperty(b, 0);
-        }
-        return (local == nItemData);
+        return ((CPenBtnFunction_IsEqual(b, 0) ? 0 : CPenBtnFunction_GetProperty(b, 0)) == nItemData); // Other exception processing applies
     }
 
     // *****************************************************************************
@@ -1633,11 +1625,7 @@ internal partial class Module1
     // *****************************************************************************
     internal static unsafe int CWinVerInfo_IsLastIndex(global::CWinVerInfo* b, int nPropIdx)
     {
-        int nRet = 0;
         // 11 is the last index of the fixed 12-entry array reported by CWinVerInfo_GetCount.
-        if (nPropIdx == 11) {
-            nRet = 1;
-        }
-        return nRet;
+        return (nPropIdx == 11) ? 1 : 0;
     }
 }

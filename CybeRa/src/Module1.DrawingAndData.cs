@@ -33,34 +33,12 @@ internal unsafe partial class Module1 {
 
     [return: MarshalAs(UnmanagedType.U1)] internal static unsafe bool CBKData_HasWnd(CBKData* b)
     {
-        bool c = false;
-        bool retval;
-        if (*(int*)((byte*)b + 4) == 0)
-        {
-            retval = c;
-        }
-        else
-        {
-            retval = true;
-        }
-        c = retval;
-        return c;
+        return *(int*)((byte*)b + 4) != 0;
     }
 
     [return: MarshalAs(UnmanagedType.U1)] internal static unsafe bool CBKData_HasDC(CBKData* b)
     {
-        bool c = false;
-        bool retval;
-        if (*(int*)b == 0)
-        {
-            retval = c;
-        }
-        else
-        {
-            retval = true;
-        }
-        c = retval;
-        return c;
+        return *(int*)b != 0;
     }
 
 
@@ -105,16 +83,7 @@ internal unsafe partial class Module1 {
 
     internal static unsafe HDC__* CDC_GetSafeHdc(CDC* b)
     {
-        HDC__* retval;
-        if (b == null)
-        {
-            retval = null;
-        }
-        else
-        {
-            retval = *(HDC__**)((byte*)b + 4);
-        }
-        return retval;
+        return b == null ? null : *(HDC__**)((byte*)b + 4);
     }
 
 
@@ -123,16 +92,7 @@ internal unsafe partial class Module1 {
     /// </summary>
     internal static unsafe int CDC_CreateCompatibleDC(CDC* b, CDC* pDC)
     {
-        HDC__* c;
-        if (pDC == null)
-        {
-            c = null;
-        }
-        else
-        {
-            c = *(HDC__**)((byte*)pDC + 4);
-        }
-        return CDC_Attach(b, CreateCompatibleDC(c));
+        return CDC_Attach(b, CreateCompatibleDC(pDC == null ? null : *(HDC__**)((byte*)pDC + 4)));
     }
 
 
@@ -414,32 +374,17 @@ internal unsafe partial class Module1 {
     /// </summary>
     internal static unsafe int CHoverButton_GetBtnStatus(CHoverButton* b, tagDRAWITEMSTRUCT* lpDrawItemStruct)
     {
-        int retval;
         if (*((byte*)b + 460) != 0)
         {
-            retval = 1;
+            return 1;
         }
-        else
+
         if ((*(int*)((byte*)lpDrawItemStruct + 16) & 1) != 0)
         {
-            retval = 1;
-        }
-        else
-        {
-            int c = 0;
-            if (*(int*)((byte*)b + 148) == 0)
-            {
-                retval = c;
-            }
-            else
-            {
-                retval = 2;
-            }
-
-            c = retval;
+            return 1;
         }
 
-        return retval;
+        return *(int*)((byte*)b + 148) == 0 ? 0 : 2;
     }
 
 
@@ -449,27 +394,12 @@ internal unsafe partial class Module1 {
     /// </summary>
     internal static unsafe int CHoverButton_GetBtnStatus(CHoverButton* b)
     {
-        int retval;
         if (*((byte*)b + 460) != 0)
         {
-            retval = 1;
-        }
-        else
-        {
-            int c = 0;
-            if (*(int*)((byte*)b + 148) == 0)
-            {
-                retval = c;
-            }
-            else
-            {
-                retval = 2;
-            }
-
-            c = retval;
+            return 1;
         }
 
-        return retval;
+        return *(int*)((byte*)b + 148) == 0 ? 0 : 2;
     }
 
 
@@ -600,7 +530,7 @@ internal unsafe partial class Module1 {
     /// </summary>
     internal static unsafe Status Image_SetStatus(Image* b, Status status)
     {
-        if (status != 0)
+        if (status != Status.Ok)
         {
             *(int*)((byte*)b + 8) = (int)status;
             return status;
@@ -634,21 +564,16 @@ internal unsafe partial class Module1 {
             c = null;
         }
 
-        Status status;
         // Following the GDI+ wrapper rule, a failure is recorded in the graphics object's
         // last-status field at offset 4. A success leaves that field unchanged.
-        Status status2 = GdipDrawImageRectI(*(GpGraphics**)b, c, x, y, w, z);
-        if (status2 != 0)
+        Status status = GdipDrawImageRectI(*(GpGraphics**)b, c, x, y, w, z);
+        if (status != Status.Ok)
         {
-            *(int*)((byte*)b + 4) = (int)status2;
-            status = status2;
-        }
-        else
-        {
-            status = Status.Ok;
+            *(int*)((byte*)b + 4) = (int)status;
+            return status;
         }
 
-        return status;
+        return Status.Ok;
     }
 
 
@@ -664,19 +589,14 @@ internal unsafe partial class Module1 {
             c = null;
         }
 
-        Status status;
-        Status status2 = GdipDrawImageRectI(*(GpGraphics**)b, c, x, y, width, height);
-        if (status2 != 0)
+        Status status = GdipDrawImageRectI(*(GpGraphics**)b, c, x, y, width, height);
+        if (status != Status.Ok)
         {
-            *(int*)((byte*)b + 4) = (int)status2;
-            status = status2;
-        }
-        else
-        {
-            status = Status.Ok;
+            *(int*)((byte*)b + 4) = (int)status;
+            return status;
         }
 
-        return status;
+        return Status.Ok;
     }
 
 
@@ -688,7 +608,7 @@ internal unsafe partial class Module1 {
 
     internal static unsafe Status Graphics_SetStatus(Graphics* b, Status status)
     {
-        if (status != 0)
+        if (status != Status.Ok)
         {
             *(int*)((byte*)b + 4) = (int)status;
             return status;
@@ -700,37 +620,27 @@ internal unsafe partial class Module1 {
 
     internal static unsafe Status Image_Save(Image* b, char* filename, _GUID* clsidEncoder, EncoderParameters* encoderParams)
     {
-        Status retval;
         Status status = GdipSaveImageToFile(*(GpImage**)((byte*)b + 4), filename, clsidEncoder, encoderParams);
-        if (status != 0)
+        if (status != Status.Ok)
         {
             *(int*)((byte*)b + 8) = (int)status;
-            retval = status;
-        }
-        else
-        {
-            retval = Status.Ok;
+            return status;
         }
 
-        return retval;
+        return Status.Ok;
     }
 
 
     internal static unsafe Status Image_RotateFlip(Image* b, RotateFlipType rotateFlipType)
     {
-        Status retval;
         Status status = GdipImageRotateFlip(*(GpImage**)((byte*)b + 4), rotateFlipType);
-        if (status != 0)
+        if (status != Status.Ok)
         {
             *(int*)((byte*)b + 8) = (int)status;
-            retval = status;
-        }
-        else
-        {
-            retval = Status.Ok;
+            return status;
         }
 
-        return retval;
+        return Status.Ok;
     }
 
 
@@ -746,20 +656,15 @@ internal unsafe partial class Module1 {
     /// </summary>
     internal static unsafe Status Bitmap_GetHBITMAP(Bitmap* b, Color* colorBackground, HBITMAP__** hbmReturn)
     {
-        Status retval;
         uint c = (uint)(*(int*)colorBackground);
         Status status = GdipCreateHBITMAPFromBitmap(*(GpBitmap**)((byte*)b + 4), hbmReturn, c);
-        if (status != 0)
+        if (status != Status.Ok)
         {
             *(int*)((byte*)b + 8) = (int)status;
-            retval = status;
-        }
-        else
-        {
-            retval = Status.Ok;
+            return status;
         }
 
-        return retval;
+        return Status.Ok;
     }
 
 
@@ -914,16 +819,7 @@ internal unsafe partial class Module1 {
 
     internal static unsafe HMENU__* CMenu_GetSafeHmenu(CMenu* b)
     {
-        HMENU__* retval;
-        if (b == null)
-        {
-            retval = null;
-        }
-        else
-        {
-            retval = *(HMENU__**)((byte*)b + 4);
-        }
-        return retval;
+        return b == null ? null : *(HMENU__**)((byte*)b + 4);
     }
 
 
@@ -1246,8 +1142,7 @@ internal unsafe partial class Module1 {
     {
         // Indices outside 0..count-1 return null here instead of reaching the list lookup, which
         // would otherwise throw.
-        bool flag = nIdx >= 0 && nIdx < *(int*)((byte*)b + 12);
-        if (!flag)
+        if (nIdx < 0 || nIdx >= *(int*)((byte*)b + 12))
         {
             return null;
         }
@@ -1334,14 +1229,12 @@ internal unsafe partial class Module1 {
     [return: MarshalAs(UnmanagedType.U1)] internal static unsafe bool CGeneralXmlMgr_SetCurMgr(CGeneralXmlMgr* b, int nType)
     {
         // An index out of range leaves the current manager as it was and returns false.
-        bool flag = nType >= 0 && nType < *(int*)((byte*)b + 12);
-        if (!flag)
+        if (nType < 0 || nType >= *(int*)((byte*)b + 12))
         {
             return false;
         }
 
-        CXmlMgr* pxmlMgr = CGeneralXmlMgr_GetXmlMgr(b, nType);
-        *(CXmlMgr**)((byte*)b + 28) = pxmlMgr;
+        *(CXmlMgr**)((byte*)b + 28) = CGeneralXmlMgr_GetXmlMgr(b, nType);
         return true;
     }
 

@@ -33,7 +33,7 @@ unsafe partial class Module1
 
     internal static int CDevice_GetPenButtonCount(CDevice* b)
     {
-        return 2;
+        return (int)CybeRa.WIN8THW_PEN_BTN_COUNT.PEN_BTN_COUNT;
     }
 
     internal static void CDevice_SetMode(CDevice* b, int nType)
@@ -62,15 +62,7 @@ unsafe partial class Module1
 
     internal static bool CDevice_IsProDevice(CDevice* b)
     {
-        bool result = false;
-
-        bool flagged;
-        if ((byte)(*((byte*)b + 67) & 0x80) == 0)
-            flagged = result;
-        else
-            flagged = true;
-        result = flagged;
-        return result;
+        return (*((byte*)b + 67) & 0x80) != 0;
     }
 
     internal static int CDevice_GetHwInfoV3(CDevice* b, tagHAREWAREINFOEXV3* lpHwInfoExV3)
@@ -102,12 +94,7 @@ unsafe partial class Module1
 
     internal static bool CDevDataObj_IsValidIndex(CDevDataObj* b, int nIdx)
     {
-        int inRange;
-        if ((uint)nIdx >= 0x28u)
-            inRange = 0;
-        else
-            inRange = 1;
-        return (byte)inRange != 0;
+        return (uint)nIdx < 0x28u;
     }
 
     internal static int CDevDataObj_GetCount(CDevDataObj* b)
@@ -130,12 +117,7 @@ unsafe partial class Module1
     /// </summary>
     internal static bool CDevDataObj_GetDword(CDevDataObj* b, int nIdx, uint* pdwVal)
     {
-        int inRange;
         if ((uint)nIdx >= 0x28u)
-            inRange = 0;
-        else
-            inRange = 1;
-        if (inRange == 0)
             return false;
         if (pdwVal == null)
             return false;
@@ -248,17 +230,8 @@ unsafe partial class Module1
     /// </summary>
     internal static bool CDisplayDevMgr_IsValidIndex(CDisplayDevMgr* b, int nIdx)
     {
-        int valid;
         int count = CDisplayDevMgr_GetCount(b);
-        if (nIdx >= 0 && nIdx < count)
-        {
-            valid = 1;
-        }
-        else
-        {
-            valid = 0;
-        }
-        return (byte)valid != 0;
+        return nIdx >= 0 && nIdx < count;
     }
 
     /// <summary>
@@ -278,12 +251,7 @@ unsafe partial class Module1
 
     internal static bool CDisplayDevMgr_IsSearchOptionSet(CDisplayDevMgr* b)
     {
-        int isSet;
-        if (*(int*)&((byte*)b)[64] == 4)
-            isSet = 0;
-        else
-            isSet = 1;
-        return (byte)isSet != 0;
+        return *(int*)&((byte*)b)[64] != 4;
     }
 
     internal static int CDisplayDevMgr_GetSearchOption(CDisplayDevMgr* b)
@@ -293,12 +261,7 @@ unsafe partial class Module1
 
     internal static bool CDisplayDevMgr_IsValidSearchOption(CDisplayDevMgr* b, int nSearchOption)
     {
-        int valid;
-        if ((uint)nSearchOption > 3)
-            valid = 0;
-        else
-            valid = 1;
-        return (byte)valid != 0;
+        return (uint)nSearchOption <= 3;
     }
 
     /// <summary>
@@ -340,16 +303,7 @@ unsafe partial class Module1
 
             case 3:
                 {
-                    bool notSecond;
-                    if (CDisplayInfo_HasProperty(pInfo, 1))
-                    {
-                        notSecond = matches;
-                    }
-                    else
-                    {
-                        notSecond = true;
-                    }
-                    matches = notSecond;
+                    matches = !CDisplayInfo_HasProperty(pInfo, 1);
                 }
                 break;
         }
@@ -563,27 +517,11 @@ unsafe partial class Module1
 
     /// <summary>
     /// Prefers the value from CDisplayInfo_GetMonitorScaleFactor and uses the DPI-derived scale only when CDisplayInfo_GetMonitorScaleFactor reports exactly 100.
-    /// The inner branch always yields the same value as scale.
     /// </summary>
     internal static int CDisplayInfo_GetScale(CDisplayInfo* b)
     {
         int scale = CDisplayInfo_GetMonitorScaleFactor(b);
-        int result;
-        if (scale != 100)
-        {
-            result = scale;
-        }
-        else
-        {
-            scale = CDisplayInfo_GetDpiScale(b);
-            int fallback;
-            if (scale == 100)
-                fallback = 100;
-            else
-                fallback = scale;
-            result = fallback;
-        }
-        return result;
+        return scale != 100 ? scale : CDisplayInfo_GetDpiScale(b);
     }
 
     internal static bool CDisplayInfo_IsPrimary(CDisplayInfo* b)
@@ -631,13 +569,7 @@ unsafe partial class Module1
             return scale;
         }
 
-        scale = CDisplayInfo_GetDpiScale(b);
-        int result;
-        if (scale == 100)
-            result = 100;
-        else
-            result = scale;
-        return result;
+        return CDisplayInfo_GetDpiScale(b);
     }
 
     /// <summary>
@@ -709,16 +641,7 @@ unsafe partial class Module1
     /// </summary>
     internal static int InitTabletApiEx()
     {
-        int result;
-        if (CWinTabLibMan_LoadLibrary(CWinTabLibMan_GetInstance()) == 0)
-        {
-            result = 1;
-        }
-        else
-        {
-            result = 0;
-        }
-        return result;
+        return CWinTabLibMan_LoadLibrary(CWinTabLibMan_GetInstance()) == 0 ? 1 : 0;
     }
 
     internal static int FreeTabletApiEx()
@@ -742,38 +665,17 @@ unsafe partial class Module1
 
     internal static bool CLibInfo_IsLoaded(CLibInfo* b)
     {
-        int loaded;
-        if (*(void**)((byte*)b + 26 * sizeof(void*)) == null)
-            loaded = 0;
-        else
-            loaded = 1;
-        return (byte)loaded != 0;
+        return *(void**)((byte*)b + 26 * sizeof(void*)) != null;
     }
 
     internal static void* CLibInfo_GetFunctionPointer(CLibInfo* b, int nIdx)
     {
-        int inRange;
-        void* entry;
-
-        if ((uint)nIdx >= 0x1Au)
-            inRange = 0;
-        else
-            inRange = 1;
-        if (inRange == 0)
-            entry = null;
-        else
-            entry = *(void**)((nint)nIdx * sizeof(void*) + (nint)b);
-        return entry;
+        return (uint)nIdx >= 0x1Au ? null : *(void**)((nint)nIdx * sizeof(void*) + (nint)b);
     }
 
     internal static bool CLibInfo_IsValidIndex(CLibInfo* b, int nIdx)
     {
-        int inRange;
-        if ((uint)nIdx >= 0x1Au)
-            inRange = 0;
-        else
-            inRange = 1;
-        return (byte)inRange != 0;
+        return (uint)nIdx < 0x1Au;
     }
 
     /// <summary>
@@ -782,22 +684,9 @@ unsafe partial class Module1
     /// </summary>
     internal static bool CLibInfo_HasFunction(CLibInfo* b, int nIdx)
     {
-        int inRange;
-        int inRangeAgain;
-
         if ((uint)nIdx >= 0x1Au)
-            inRange = 0;
-        else
-            inRange = 1;
-        if (inRange == 0)
             return false;
-        if ((uint)nIdx >= 0x1Au)
-            inRangeAgain = 0;
-        else
-            inRangeAgain = 1;
-        if ((byte)inRangeAgain == 0 || *(void**)((nint)nIdx * sizeof(void*) + (nint)b) == null)
-            return false;
-        return true;
+        return *(void**)((nint)nIdx * sizeof(void*) + (nint)b) != null;
     }
 
     /// <summary>
@@ -805,7 +694,6 @@ unsafe partial class Module1
     /// </summary>
     internal static int CLibInfo_CheckRequiredFunctions(CLibInfo* b)
     {
-        int status;
         if (!CLibInfo_HasFunction(b, 0))
             return 2;
         if (!CLibInfo_HasFunction(b, 1))
@@ -820,12 +708,7 @@ unsafe partial class Module1
         if (!CLibInfo_HasFunction(b, 4))
             return 2;
 
-        if (CLibInfo_HasFunction(b, 5))
-            status = 0;
-        else
-            status = 2;
-
-        return status;
+        return CLibInfo_HasFunction(b, 5) ? 0 : 2;
     }
 
     /// <summary>
@@ -835,7 +718,6 @@ unsafe partial class Module1
     internal static int CLibInfo_CheckTabletPresent(CLibInfo* b, void* hTablet)
     {
         int index;
-        int result;
 
         index = 12;
         do
@@ -847,12 +729,7 @@ unsafe partial class Module1
             index = index + 1;
         } while (index <= 16);
 
-        if (CLibInfo_TabletIsPresent(b, hTablet) != 0)
-            result = 1;
-        else
-            result = 0;
-
-        return result;
+        return CLibInfo_TabletIsPresent(b, hTablet) != 0 ? 1 : 0;
     }
 
     internal static void RegisterLibInfoCleanup()
@@ -914,12 +791,7 @@ unsafe partial class Module1
     /// </summary>
     internal static HWND__* CWnd_GetSafeHwnd(CWnd* b)
     {
-        HWND__* hWnd;
-        if (b == null)
-            hWnd = null;
-        else
-            hWnd = *(HWND__**)((byte*)b + 32);
-        return hWnd;
+        return b == null ? null : *(HWND__**)((byte*)b + 32);
     }
     internal static int CWnd_SendMessage(CWnd* b, uint message, uint wParam, int lParam)
     {
@@ -975,16 +847,7 @@ unsafe partial class Module1
 
     internal static bool CSysDevMan_IsValidDeviceIndex(CSysDevMan* b, int nIdx)
     {
-        int valid;
-        if (nIdx >= 0 && nIdx < *(int*)((byte*)b + 20448))
-        {
-            valid = 1;
-        }
-        else
-        {
-            valid = 0;
-        }
-        return (byte)valid != 0;
+        return nIdx >= 0 && nIdx < *(int*)((byte*)b + 20448);
     }
 
     /// <summary>
@@ -1059,19 +922,9 @@ unsafe partial class Module1
     /// </summary>
     internal static CDevice* CSysDevMan_GetDeviceAt(CSysDevMan* b, int nIdx)
     {
-        int valid;
         CPtrList.CNode* node;
 
-        if (nIdx >= 0 && nIdx < *(int*)((byte*)b + 20448))
-        {
-            valid = 1;
-        }
-        else
-        {
-            valid = 0;
-        }
-
-        if ((byte)valid == 0)
+        if (nIdx < 0 || nIdx >= *(int*)((byte*)b + 20448))
         {
             return null;
         }
@@ -1217,19 +1070,10 @@ unsafe partial class Module1
         {
             return 0;
         }
-        int changed;
         // Compares against the count cached on the shared instance from CSysDevMan_GetInstance, not on b, so the
         // result reflects that singleton even when b is another object. A zero count from the
         // library always reports "no change".
-        if (*(int*)((byte*)CSysDevMan_GetInstance() + 20476) == count)
-        {
-            changed = 0;
-        }
-        else
-        {
-            changed = 1;
-        }
-        return changed;
+        return *(int*)((byte*)CSysDevMan_GetInstance() + 20476) == count ? 0 : 1;
     }
 
     internal static ushort CSysDevMan_TabletSysRequest(CSysDevMan* b, uint uReq, void* pData, void* pData2)

@@ -150,17 +150,8 @@ internal partial class Module1
                 CLibInfo_TabletSysRequest(setInfo, 258u, bEnabled, 0);
             }
         }
-        bool enabled = false;
         CLibInfo* info = GetLibInfo(WinTabLibraryManager());
-        if (CLibInfo_IsLoaded(info))
-        {
-            ushort state = CLibInfo_TabletSysRequest(info, 257u, 0, 0);
-            if (state >= 1u)
-            {
-                enabled = true;
-            }
-        }
-        return enabled;
+        return CLibInfo_IsLoaded(info) && CLibInfo_TabletSysRequest(info, 257u, 0, 0) >= 1u;
     }
 
     /// <summary>
@@ -178,17 +169,8 @@ internal partial class Module1
                 CLibInfo_TabletSysRequest(setInfo, 266u, bOn, 0);
             }
         }
-        bool on = false;
         CLibInfo* info = GetLibInfo(WinTabLibraryManager());
-        if (CLibInfo_IsLoaded(info))
-        {
-            ushort state = CLibInfo_TabletSysRequest(info, 265u, 0, 0);
-            if (state >= 1u)
-            {
-                on = true;
-            }
-        }
-        return on;
+        return CLibInfo_IsLoaded(info) && CLibInfo_TabletSysRequest(info, 265u, 0, 0) >= 1u;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -213,17 +195,8 @@ internal partial class Module1
                 CLibInfo_TabletSysRequest(setInfo, 269u, bShow, -1);
             }
         }
-        bool shown = false;
         CLibInfo* info = GetLibInfo(WinTabLibraryManager());
-        if (CLibInfo_IsLoaded(info))
-        {
-            ushort state = CLibInfo_TabletSysRequest(info, 268u, 0, 0);
-            if (state >= 1u)
-            {
-                shown = true;
-            }
-        }
-        return shown;
+        return CLibInfo_IsLoaded(info) && CLibInfo_TabletSysRequest(info, 268u, 0, 0) >= 1u;
     }
 
     internal static unsafe CPtrList* GetListActMenuMgr(CSysDevMan* sysDevMan)
@@ -523,16 +496,7 @@ internal partial class Module1
         {
             return 0;
         }
-        sbyte letter;
-        if (*(int*)((nint)info + 1560) == 0)
-        {
-            letter = 114;
-        }
-        else
-        {
-            letter = 108;
-        }
-        return (ushort)letter;
+        return *(int*)((nint)info + 1560) == 0 ? (ushort)114 : (ushort)108;
     }
 
     internal static unsafe int DriverIsInstalled(CTabletPmtInfo* info)
@@ -606,16 +570,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe int FileExists(char* pszPathName)
     {
-        int exists;
-        if (GetFileAttributesW(pszPathName) == uint.MaxValue)
-        {
-            exists = 0;
-        }
-        else
-        {
-            exists = 1;
-        }
-        return exists;
+        return GetFileAttributesW(pszPathName) == uint.MaxValue ? 0 : 1;
     }
 
     /// <summary>
@@ -947,16 +902,11 @@ internal partial class Module1
                 return -2;
             }
         }
-        int result;
         if (bPost != 0)
         {
-            result = PostMessageW(*(int*)((nint)target + 32), nMsg, pwndSource, lParam);
+            return PostMessageW(*(int*)((nint)target + 32), nMsg, pwndSource, lParam);
         }
-        else
-        {
-            result = SendMessageW(*(int*)((nint)target + 32), nMsg, pwndSource, lParam);
-        }
-        return result;
+        return SendMessageW(*(int*)((nint)target + 32), nMsg, pwndSource, lParam);
     }
 
     internal static unsafe void LoadAct(CPropPageExt* page)
@@ -995,49 +945,15 @@ internal partial class Module1
     {
         if (bApplyOn != 0)
         {
-            HWND__* hwnd;
-            if (page == null)
-            {
-                hwnd = null;
-            }
-            else
-            {
-                hwnd = (HWND__*)*(int*)((nint)page + 32);
-            }
+            HWND__* hwnd = page == null ? null : (HWND__*)*(int*)((nint)page + 32);
             CWnd* parent = CWnd_FromHandle(GetParent(*(int*)((nint)page + 32)));
-            int parentHandle;
-            if (parent == null)
-            {
-                parentHandle = 0;
-            }
-            else
-            {
-                parentHandle = *(int*)((nint)parent + 32);
-            }
-            SendMessageW(parentHandle, 1128u, hwnd, 0);
+            SendMessageW(parent == null ? 0 : *(int*)((nint)parent + 32), 1128u, hwnd, 0);
         }
         else
         {
-            HWND__* hwnd;
-            if (page == null)
-            {
-                hwnd = null;
-            }
-            else
-            {
-                hwnd = (HWND__*)*(int*)((nint)page + 32);
-            }
+            HWND__* hwnd = page == null ? null : (HWND__*)*(int*)((nint)page + 32);
             CWnd* parent = CWnd_FromHandle(GetParent(*(int*)((nint)page + 32)));
-            int parentHandle;
-            if (parent == null)
-            {
-                parentHandle = 0;
-            }
-            else
-            {
-                parentHandle = *(int*)((nint)parent + 32);
-            }
-            SendMessageW(parentHandle, 1133u, hwnd, 0);
+            SendMessageW(parent == null ? 0 : *(int*)((nint)parent + 32), 1133u, hwnd, 0);
         }
     }
 
@@ -1079,7 +995,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe int IsVisible(CPropPageExt* page)
     {
-        return (nint)page == (nint)MonitorMappingWnd(CSysDevMan_GetInstance(), 1, null) ? 1 : 0;
+        return page == MonitorMappingWnd(CSysDevMan_GetInstance(), 1, null) ? 1 : 0;
     }
 
     internal static unsafe void SetPropResource(CPropPageExt* page, int nLangID)
@@ -1106,16 +1022,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void* GetSafeHandle(CGdiObject* gdiObject)
     {
-        void* handle;
-        if (gdiObject == null)
-        {
-            handle = null;
-        }
-        else
-        {
-            handle = (void*)*(int*)((nint)gdiObject + 4);
-        }
-        return handle;
+        return gdiObject == null ? null : (void*)*(int*)((nint)gdiObject + 4);
     }
 
     /// <summary>
@@ -1136,16 +1043,8 @@ internal partial class Module1
     /// </summary>
     internal static unsafe int AddMaskedImage(CImageList* imageList, CBitmap* pbmImage, uint crMask)
     {
-        void* bitmapHandle;
-        if (pbmImage == null)
-        {
-            bitmapHandle = null;
-        }
-        else
-        {
-            bitmapHandle = (void*)*(int*)((nint)pbmImage + 4);
-        }
-        return ImageList_AddMasked(*(int*)((nint)imageList + 4), (HBITMAP__*)bitmapHandle, crMask);
+        HBITMAP__* bitmapHandle = pbmImage == null ? null : (HBITMAP__*)*(int*)((nint)pbmImage + 4);
+        return ImageList_AddMasked(*(int*)((nint)imageList + 4), bitmapHandle, crMask);
     }
 
     /// <summary>

@@ -124,7 +124,6 @@ partial class Module1{
 	internal unsafe static CActList* CActListManager_FindOrdinaryByKey(CActListManager* b, int nFKeyID)
 	{
 		// Searches only the lists in front of the tail. A high key id is never found here.
-		CActList* result = null;
 		int count = CActListManager_GetOrdinaryCount(b);
 		int i = 0;
 		while (i < count)
@@ -132,12 +131,11 @@ partial class Module1{
 			CActList* objCActList = CActListManager_GetAt(b, i);
 			if (objCActList != null && *(int*)((byte*)objCActList + 8) == nFKeyID)
 			{
-				result = objCActList;
-				break;
+				return objCActList;
 			}
 			i=i+1;
 		}
-		return result;
+		return null;
 	}
 	/// <summary>
 	/// Searches only the tail of high-key lists. A match is also stored as a 32-bit int at b+36,
@@ -147,19 +145,17 @@ partial class Module1{
 	{
 		int count = *(int*)((byte*)b + 12);
 		int i = count - *(int*)((byte*)b + 32);
-		CActList* result = null;
 		while (i < count)
 		{
 			CActList* objCActList = CActListManager_GetAt(b, i);
 			if (*(int*)((byte*)objCActList + 8) == nFKey)
 			{
 				*(int*)((byte*)b + 36) = (int)objCActList;
-				result = objCActList;
-				break;
+				return objCActList;
 			}
 			i=i+1;
 		}
-		return result;
+		return null;
 	}
 
 
@@ -223,7 +219,6 @@ partial class Module1{
 	/// </summary>
 	internal unsafe static bool CActListManager_IsLastFoundExpressKey(CActListManager* b, CDevice* pDev)
 	{
-		bool result = false;
 		int storedList = *(int*)((byte*)b + 36);
 		int i = *(int*)((byte*)b + 12) - *(int*)((byte*)b + 32);
 		int checkedCount = 0;
@@ -231,13 +226,12 @@ partial class Module1{
 		{
 			if (storedList == (int)CActListManager_GetAt(b, i))
 			{
-				result = true;
-				break;
+				return true;
 			}
 			i++;
 			checkedCount++;
 		}
-		return result;
+		return false;
 	}
 
     /// <summary>
@@ -334,33 +328,22 @@ partial class Module1{
 	/// </summary>
 	internal unsafe static int CActListManager_CollectListsByType(CActListManager* b, int nType, CPtrList* pList)
 	{
-		int result = 0;
 		if (nType != 0)
 		{
 			if (nType == 1)
 			{
-				result = CActListManager_CollectSliderLists(b, pList);
-				return result;
+				return CActListManager_CollectSliderLists(b, pList);
 			}
 		}
 		else
 		{
-			result = CActListManager_CollectExpressKeyLists(b, pList);
+			return CActListManager_CollectExpressKeyLists(b, pList);
 		}
-		return result;
+		return 0;
 	}
 	internal unsafe static bool CActListManager_CanApplyItem(CActListManager* b, int nDir, CActList* pobjAct, CPropItem* pobjItem)
 	{
-		bool result;
-		if (pobjAct != null && pobjItem != null)
-		{
-			result = true;
-		}
-		else
-		{
-			result = false;
-		}
-		return result;
+		return pobjAct != null && pobjItem != null;
 	}
 	/// <summary>
 	/// Scans every list, ordinary and tail, and returns the first one for which CActList_IsFunID matches the
@@ -370,18 +353,16 @@ partial class Module1{
 	{
 		int count = *(int*)((byte*)b + 12);
 		int i = 0;
-		CActList* result = null;
 		while (i < count)
 		{
 			CActList* objCActList = CActListManager_GetAt(b, i);
 			if (CActList_IsFunID(objCActList, nFunID))
 			{
-				result = objCActList;
-				break;
+				return objCActList;
 			}
 			i++;
 		}
-		return result;
+		return null;
 	}
 	internal unsafe static void RegisterActListManagerCleanup()
 	{
@@ -465,16 +446,7 @@ partial class Module1{
 	/// </summary>
 	internal unsafe static int CDevice_UsesExtraKeys(CDevice* b)
 	{
-		int result;
-		if ((*(uint*)((byte*)b + 984) & 1073741824U) != 0u && *(short*)((byte*)b + 4220) != 0)
-		{
-			result = 1;
-		}
-		else
-		{
-			result = 0;
-		}
-		return result;
+		return (*(uint*)((byte*)b + 984) & 1073741824U) != 0u && *(short*)((byte*)b + 4220) != 0 ? 1 : 0;
 	}
 	internal unsafe static int CDevice_GetPhysicalWidth(CDevice* b)
 	{
@@ -509,16 +481,7 @@ partial class Module1{
         bool isSupport1 = CLibInfo_HasFunction(libInfo, 8);
         bool isSupport2 = CLibInfo_HasFunction(libInfo, 9);
 
-        int result;
-        if (isSupport0 && isSupport1 && isSupport2 && *((byte*)b + 32u) != 1)
-        {
-            result = 0;
-        }
-        else
-        {
-            result = 1;
-        }
-        return result;
+        return isSupport0 && isSupport1 && isSupport2 && *((byte*)b + 32) != 1 ? 0 : 1;
 
     }
     /// <summary>
@@ -526,18 +489,9 @@ partial class Module1{
     /// </summary>
     internal unsafe static int CDevice_CheckCommandSupport(CDevice* b)
     {
-        int result;
         bool isSupport = CLibInfo_HasFunction(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance()), 10);
-        bool isTypeOneSupported = *((byte*)b + 32u) == 1 && isSupport;
-        if (isTypeOneSupported)
-        {
-            result = 0;
-        }
-        else
-        {
-            result = 1;
-        }
-        return result;
+        bool isTypeOneSupported = *((byte*)b + 32) == 1 && isSupport;
+        return isTypeOneSupported ? 0 : 1;
     }
     /// <summary>
     /// Returns 1 for device types 1, 3 and 5.
@@ -545,19 +499,15 @@ partial class Module1{
     internal unsafe static int CDevice_IsTypeOneThreeFive(CDevice* b)
     {
         byte deviceType = *((byte*)b + 32);
-        bool isMatch;
         switch (deviceType)
         {
             case 3:
             case 5:
             case 1:
-                isMatch = true;
-                break;
+                return 1;
             default:
-                isMatch = false;
-                break;
+                return 0;
         }
-        return isMatch ? 1 : 0;
     }
     /// <summary>
     /// Like the forwarders below, this does nothing unless CLibInfo_IsLoaded reports the library available. The
@@ -576,231 +526,145 @@ partial class Module1{
     /// </summary>
     internal unsafe static int CDevice_TabletGetInfo(CDevice* b, tagTABLETINFOEXV2* lpTabletInfoEx)
     {
-        int result;
         if (!CLibInfo_IsLoaded(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance())))
         {
-            result = 0;
+            return 0;
         }
-        else
-        {
-            result = CLibInfo_TabletGetInfo(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance()), *(int*)b, lpTabletInfoEx);
-        }
-        return result;
+        return CLibInfo_TabletGetInfo(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance()), *(int*)b, lpTabletInfoEx);
     }
     internal unsafe static int CDevice_TabletSetInfo(CDevice* b, tagTABLETINFOEXV2* lpTabletInfoEx)
     {
-        int result;
         if (!CLibInfo_IsLoaded(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance())))
         {
-            result = 0;
+            return 0;
         }
-        else
-        {
-            result = CLibInfo_TabletSetInfo(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance()), *(int*)b, lpTabletInfoEx);
-        }
-        return result;
+        return CLibInfo_TabletSetInfo(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance()), *(int*)b, lpTabletInfoEx);
     }
     internal unsafe static int CDevice_TabletGetHwInfo(CDevice* b, tagHAREWAREINFOEXV3* lpHwInfoEx)
     {
-        int result;
         if (!CLibInfo_IsLoaded(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance())))
         {
-            result = 0;
+            return 0;
         }
-        else
-        {
-            result = CLibInfo_TabletGetHwInfo(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance()), *(int*)b, lpHwInfoEx);
-        }
-        return result;
+        return CLibInfo_TabletGetHwInfo(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance()), *(int*)b, lpHwInfoEx);
     }
     internal unsafe static int CDevice_TabletGetHwInfoV2(CDevice* b, tagHAREWAREINFOEXV3* lpHwInfoExV2)
     {
-        int result;
         if (!CLibInfo_IsLoaded(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance())))
         {
-            result = 0;
+            return 0;
         }
-        else
-        {
-            result = CLibInfo_TabletGetHwInfoV2(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance()), *(int*)b, lpHwInfoExV2);
-        }
-        return result;
+        return CLibInfo_TabletGetHwInfoV2(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance()), *(int*)b, lpHwInfoExV2);
     }
     internal unsafe static int CDevice_TabletGetProtectData(CDevice* b, tagPROTECTDATA* lpProtectData)
     {
-        int result;
         if (!CLibInfo_IsLoaded(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance())))
         {
-            result = 0;
+            return 0;
         }
-        else
-        {
-            result = CLibInfo_TabletGetProtectData(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance()), *(int*)b, lpProtectData);
-        }
-        return result;
+        return CLibInfo_TabletGetProtectData(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance()), *(int*)b, lpProtectData);
     }
     internal unsafe static int CDevice_TabletSetFlags(CDevice* b, uint dwFlag)
     {
-        int result;
         if (!CLibInfo_IsLoaded(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance())))
         {
-            result = 0;
+            return 0;
         }
-        else
-        {
-            result = CLibInfo_TabletSetFlags(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance()), *(int*)b, dwFlag);
-        }
-        return result;
+        return CLibInfo_TabletSetFlags(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance()), *(int*)b, dwFlag);
     }
     internal unsafe static int CDevice_TabletGetKeys(CDevice* b, TBLFKEYSEXV2* pFKeys, uint dwFlag)
     {
-        int result;
         if (!CLibInfo_IsLoaded(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance())))
         {
-            result = 0;
+            return 0;
         }
-        else
-        {
-            result = CLibInfo_TabletGetKeys(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance()), *(int*)b, pFKeys, dwFlag);
-        }
-        return result;
+        return CLibInfo_TabletGetKeys(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance()), *(int*)b, pFKeys, dwFlag);
     }
     internal unsafe static int CDevice_TabletGetName(CDevice* b, sbyte* lpName)
     {
-        int result;
         if (!CLibInfo_IsLoaded(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance())))
         {
-            result = 0;
+            return 0;
         }
-        else
-        {
-            result = CLibInfo_TabletGetName(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance()), *(int*)b, lpName);
-        }
-        return result;
+        return CLibInfo_TabletGetName(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance()), *(int*)b, lpName);
     }
     internal unsafe static uint CDevice_TabletGetValue(CDevice* b, int nIdx, int bCreate)
     {
-        uint result;
         if (!CLibInfo_IsLoaded(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance())))
         {
-            result = 0u;
+            return 0u;
         }
-        else
-        {
-            result = CLibInfo_TabletGetValue(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance()), *(int*)b, nIdx, bCreate);
-        }
-        return result;
+        return CLibInfo_TabletGetValue(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance()), *(int*)b, nIdx, bCreate);
     }
     internal unsafe static int CDevice_TabletCommand(CDevice* b, uint uType, void* pData)
     {
-        int result;
         if (!CLibInfo_IsLoaded(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance())))
         {
-            result = 0;
+            return 0;
         }
-        else
-        {
-            result = CLibInfo_TabletCommand(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance()), *(int*)b, uType, pData);
-        }
-        return result;
+        return CLibInfo_TabletCommand(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance()), *(int*)b, uType, pData);
     }
     internal unsafe static int CDevice_IsPresent(CDevice* b)
     {
-        int result;
         if (!CLibInfo_IsLoaded(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance())))
         {
-            result = 0;
+            return 0;
         }
-        else
-        {
-            result = CLibInfo_CheckTabletPresent(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance()), *(int*)b);
-        }
-        return result;
+        return CLibInfo_CheckTabletPresent(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance()), *(int*)b);
     }
     internal unsafe static int CDevice_TabletIsPresent(CDevice* b)
     {
-        int result;
         if (!CLibInfo_IsLoaded(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance())))
         {
-            result = 0;
+            return 0;
         }
-        else
-        {
-            result = CLibInfo_TabletIsPresent(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance()), *(int*)b);
-        }
-        return result;
+        return CLibInfo_TabletIsPresent(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance()), *(int*)b);
     }
     internal unsafe static int CDevice_TabletGetState(CDevice* b, uint* pdwState)
     {
-        int result;
         if (!CLibInfo_IsLoaded(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance())))
         {
-            result = 0;
+            return 0;
         }
-        else
+        // This extra null check repeats the lookup; a null library info also gives 0.
+        if (CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance()) != null)
         {
-            // This extra null check repeats the lookup; a null library info also gives 0.
-            if (CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance()) != null)
-            {
-                result = CLibInfo_TabletGetState(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance()), *(int*)b, pdwState);
-                return result;
-            }
-            result = 0;
+            return CLibInfo_TabletGetState(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance()), *(int*)b, pdwState);
         }
-        return result;
+        return 0;
     }
     internal unsafe static int CDevice_TabletSetState(CDevice* b, uint dwState)
     {
-        int result;
         if (!CLibInfo_IsLoaded(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance())))
         {
-            result = 0;
+            return 0;
         }
-        else
-        {
-            result = CLibInfo_TabletSetState(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance()), *(int*)b, dwState);
-        }
-        return result;
+        return CLibInfo_TabletSetState(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance()), *(int*)b, dwState);
     }
     internal unsafe static int CDevice_TabletGetArea(CDevice* b, tagRECT* pRect)
     {
-        int result;
         if (!CLibInfo_IsLoaded(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance())))
         {
-            result = 0;
+            return 0;
         }
-        else
-        {
-            result = CLibInfo_TabletGetArea(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance()), *(int*)b, pRect);
-        }
-        return result;
+        return CLibInfo_TabletGetArea(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance()), *(int*)b, pRect);
     }
 
     internal unsafe static int CDevice_TabletSetArea(CDevice* b, tagRECT Rect)
     {
-        int result;
         if (!CLibInfo_IsLoaded(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance())))
         {
-            result = 0;
+            return 0;
         }
-        else
-        {
-            result = CLibInfo_TabletSetArea(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance()), *(int*)b, Rect);
-        }
-        return result;
+        return CLibInfo_TabletSetArea(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance()), *(int*)b, Rect);
     }
     internal unsafe static int CDevice_TabletCommandEx(CDevice* b, uint uType, void* pData, void* pData2)
     {
-        int result;
         if (!CLibInfo_IsLoaded(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance())))
         {
-            result = 0;
+            return 0;
         }
-        else
-        {
-            result = CLibInfo_TabletCommandEx(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance()), *(int*)b, uType, pData, pData2);
-        }
-        return result;
+        return CLibInfo_TabletCommandEx(CWinTabLibMan_GetLibInfo(CWinTabLibMan_GetInstance()), *(int*)b, uType, pData, pData2);
     }
     /// <summary>
     /// Converts the sizes at 56/60 using the resolution at 22, scaled by 1000, and compares the
@@ -809,18 +673,9 @@ partial class Module1{
     /// </summary>
     internal unsafe static int CDevice_IsSizeEqual(CDevice* b, uint dwWidth, uint dwHeight)
     {
-        int result;
         int width = MulDiv(*(int*)((byte*)b + 56), 1000, *(ushort*)((byte*)b + 22));
         int height = MulDiv(*(int*)((byte*)b + 60), 1000, *(ushort*)((byte*)b + 22));
-        if (width == (int)dwWidth && height == (int)dwHeight)
-        {
-            result = 1;
-        }
-        else
-        {
-            result = 0;
-        }
-        return result;
+        return width == (int)dwWidth && height == (int)dwHeight ? 1 : 0;
     }
     /// <summary>
     /// Sends the flags to the driver only when the CDevice_UsesExtraKeys condition is false.
@@ -840,9 +695,8 @@ partial class Module1{
     /// </summary>
     internal unsafe static void CDevice_GetKeyRect(CDevice* b, int nIdx, tagRECT* lprc)
     {
-        int slot = (nIdx + 51);
         CDevice* entry = (CDevice*)((byte*)b + 20 * nIdx);
-        SetRect(lprc, *(int*)((byte*)b + 20 * (slot)), *(int*)((byte*)entry + 1024), *(int*)((byte*)entry + 1028), *(int*)((byte*)entry + 1032));
+        SetRect(lprc, *(int*)((byte*)b + 20 * (nIdx + 51)), *(int*)((byte*)entry + 1024), *(int*)((byte*)entry + 1028), *(int*)((byte*)entry + 1032));
         FlipRectVertically(*(int*)((byte*)b + 1012), lprc);
     }
     /// <summary>
@@ -947,39 +801,29 @@ partial class Module1{
     /// </summary>
     internal unsafe static int CDevice_GetClientLeft(CDevice* b)
     {
-        int result;
         if (CDevice_IsPresent(b) == 0)
         {
-            result = 0;
+            return 0;
         }
-        else
+        int value = *(int*)((byte*)b + 160);
+        if (*(int*)((byte*)b + 6908 + 972) == -1)
         {
-            int value = *(int*)((byte*)b + 160);
-            if (*(int*)((byte*)b + 6908 + 972) == -1)
-            {
-                value = *(int*)((byte*)b + 176);
-            }
-            result = value;
+            value = *(int*)((byte*)b + 176);
         }
-        return result;
+        return value;
     }
     internal unsafe static int CDevice_GetClientTop(CDevice* b)
     {
-        int result;
         if (CDevice_IsPresent(b) == 0)
         {
-            result = 0;
+            return 0;
         }
-        else
+        int value = *(int*)((byte*)b + 164);
+        if (*(int*)((byte*)b + 6908 + 972) == -1)
         {
-            int value = *(int*)((byte*)b + 164);
-            if (*(int*)((byte*)b + 6908 + 972) == -1)
-            {
-                value = *(int*)((byte*)b + 180);
-            }
-            result = value;
+            value = *(int*)((byte*)b + 180);
         }
-        return result;
+        return value;
     }
     /// <summary>
     /// With no device, falls back to the screen width (metric index 0); CDevice_GetClientHeight uses the height (index
@@ -987,73 +831,44 @@ partial class Module1{
     /// </summary>
     internal unsafe static int CDevice_GetClientWidth(CDevice* b)
     {
-        int result;
         if (CDevice_IsPresent(b) == 0)
         {
-            result = GetSystemMetricsUC(0);
+            return GetSystemMetricsUC(0);
         }
-        else
+        int value = *(int*)((byte*)b + 160 + 8) - *(int*)((byte*)b + 160);
+        if (*(int*)((byte*)b + 6908 + 972) == -1)
         {
-            int value = *(int*)((byte*)b + 160 + 8) - *(int*)((byte*)b + 160);
-            if (*(int*)((byte*)b + 6908 + 972) == -1)
-            {
-                value = *(int*)((byte*)b + 176 + 8) - *(int*)((byte*)b + 176);
-            }
-            result = value;
+            value = *(int*)((byte*)b + 176 + 8) - *(int*)((byte*)b + 176);
         }
-        return result;
+        return value;
     }
     internal unsafe static int CDevice_GetClientHeight(CDevice* b)
     {
-        int result;
         if (CDevice_IsPresent(b) == 0)
         {
-            result = GetSystemMetricsUC(1);
+            return GetSystemMetricsUC(1);
         }
-        else
+        int value = *(int*)((byte*)b + 160 + 12) - *(int*)((byte*)b + 160 + 4);
+        if (*(int*)((byte*)b + 6908 + 972) == -1)
         {
-            int value = *(int*)((byte*)b + 160 + 12) - *(int*)((byte*)b + 160 + 4);
-            if (*(int*)((byte*)b + 6908 + 972) == -1)
-            {
-                value = *(int*)((byte*)b + 176 + 12) - *(int*)((byte*)b + 176 + 4);
-            }
-            result = value;
+            value = *(int*)((byte*)b + 176 + 12) - *(int*)((byte*)b + 176 + 4);
         }
-        return result;
+        return value;
     }
     /// <summary>
     /// Type 1 reads the byte at 6784 and type 2 reads the byte at 6785; other types return 0.
     /// </summary>
     internal unsafe static int CDevice_GetCalibMethodFlag(CDevice* b, int iType)
     {
-        int result;
         if (iType != 1)
         {
             if (iType != 2)
             {
-                result = 0;
-            }
-            else
-            {
-                if (*((byte*)b + 6785) == 0)
-                {
-                    result = 0;
-                }
-                else
-                {
-                    result = 1;
-                }
-            }
-        }
-        else
-        {
-            if (*((byte*)b + 6784) == 0)
-            {
                 return 0;
             }
-            result = 1;
+            return *((byte*)b + 6785) != 0 ? 1 : 0;
         }
-        return result;
+        return *((byte*)b + 6784) != 0 ? 1 : 0;
     }
     /// <summary>
     /// Writes one byte of the pair and keeps the other byte intact; any other type returns 0 and
@@ -1061,25 +876,17 @@ partial class Module1{
     /// </summary>
     internal unsafe static int CDevice_SetCalibMethodFlag(CDevice* b, int iType, int bSet)
     {
-        int result;
         if (iType != 1)
         {
             if (iType != 2)
             {
-                result = 0;
+                return 0;
             }
-            else
-            {
-                *(short*)((byte*)b + 6784) = (short)(*(ushort*)((byte*)b + 6784) & 255 | (byte)bSet << 8);
-                result = 1;
-            }
+            *(short*)((byte*)b + 6784) = (short)(*(ushort*)((byte*)b + 6784) & 255 | (byte)bSet << 8);
+            return 1;
         }
-        else
-        {
-            *(short*)((byte*)b + 6784) = (short)((ushort)(*((byte*)b + 6784 + 1) << 8) | (byte)bSet);
-            result = 1;
-        }
-        return result;
+        *(short*)((byte*)b + 6784) = (short)(*((byte*)b + 6784 + 1) << 8 | (byte)bSet);
+        return 1;
     }
     /// <summary>
     /// Unpacks eight 4-bit button mappings, lowest nibble first, into 6872..6900. A zero nibble

@@ -41,17 +41,7 @@ namespace CybeRa
         [return: MarshalAs(UnmanagedType.U1)]
         protected unsafe bool HaveDevice()
         {
-            bool result;
-            if (pobjSys != null)
-            {
-                result = true;
-            }
-            else
-            {
-                result = false;
-            }
-
-            return result;
+            return pobjSys != null;
         }
         public unsafe PrilaFenEx()
         {
@@ -175,17 +165,7 @@ namespace CybeRa
         /// </summary>
         public unsafe int IsLibInitiated()
         {
-            int result;
-            if (m_pobjLib != null)
-            {
-                result = 0;
-            }
-            else
-            {
-                result = 2;
-            }
-
-            return result;
+            return m_pobjLib != null ? 0 : 2;
         }
         /// <summary>
         /// Writes the low 16 bits of nVal straight into the device data at offset 126 and then
@@ -212,14 +192,8 @@ namespace CybeRa
         public unsafe int GetPenFunItemDataByPenButtonIdx(int nIdx)
         {
             // Returns -1 when the button index has no function object.
-            int data = -1;
             CPenBtnFunction* function = pobjSys->GetPenWinMenuByDeviceNIdx(nIdx);
-            if (function != null)
-            {
-                data = function->CPenBtnFunction_GetActive();
-            }
-
-            return data;
+            return function == null ? -1 : function->CPenBtnFunction_GetActive();
         }
         public unsafe int GetFunItemDataByFunIdx(int nFunIdx)
         {
@@ -252,10 +226,7 @@ namespace CybeRa
             }
 
             CopyDataToHotKeyObj(actList, objItem);
-            string name, langText;
-            int funId = (int)actList->CActList_GetFunID();
-            langText = GetLangTextByFunID(funId);
-            name = GetCurLangString(langText);
+            string name = GetCurLangString(GetLangTextByFunID((int)actList->CActList_GetFunID()));
             objItem.m_strAlias = name;
             objItem.m_strShortName = name;
             // objItem keeps a raw native pointer that stays valid only while the library is
@@ -277,10 +248,7 @@ namespace CybeRa
             }
 
             CopyDataToHotKeyObj(actList, objItem);
-            string name, langText;
-            int funId = (int)actList->CActList_GetFunID();
-            langText = GetLangTextByFunID(funId);
-            name = GetCurLangString(langText);
+            string name = GetCurLangString(GetLangTextByFunID((int)actList->CActList_GetFunID()));
             objItem.m_strAlias = name;
             objItem.m_strShortName = name;
             objItem.m_pobjData = actList;
@@ -462,29 +430,13 @@ namespace CybeRa
         /// </summary>
         public unsafe Size GetDevRange()
         {
-            CDevice* device;
             CSysDevMan* sysDevMan = pobjSys;
-            if (sysDevMan == null)
-            {
-                device = null;
-            }
-            else
-            {
-                device = sysDevMan->CSysDevMan_GetCurDevice();
-            }
-
-            Size range;
+            CDevice* device = sysDevMan == null ? null : sysDevMan->CSysDevMan_GetCurDevice();
             if (device == null)
             {
                 return new Size();
             }
-            int height;
-            int width = *(int*)((nint)device + 1008);
-            height = *(int*)((nint)device + 1012);
-            range = new Size();
-            range.Width = width;
-            range.Height = height;
-            return range;
+            return new Size { Width = *(int*)((nint)device + 1008), Height = *(int*)((nint)device + 1012) };
         }
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool IsCalibrated()
@@ -511,8 +463,7 @@ namespace CybeRa
         }
         public string GetCurLangTextByFunID(int nFunID)
         {
-            string langText = GetLangTextByFunID(nFunID);
-            return GetCurLangString(langText);
+            return GetCurLangString(GetLangTextByFunID(nFunID));
         }
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool HaveSlider()
@@ -578,17 +529,7 @@ namespace CybeRa
         [return: MarshalAs(UnmanagedType.U1)]
         public bool IsValidFirmType(int nType)
         {
-            bool result;
-            if ((uint)nType > (uint)WIN8THW_FIRM_TYPE.WIN8TSW_FIRM_TYPE_KB_MOUSE_AND_SERIAL)
-            {
-                result = false;
-            }
-            else
-            {
-                result = true;
-            }
-
-            return result;
+            return (uint)nType <= (uint)WIN8THW_FIRM_TYPE.WIN8TSW_FIRM_TYPE_KB_MOUSE_AND_SERIAL;
         }
         [return: MarshalAs(UnmanagedType.U1)]
         public bool IsDialSupportedOnOS()
@@ -661,18 +602,8 @@ namespace CybeRa
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool IsDeviceConnected()
         {
-            bool result;
             CSysDevMan* sysDevMan = pobjSys;
-            if (sysDevMan != null && sysDevMan->CSysDevMan_GetCurDevice() != null)
-            {
-                result = true;
-            }
-            else
-            {
-                result = false;
-            }
-
-            return result;
+            return sysDevMan != null && sysDevMan->CSysDevMan_GetCurDevice() != null;
         }
         public unsafe void UpdateHardwareInfo()
         {
